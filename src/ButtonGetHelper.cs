@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using com.garbetec.carchase;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Briefly moves the help button into view and tints it, then restores it and raises CloseHelp.
+/// </summary>
+public class ButtonGetHelper : MonoBehaviour
+{
+    public static readonly Color redColor = new Color(0.6509804f, 0.04705882f, 0.3098039f);
+    public static readonly Color defaultColor = new Color(0.9137255f, 0.9137255f, 0.9137255f);
+    
+    public static Action CloseHelp = () => { };
+    
+    private List<Text> _textObjects;
+    private IEnumerator _buttonGetHelpCoroutine;
+    private int _timerSeconds;
+    private Vector2 _buttonCoordinates;
+
+    public void OnHelpClick()
+    {
+        // Every click starts a new coroutine without stopping the old one, so an earlier timer can
+        // roll the button back early.
+        _buttonGetHelpCoroutine = KeepWindowAndRollingBack();
+        StartCoroutine(_buttonGetHelpCoroutine);
+    }
+
+    private IEnumerator KeepWindowAndRollingBack()
+    {
+        ApplyChanges();
+        // _timerSeconds is never assigned here, so the wait lasts 0 seconds unless it is set
+        // elsewhere.
+        yield return new WaitForSeconds(_timerSeconds);
+        RollingBackChanges();
+    }
+
+    private void ApplyChanges()
+    {
+        gameObject.transform.position = _buttonCoordinates;
+
+        gameObject.GetComponent<Button>()
+            .GetComponent<Image>()
+            .color = redColor;
+
+        foreach (var text in _textObjects)
+            text.color = redColor;
+    }
+
+    private void RollingBackChanges()
+    {
+        // The button is sent back to the tutorial's hidden position, not to the position it had
+        // before.
+        gameObject.transform.position = TutorialManager.Instance.coordinatesOfHiddenObject;
+
+        gameObject.GetComponent<Button>()
+            .GetComponent<Image>()
+            .color = defaultColor;
+
+        foreach (var text in _textObjects)
+            text.color = defaultColor;
+
+        CloseHelp();
+    }
+
+    /// <summary>
+    /// Must be called before OnHelpClick. Otherwise _textObjects is null and the loop throws.
+    /// </summary>
+    public void Setup(List<Text> textObjects, Vector2 buttonCoordinates)
+    {
+        _textObjects = textObjects;
+        _buttonCoordinates = buttonCoordinates;
+    }
+}

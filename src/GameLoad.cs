@@ -1,0 +1,28 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameLoad : MonoBehaviour
+{
+    public Image image;
+    public GameObject loadImage;
+
+    public void GameStart()
+    {
+        StartCoroutine(LoadTime());
+    }
+
+    private IEnumerator LoadTime()
+    {
+        float timer = 0.0f;
+        while (timer < 5.0f)
+        {
+            // Scaled time, so while paused the bar stalls and the screen never hides.
+            timer += Time.deltaTime;
+            // Halfway, 2.5 seconds, gives fill 0.5.
+            image.fillAmount = timer / 5.0f;
+            yield return null;
+        }
+        loadImage.SetActive(false);
+    }
+}

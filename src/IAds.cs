@@ -1,0 +1,15 @@
+using System;
+using Il2CppDummyDll;
+
+/// <summary>
+/// Each show call takes two callbacks: one on finish or reward, one on cancellation.
+/// </summary>
+[Token(Token = "0x2000026")]
+public interface IAds
+{
+    [Token(Token = "0x6000130")]
+    void ShowInterstitial(Action onFinished, Action onCancelled);
+    
+    [Token(Token = "0x6000131")]
+    void ShowRewarded(Action onReward, Action onCancelled);
+}

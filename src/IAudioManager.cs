@@ -1,0 +1,11 @@
+using Il2CppDummyDll;
+
+/// <summary>
+/// Single entry point for playing sounds, chosen by a SoundVariant value.
+/// </summary>
+[Token(Token = "0x2000029")]
+public interface IAudioManager
+{
+    [Token(Token = "0x6000136")]
+    void PlaySound(SoundVariant sound);
+}

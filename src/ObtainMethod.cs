@@ -1,0 +1,9 @@
+/// <summary>
+/// Currency or ad view used to obtain an item.
+/// </summary>
+public enum ObtainMethod
+{
+  Coins,
+  Tokens,
+  ADS,
+}

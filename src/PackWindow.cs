@@ -1,0 +1,136 @@
+using System;
+using com.dalrenia.utils;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Zenject;
+
+public class PackWindow : WindowBase, IWindow {
+	/// <summary>
+	/// Numbering starts at 1, so the enum default of 0 matches no named member and marks an unset
+	/// content type.
+	/// </summary>
+	public enum ContentType {
+		TokensCarCoins = 1,
+		/// <summary>
+		/// TrailerCar gets the implicit value 2. Inserting a member above it renumbers it.
+		/// </summary>
+		TrailerCar
+	}
+
+	/// <summary>
+	/// The default of 0 is not a named offer type. Temporary and Subscription get the implicit
+	/// values 2 and 3, so reordering changes their stored numbers.
+	/// </summary>
+	public enum OfferType {
+		Permanent = 1,
+		Temporary,
+		Subscription,
+	}
+
+	/// <summary>
+	/// Subscribers get only a success flag, not the Product itself.
+	/// </summary>
+	public event Action<bool> OnResult;
+
+	[Inject] private ILocalizationProvider _localization;
+
+	[Inject] private IWorldModel _worldModel;
+
+	[Inject] private IGlobalMessages _globalMessages;
+
+	[Inject] private ITruckerStats _stats;
+
+	[Inject] private IShopManager _shop;
+
+
+	[SerializeField] private IAPButton _iapButton;
+
+	[SerializeField] private GameObject _glowObject;
+
+	[SerializeField] private GameObject _timerPanel;
+
+	[SerializeField] private GameObject _parametersPanel;
+
+	[SerializeField] private GameObject _panelWaitPurchase;
+
+	[SerializeField] private GameObject _saleIcon;
+
+	[SerializeField] private GameObject _tokensCarCoinsPanel;
+
+	[SerializeField] private GameObject _trailerCarPanel;
+
+	[SerializeField] private UIIconPack _carIconPackOne;
+
+	[SerializeField] private UIIconPack _carIconPackTwo;
+
+	[SerializeField] private UIIconPack _trailerIconPack;
+
+	[SerializeField] private UIIconPack _tokensIconPack;
+
+	[SerializeField] private UIIconPack _coinsIconPack;
+
+	[SerializeField] private Text _header;
+
+	[SerializeField] private Text _carNameOne;
+
+	[SerializeField] private Text _carNameTwo;
+
+	[SerializeField] private Text _trailerName;
+
+	[SerializeField] private Text _tokensCount;
+
+	[SerializeField] private Text _coinsCount;
+
+	[SerializeField] private Text _price;
+
+	[SerializeField] private Text _percentOff;
+
+	[SerializeField] private GameObject _timerText;
+
+	[SerializeField] private Image _timerBg;
+
+	[SerializeField] private Text _speed;
+
+	[SerializeField] private Text _power;
+
+	[SerializeField] private Text _fuel;
+
+	[SerializeField] private Text _timer;
+
+	/// <summary>
+	/// This callback can be swapped, for example for the countdown timer, so Update needs no type
+	/// checks.
+	/// </summary>
+	private Action _updateAction;
+
+	private PromoActionConfig _config;
+
+	private bool _isBought;
+
+	private PurchasePlace _purchasePlace;
+
+        private void Update() {
+        }
+
+        public void PassParameters(PromoActionConfig config, PurchasePlace purchasePlace) {
+        }
+
+        protected override void Init() {
+        }
+
+        private void TimerUpdateAction() {
+        }
+
+        private void SwitchWaitPurchasePanel(bool setActive) {
+        }
+
+        private void OnPurchaseCompleted(Product product) {
+        }
+
+        private void OnPurchaseFailed(Product product, PurchaseFailureReason reason) {
+        }
+
+        protected override void OnBeforeClose() {
+        }
+    }

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset holding the bundle version code for build processing.
+/// </summary>
+[CreateAssetMenu]
+public class PostProcessData : ScriptableObject
+{
+  public string BundleVersionCode;
+}

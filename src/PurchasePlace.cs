@@ -1,0 +1,11 @@
+/// <summary>
+/// Where a purchase was made, used when reporting purchases.
+/// </summary>
+public enum PurchasePlace
+{
+  Shop,
+  AutoOfferPack,
+  ManualOfferPack,
+  AdditionalCoinsWindow,
+  AdditionalTokensWindow,
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Rewarded ad placement keys; order matters if stored by ordinal.
+/// </summary>
+public enum RewardedAdsPlacement
+{
+  AdsFuel,
+  AdsEngineRepair,
+  Bonus,
+  AdsRacing,
+  AdsRacingEnd,
+  AdsGarageMoney,
+  AdsShopTokens,
+  AdsGarageCustomize,
+  AdsDaily,
+  AdsWarehouse,
+}

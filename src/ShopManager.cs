@@ -1,0 +1,75 @@
+using Firebase.Analytics;
+using StansAssets.Foundation.Extensions;
+using StansAssets.Foundation.Patterns;
+using System.Threading.Tasks;
+using Truckers.MarketBilling;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Zenject;
+
+public class ShopManager : IShopManager
+{
+	[Inject]
+	private UI _ui;
+	[Inject]
+	private IWorldModel _worldModel;
+	[Inject]
+	private ITruckerStats _stats;
+	[Inject]
+	private ITutorial _tutorial;
+	[Inject]
+	private com.dalrenia.utils.IGlobalMessages _globalMessages;
+
+	/// <summary>
+	/// Nullable until populated; null means the list is not available yet.
+	/// </summary>
+	private PromoActionsList? _promoActions;
+	private PromoActionsList? _shopPacks;
+	private ShopProductList? _shopProducts;
+	private PromoActionConfig? _productConfig;
+	private CheckedPurchaseInfo _purchaseInfo;
+	private Section _section;
+
+	private async Task DelayedPromoInit()
+	{
+	}
+
+	private void UpdatePurchaseInfo()
+	{
+	}
+
+	/// <summary>
+	/// Defaults to Section.All, so callers that omit it get a result without section filtering.
+	/// </summary>
+	public PromoActionConfig GetProductConfig(string productID, Section section = Section.All)
+	{
+		return default(PromoActionConfig);
+	}
+
+	public void PreparePurchase(Product product, PurchasePlace place)
+	{
+	}
+	public void PurchaseCompleted(Product product)
+	{
+	}
+
+	/// <summary>
+	/// Coins, tokens and car count collected for the purchase being checked.
+	/// </summary>
+	public struct CheckedPurchaseInfo
+	{
+		public int Coins;
+		public int Tokens;
+		public int CarsCount;
+	}
+	/// <summary>
+	/// All comes first, so it is the default value of Section.
+	/// </summary>
+	public enum Section
+	{
+		All,
+		Money,
+		Cars,
+		Sale
+	}
+}

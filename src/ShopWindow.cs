@@ -1,0 +1,284 @@
+using System;
+using System.Threading.Tasks;
+using DG.Tweening;
+using EvbeVel.Settings;
+using EvbeVel.SoundEffects;
+using System.Runtime.CompilerServices;
+using TMPro;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.Purchasing;
+using UnityEngine;
+using Zenject;
+
+public class ShopWindow : WindowBase
+{
+    public static Action<bool> Opened = delegate { };
+
+    public static ShopManager.Section ActiveSection { get; private set; }
+
+    [Inject] private ITruckerStats _stats = null;
+    [Inject] private IWorldModel _worldModel = null;
+    [SerializeField] private GameObject adRewardedVideoSlot = null;
+    [SerializeField] private GameObject waitPurchasePanel = null;
+    [SerializeField] private GameObject SubscriptionPanel = null;
+    [SerializeField] private Toggle _packSection = null;
+    [SerializeField] private Toggle _moneySection = null;
+    [SerializeField] private Toggle _carSection = null;
+    [SerializeField] private GameObject _discountLabel = null;
+    [SerializeField] private IAPButton[] _discountItem = null;
+    [SerializeField] private GameObject[] _discountPercent = null;
+
+    private readonly string[] _discountPrice = { "$4.99", "$29.99", "$9.99" };
+    private bool _showSubsPanel;
+
+    protected override void Init()
+    {
+
+    }
+    public void PassParameters(ShopManager.Section section, bool showSubsPanel = false, ShopScheme scheme = ShopScheme.DefaultShop)
+    {
+        _showSubsPanel = showSubsPanel;
+        ActiveSection = section;
+        
+        if (ActiveSection == ShopManager.Section.BUSINESS_SECTION)
+        {
+            _packSection.isOn = true;
+            _moneySection.isOn = false;
+            _carSection.isOn = false;
+        }
+        else if (ActiveSection == ShopManager.Section.MONEY_SECTION)
+        {
+            _packSection.isOn = false;
+            _moneySection.isOn = true;
+            _carSection.isOn = false;
+        }
+        else if (ActiveSection == ShopManager.Section.CAR_SECTION)
+        {
+            _packSection.isOn = false;
+            _moneySection.isOn = false;
+            _carSection.isOn = true;
+        }
+        
+#if UNITY_IOS
+            GameObject buttonSell1 = GameObject.Find("SellPackButton");
+            GameObject buttonSell2 = GameObject.Find("SellPackButton (1)");
+            GameObject buttonSell3 = GameObject.Find("SellPackButton (2)");
+            if (scheme.ToString() == ShopScheme.BundlePacksPromoUSA.ToString()
+            || scheme.ToString() == ShopScheme.BundlePacksPromoUSA1.ToString())
+            {
+                if (buttonSell1 != null)
+                {
+                    buttonSell1.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);   
+                }
+                if (buttonSell2 != null)
+                {
+                    buttonSell2.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);   
+                }
+                if (buttonSell3 != null)
+                {
+                    buttonSell3.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);   
+                }
+            }
+#endif
+
+        if (Game.AdsRemoved == false)
+        {
+            adRewardedVideoSlot.SetActive(true);
+            float timePrev = Variable.Float(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED) + BaseConstants.SECONDS_IN_DAY;
+            double affectNewDay = timePrev + (60 - UtilManager.Instance.GetTimeWithOffset().Second);
+            float time = (float)affectNewDay - UtilManager.Instance.GetTimeWithOffset().Ticks / TimeSpan.TicksPerSecond;
+            if (time > 0)
+            {
+                waitPurchasePanel.SetActive(true);
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._waitPurchaseTSwitch.MCountdown(time, "EditorWaitPurchase");
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(false);
+            }
+            else
+            {
+                waitPurchasePanel.SetActive(false);
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(true);
+            }
+        }
+        else
+        {
+            adRewardedVideoSlot.SetActive(false);
+            waitPurchasePanel.SetActive(false);
+        }
+
+        if (scheme == ShopScheme.ShopDiscountPromo)
+        {
+            _discountLabel.SetActive(true);
+            for (int i = 0; i < _discountPercent.Length; i++)
+            {
+                _discountPercent[i].SetActive(false);
+                _discountItem[i].GetComponent<Button>().interactable = false;
+                _discountItem[i].GetComponentInChildren<TextMeshProUGUI>().text = $"<b>{_discountPrice[i]}</b>";
+
+                if(Variable.Int(Keys.CUSTOM_SHOP_SCHEME) == (int)ShopScheme.BundlePacksPromoUSA)
+                {
+                    _discountPercent[i].transform.GetChild(0).GetComponentInChildren<TextMeshProUGUI>().text = "+10%"; 
+                }
+            }
+            if (_promoManager.IsEventPromoTime(ShopScheme.ShopDiscountPromo, _worldModel.TimeForAllData(TimeType.Game)))
+                StartCoroutine(_promoManager.DiscountLabelIconAnimation(_discountLabel));
+            Invoke("HideDiscountLabel", Constants.DISCOUNTED_SHOP_WINOW_TIME / 2);
+        }
+        else
+        {
+            foreach (IAPButton button in _discountItem)
+            {
+                if (Variable.String(Constants.DISCOUNT_PRODUCT_ID) == string.Empty)
+                {
+                    button.GetComponent<Button>().interactable = true;
+                    button.GetComponentInChildren<TextMeshProUGUI>().text = Variable.String(button.productId);
+                }
+            }
+            if (!ProgressManager.Instance.tutorialGame.Tutorial && !_promoManager.IsPromoTime(_worldModel.TimeForAllData(TimeType.Game)))
+                _discountLabel.SetActive(false);
+            for (int i = 0; i < _discountPercent.Length; i++)
+                _discountPercent[i].SetActive(true);
+
+            if (!ProgressManager.Instance.tutorialGame.Tutorial && !string.IsNullOrEmpty(Variable.String(Constants.IMMORTAL_PRODUCT_ID)))
+                _discountLabel.SetActive(true);
+        }
+
+        if (scheme == ShopScheme.BundlePacksPromoUSA1)
+        {
+            _discountLabel.SetActive(false);
+            SubscriptionPanel.SetActive(false);
+        }
+    }
+    private void OnShowSubPanel(string productID)
+    {
+        if (productID == IAPid.discountIosPackN10.ToString() ||
+            productID == IAPid.discountIosPackN11.ToString() ||
+            productID == IAPid.discountIosPackN12.ToString())
+        {
+            _discountLabel.SetActive(false);
+            _discountPercent[0].SetActive(true);
+            SubscriptionPanel.SetActive(true);
+            _discountItem[0].GetComponent<Button>().interactable = false;
+            _discountItem[0].GetComponentInChildren<TextMeshProUGUI>().text = "<b>$4.99</b>";
+            return;
+        }
+
+        DiscountedInitShopWindowAsync();
+    }
+    async private Task DelayedUpdateContent()
+    {
+        await Task.Delay(TimeSpan.FromSeconds(1));
+        if (this != null && isActiveAndEnabled)
+            UpdateScrollContent();
+    }
+    private void OnEnable()
+    {
+        Opened(true);
+        ShopManager.Changed += DelayedUpdateContent;
+        ShopManager.SubscriptionPack += OnSubsActivated;
+        ShopManager.SchemeChanged += OnSchemeChanged;
+        ShopManager.PurchaseRequest += OnPurchaseRequest;
+
+        _worldModel.Sound.Play(SoundEffectList.ShopButtonJingle);
+    }
+    private void OnDestroy()
+    {
+        ShopManager.Changed -= DelayedUpdateContent;
+        ShopManager.SubscriptionPack -= OnSubsActivated;
+        ShopManager.SchemeChanged -= OnSchemeChanged;
+        ShopManager.PurchaseRequest -= OnPurchaseRequest;
+    }
+    private void OnSchemeChanged()
+    {
+        for (int i = 0; i < _discountItem.Length; i++)
+            _discountItem[i].GetComponentInChildren<TextMeshProUGUI>().text = Variable.String(_discountItem[i].productId);
+    }
+    private void OnSubsActivated() => SubscriptionPanel.SetActive(false);
+    private void OnPurchaseRequest(string productID)
+    {
+        EvbeVel.Settings.Keys key;
+        if (productID == IAPid.discountPack10.ToString())
+            key = EvbeVel.Settings.Keys.LAST_IAP_PACK_DISCOUNT;
+        else if (productID == IAPid.pack8.ToString())
+            key = EvbeVel.Settings.Keys.LAST_IAP_PACK_IMMORTAL;
+        else
+            return;
+
+        Variable.Float(key, UnityEngine.Time.time, Variable.Action.Save);
+
+        // analytics data archiving
+        LevelData.WillBuyData.WillBuySetValue(productID == IAPid.pack8.ToString() ?
+            LevelData.StarterPackShow.PackShownType : LevelData.StarterPackShow.DiscountShownType);
+
+        if (!ProgressManager.Instance.tutorialGame.Tutorial &&
+            Variable.String(Constants.IMMORTAL_PRODUCT_ID) != string.Empty)
+            _discountLabel.SetActive(false);
+    }
+
+    public void SettingsSection(Toggle toggle)
+    {
+        _worldModel.Sound.Play(SoundEffectList.UiButtonClick_3);
+
+        if (!toggle.isOn)
+            return;
+
+        if (toggle.name.Equals(nameof(_packSection)))
+        {
+            _moneySection.isOn = false;
+            _carSection.isOn = false;
+
+            UpdateScrollContent();
+
+            ActiveSection = ShopManager.Section.BUSINESS_SECTION;
+            return;
+        }
+
+        if (toggle.name.Equals(nameof(_moneySection)))
+        {
+            _packSection.isOn = false;
+            _carSection.isOn = false;
+
+            UpdateScrollContent();
+
+            ActiveSection = ShopManager.Section.MONEY_SECTION;
+            return;
+        }
+
+        if (toggle.name.Equals(nameof(_carSection)))
+        {
+            _packSection.isOn = false;
+            _moneySection.isOn = false;
+
+            UpdateScrollContent();
+
+            ActiveSection = ShopManager.Section.CAR_SECTION;
+        }
+    }
+
+    public void ClickPrivacyPolicy() => Application.OpenURL(Constants.PRIVACY_POLICY_URL);
+    public void ClickUserAgreement() => Application.OpenURL(Constants.USER_AGREEMENT_URL);
+
+    private void UpdateScrollContent()
+    {
+        ShopManager.Changed.Invoke();
+        ShopScroll.Update?.Invoke();
+    }
+    private void HideDiscountLabel()
+    {
+        PromoManager promoManager = GetComponentInParent<ShopScreen>().Inject<PromoManager>();
+
+        if (promoManager.OfferActive() && !_promoManager.IsEventPromoTime(ShopScheme.ShopDiscountPromo, _worldModel.TimeForAllData(TimeType.Game)))
+        {
+            _discountLabel.SetActive(false);
+        }
+    }
+    public void AddTokenForADReward()
+    {
+        Variable.Float(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED, (float)(UtilManager.Instance.GetUTCTime().Ticks / TimeSpan.TicksPerSecond), Variable.Action.Save);
+    }
+
+    protected override void OnBeforeClose()
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Sound cues selected by variant.
+/// </summary>
+public enum SoundVariant
+{
+  FactoryRepair,
+  OverHeat,
+  CraneLeftRight,
+  CraneUpDown,
+  Sprite,
+  Purchase,
+  TireSwitch,
+}

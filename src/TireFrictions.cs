@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class TireFrictions : MonoBehaviour
+{
+    /// <summary>
+    /// Private but serialized, so only the Inspector sets it; other classes cannot read it.
+    /// </summary>
+    [SerializeField]
+    private ObtainMethod obtainMethod;
+
+    public int price;
+    public string tireFrictions;
+}

@@ -1,0 +1,221 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Joints 0 and 1 are the driven pair and take bWheelSusLevel. Joints 2 and 3 take suspension only,
+/// with fWheelSusLevel.
+/// </summary>
+public class WheelControl : MonoBehaviour
+{
+    public float wheelDamping;
+    public float wheelFreguency;
+    public float bWheelSusLevel;
+    public float fWheelSusLevel;
+    public float MaxSusLevel;
+    public float MinSusLevel;
+    [HideInInspector]
+    public List<WheelJoint2D> wheelsJoints;
+    public List<Wheel> wheelsScript;
+    JointMotor2D motor;
+    JointSuspension2D suspension;
+    private List<WheelControl> wheelControlsTrailer;
+
+    private float tempReturn;
+    private float tempActiveWhell;
+    private float tempReturnNotNormal;
+    private float tempActiveWhellNotNormal;
+
+    /// <summary>
+    /// Adds one entry per child, null where the child has no Wheel, so indices match child order.
+    /// Trailer children with no WheelControl add null.
+    /// </summary>
+    public void StartGame()
+    {
+        wheelsScript = new List<Wheel>();
+        for (int i = 0; i < gameObject.transform.childCount; i++)
+        {
+            wheelsScript.Add(gameObject.transform.GetChild(i).GetComponent<Wheel>() != null ? gameObject.transform.GetChild(i).GetComponent<Wheel>() : null);
+
+        }
+        wheelControlsTrailer = new List<WheelControl>();
+        foreach (Trailer trails in GetComponentsInChildren<Trailer>())
+        {
+            wheelControlsTrailer.Add(trails.GetComponent<WheelControl>());
+        }
+
+    }
+    /// <summary>
+    /// JointMotor2D and JointSuspension2D are structs copied on assignment, so changes reach the
+    /// joints only when reassigned here each frame. Torque is curEngineTorque only when x scale is
+    /// exactly 1, otherwise 1000.
+    /// </summary>
+    void Update()
+{
+    if (gameObject.transform.localScale.x == 1)
+    {
+        motor.maxMotorTorque = SelectTire.curEngineTorque;
+
+        for (int i = 0; i < 2; i++)
+        {
+            // Missing joints only log, so fewer than four joints does not stop the loop.
+            try
+            {
+                wheelsJoints[i].motor = motor;
+                wheelsJoints[i].suspension = suspension;
+                // This sets both driven joints to use the motor every frame, so a single-axle
+                // choice made in SetWheelMotor lasts only until the next Update.
+                wheelsJoints[i].useMotor = true;
+            }
+            catch { Debug.Log("JointsError"); }
+
+        }
+        for (int i = 2; i < 4; i++)
+        {
+            try
+            {
+                wheelsJoints[i].suspension = suspension;
+            }
+            catch { Debug.Log("SuspensionError"); }
+        }
+    }
+    else
+    {
+        motor.maxMotorTorque = 1000;
+
+        for (int i = 0; i < 2; i++)
+        {
+            try
+            {
+                wheelsJoints[i].motor = motor;
+                wheelsJoints[i].suspension = suspension;
+                wheelsJoints[i].useMotor = true;
+            }
+            catch { Debug.Log("JointsError"); }
+        }
+        for (int i = 2; i < 4; i++)
+        {
+            try
+            {
+                wheelsJoints[i].suspension = suspension;
+            }
+            catch { Debug.Log("SuspensionError"); }
+        }
+    }
+}
+
+        
+
+    public void SetWheelsSuspensions(float wheelDamping, float wheelFreguency , float bWheelSusLevel, float fWheelSusLevel) 
+    {
+        // The field keeps the last angle assigned, fWheelSusLevel, and Update copies that angle to
+        // all four joints.
+        suspension = new JointSuspension2D();
+        suspension.dampingRatio = wheelDamping; //(150.0f/fSprungMass)/(2.0f*Mathf.Sqrt((fSprungMass*fTireStiffness)/fSprungMass))
+        suspension.frequency = wheelFreguency; //sqrt(fTireStiffness/fSprungMass)/2*3.1416
+
+        for (int i = 0; i < 2; i++) 
+        {
+            suspension.angle = bWheelSusLevel;
+            wheelsJoints[i].suspension = suspension;
+        }
+        for (int i = 2; i < 4; i++)
+        {
+            suspension.angle = fWheelSusLevel;
+            wheelsJoints[i].suspension = suspension;
+        }
+    }
+    /// <summary>
+    /// 0 drives joint 0 only and 1 drives joint 1 only. Any other value sets the motor on both
+    /// without touching useMotor. The torque of 100 is replaced in Update.
+    /// </summary>
+    public void SetWheelMotor(int wheelDrive, float speed, float torque)
+    {
+        motor = new JointMotor2D();
+        motor.motorSpeed = speed;
+        motor.maxMotorTorque = 100;
+        switch (wheelDrive)
+        {
+            case 0:
+                wheelsJoints[0].motor = motor;
+                wheelsJoints[0].useMotor = true;
+                wheelsJoints[1].useMotor = false;
+                break;
+            case 1:
+                wheelsJoints[1].motor = motor;
+                wheelsJoints[0].useMotor = false;
+                wheelsJoints[1].useMotor = true;
+                break;
+            default:
+                wheelsJoints[0].motor = motor;
+                wheelsJoints[1].motor = motor;         
+                break;
+        }
+    }
+    /// <summary>
+    /// One value per motorized joint: jointSpeed × body mass × curWheelRPM. Example: 360 × 2 × 0.5
+    /// = 360. Empty when no joint is motorized.
+    /// </summary>
+    public List<float> WheelRPM()
+    {
+        List<float> _wheelRPM = new List<float>();
+        foreach (WheelJoint2D wheel in wheelsJoints)
+        {
+            if (wheel.useMotor)
+            {
+                _wheelRPM.Add(wheel.jointSpeed * wheel.GetComponent<Rigidbody2D>().mass * SelectTire.curWheelRPM);
+            }
+        }
+        return _wheelRPM;
+    }
+
+
+
+    /// <summary>
+    /// This is a sum over motorized joints, not a mean, and it is 0 when none are motorized.
+    /// </summary>
+    public float WheelRPMMidle()
+    {
+        float result=0f;
+        foreach (WheelJoint2D wheel in wheelsJoints)
+        {
+            if (wheel.useMotor)
+            {
+                result += wheel.jointSpeed * wheel.GetComponent<Rigidbody2D>().mass * SelectTire.curWheelRPM;
+                tempReturn = result;
+                tempActiveWhell = wheel.GetComponent<Rigidbody2D>().mass; //for tests
+            }
+        }
+        return result;
+    }
+    public float WheelRPMMidleNotNormal()
+    {
+        float result = 0f;
+        foreach (WheelJoint2D wheel in wheelsJoints)
+        {
+            if (wheel.useMotor)
+            {
+                result += wheel.jointSpeed * wheel.GetComponent<Rigidbody2D>().mass * SelectTire.curWheelRPM;
+                tempReturnNotNormal = result;
+                tempActiveWhellNotNormal = wheel.GetComponent<Rigidbody2D>().mass; //for tests
+            }
+        }
+        return result;
+    }
+
+    public void SetWheelsSprite(bool wheelOrDisk, Sprite sprite)
+    {
+        foreach (Wheel wheelsScriptprite in wheelsScript)
+        {
+            if (wheelsScriptprite != null)
+                wheelsScriptprite.SetWheelAndDiskSprite(wheelOrDisk, sprite);
+        }
+    }
+    /// <summary>
+    /// Needs StartGame to have run and the first child to carry a Wheel.
+    /// </summary>
+    public Sprite GetWheelAndDiskSprite(bool wheelOrDisk)
+    {
+        return wheelsScript[0].GetWheelAndDiskSprite(wheelOrDisk);
+    }
+
+}

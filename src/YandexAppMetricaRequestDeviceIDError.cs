@@ -1,0 +1,9 @@
+/// <summary>
+/// Failure reasons for a device id request.
+/// </summary>
+public enum YandexAppMetricaRequestDeviceIDError
+{
+  UNKNOWN,
+  NETWORK,
+  INVALID_RESPONSE,
+}
