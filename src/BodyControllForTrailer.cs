@@ -1,4 +1,3 @@
-using com.garbetec.carchase;
 using System.Linq;
 using UnityEngine;
 

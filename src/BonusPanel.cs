@@ -1,5 +1,4 @@
 using System;
-using com.garbetec.carchase;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.garbetec.carchase;
 using UnityEngine;
 using UnityEngine.UI;
 

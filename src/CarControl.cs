@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TDM.StaticData;
 using UnityEngine;
 using Zenject;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using com.telrovex.debug;
 using com.dalrenia.utils;
-using CrazyCar.Ui;
 using DG.Tweening;
 using DG.Tweening.Core;
 using Firebase.Analytics;

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cysavex.Scripts.Params;
-using Cysavex.Scripts.UI;
-using CysavexApp.Service.Analytics;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,16 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Cysavex.Common.Spine;
-using Cysavex.Scripts;
-using Cysavex.Scripts.UI;
-using Cysavex.Skins;
 using UnityEngine;
 using Zenject;
 using DG.Tweening;
-using CysavexApp.Service.Analytics;
-using Cysavex.Scripts.Gameplay.Configurations;
-using Cysavex.Scripts.Gameplay.Config;
 
 // взаимодействие с импортом вокруг дома
 public class HomeImport : MonoBehaviour

@@ -96,11 +96,11 @@ public class Language : MonoBehaviour
             return _text;
         }
     }
-}
 
-public class LanguageFormatParameter
-{
-    public int Index;
-    public string Value;
-    public bool UsePlainText;
+    public class LanguageFormatParameter
+    {
+        public int Index;
+        public string Value;
+        public bool UsePlainText;
+    }
 }

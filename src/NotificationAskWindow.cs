@@ -3,13 +3,7 @@ using UnityEngine;
 #if UNITY_IOS
 using UnityEngine.iOS;
 #endif
-using Scheme.Src.Ad.anal;
-using Scheme.Src.UI.Tutorial;
-using Scheme.Src.Notification;
 using Zenject;
-using Scheme.Src.Button;
-using Scheme.Src.Config;
-using Scheme.Src.ui.winodw;
 using Random = UnityEngine.Random;
 
 public class NotificationAskWindow : MonoBehaviour

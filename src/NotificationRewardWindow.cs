@@ -1,12 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Scheme.Src.JsonData;
-using Scheme.Src.ui.winodw;
 using Zenject;
-using Scheme.Src.Button;
-using Scheme.Src.Notification;
-using Scheme.Src.UI.Tutorial;
 
 public class NotificationRewardWindow : MonoBehaviour
 {

@@ -1,4 +1,4 @@
-using PackWindow;
+using PackOffers;
 using System;
 
 /// <summary>

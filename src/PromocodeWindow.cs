@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using com.dalrenia.network;
 using com.dalrenia.utils;
 
 public class PromocodeWindow : WindowBase

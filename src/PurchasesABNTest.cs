@@ -1,6 +1,5 @@
 using System.Collections;
 using com.telrovex.debug;
-using com.telrovex.hud;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Zenject;

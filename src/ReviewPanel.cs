@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using StansAssets.Foundation.Patterns;
-using Truckers.GoogleAdMobAds.Mediation;
 using UnityEngine;
 using UnityEngine.UI;
-using Truckers;
 using Firebase.Analytics;
 using Zenject;
 

@@ -1,7 +1,6 @@
 using Firebase.Analytics;
 using StansAssets.Foundation.Extensions;
 using StansAssets.Foundation.Patterns;
-using Truckers.GoogleAdMobAds.Mediation;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,5 +1,4 @@
 using System;
-using EvbeVel.Economy;
 using EvbeVel.Settings;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using Firebase.Analytics;
 using StansAssets.Foundation.Extensions;
 using StansAssets.Foundation.Patterns;
 using System.Threading.Tasks;
-using Truckers.MarketBilling;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Zenject;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using DG.Tweening;
 using EvbeVel.Settings;
-using EvbeVel.SoundEffects;
 using System.Runtime.CompilerServices;
 using TMPro;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using com.telrovex.debug;
-using com.dalrenia.network;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Zenject;

@@ -1,5 +1,4 @@
 using System;
-using Driver.P2P;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using com.telrovex.debug;
-using Driver.P2P;
 using UnityEngine;
 using Zenject;
 

@@ -1,4 +1,3 @@
-using Driver.P2P;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

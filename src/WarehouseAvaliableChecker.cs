@@ -1,6 +1,4 @@
 using System.Collections;
-using DataModels;
-using UI.Buttons;
 using UnityEngine;
 using Zenject;
 

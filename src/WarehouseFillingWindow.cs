@@ -1,15 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataModels;
-using Scripts.SimpleStats.API;
 using TapticPlugin;
-using Tools;
-using UI.Buttons;
-using UI.UI_GetForRewarded;
 using UnityEngine;
 using UnityEngine.UI;
-using Wallet;
 using Zenject;
 
 /// <summary>

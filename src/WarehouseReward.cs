@@ -1,4 +1,3 @@
-using DataModels;
 using UnityEngine;
 
 /// <summary>

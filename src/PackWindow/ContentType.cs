@@ -1,4 +1,4 @@
-namespace PackWindow
+namespace PackOffers
 {
   /// <summary>
   /// Which kind of reward a pack grants; stored by ordinal, so append new members.

@@ -1,4 +1,4 @@
-namespace PackWindow
+namespace PackOffers
 {
   /// <summary>
   /// Underscore-prefixed members mirror the plain ones; keep order, since serialized values are

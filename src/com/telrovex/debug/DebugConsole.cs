@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Telrovex.Truckers;
-using TelroVexConsole.Scripts.Blocks;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
