@@ -52,6 +52,27 @@ public class AppodealAdsManager : IAds, IRewardedVideoAdListener
         }
     }
 
+    public bool IsRewardReady()
+    {
+        return Appodeal.isLoaded(Appodeal.REWARDED_VIDEO);
+    }
+
+    public void EarnReward((RewardedAdsSource source, RewardedAdsPlacement placement) placement, Action onReward)
+    {
+        Debug.Log($"=EarnReward {placement.source}/{placement.placement}");
+        ShowRewarded(onReward, null);
+    }
+
+    public void CheckRewardedAvailability((string source, string placement) placement, Action<bool> onChecked)
+    {
+        onChecked?.Invoke(IsRewardReady());
+    }
+
+    public void HideBanner()
+    {
+        Appodeal.hide(Appodeal.BANNER);
+    }
+
     public void onRewardedVideoLoaded(bool precache)
     {
         // Called when rewarded video loaded.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -43,6 +44,23 @@ public class BodyControl : MonoBehaviour
     bool _traktorTrailer = false; 
 
     public List<GameObject> cargosGameObjects = new List<GameObject>();
+
+    /// <summary>
+    /// Kind of load in the body, one of the CargoState constants (CargoState.Empty...).
+    /// </summary>
+    public int cargoState;
+    /// <summary>
+    /// Drag of the body's hand brake; 1 marks a fully loaded body.
+    /// </summary>
+    public float curHandBrakeHB2Drag;
+    /// <summary>
+    /// Set when the car pulls away forward, so FixAfterComeBack holds the cargo still once.
+    /// </summary>
+    public bool fixTimeAfterCameBack;
+    public float fixTime = 1f;
+    private int _fixRun;
+    private int _revivalRun;
+    private bool _cargoFrozen;
 
     void Start()
     {
@@ -432,6 +450,75 @@ public class BodyControl : MonoBehaviour
         }
         else
             StaticCargo(RigidbodyConstraints2D.None);
+    }
+
+    /// <summary>
+    /// While the car is driven, loose cargo lying in the body's cargo area is taken on board.
+    /// Runs until StopRevivalAreaCoroutine.
+    /// </summary>
+    public IEnumerator EasyTakeRevivalArea()
+    {
+        int run = ++_revivalRun;
+        while (run == _revivalRun)
+        {
+            if (triggerForCargoParent && _cargos != null)
+            {
+                foreach (CargoState cargo in FindObjectsOfType<CargoState>())
+                {
+                    if (cargo.isTaken || !triggerForCargoParent.OverlapPoint(cargo.transform.position))
+                        continue;
+                    cargo.container = triggerForCargoParent.gameObject;
+                    cargo.transform.parent = triggerForCargoParent.transform;
+                    cargo.isTaken = true;
+                    _cargos.Add(cargo);
+                    if (!cargosGameObjects.Contains(cargo.gameObject))
+                        cargosGameObjects.Add(cargo.gameObject);
+                    CargoMassUpdate(false);
+                }
+            }
+            yield return null;
+        }
+    }
+
+    public void StopRevivalAreaCoroutine()
+    {
+        _revivalRun++;
+    }
+
+    /// <summary>
+    /// After the car pulls away forward, holds the carried cargo still for fixTime seconds so it
+    /// does not slide off. Stopped early by StopFixAfterComeBackCoroutine.
+    /// </summary>
+    public IEnumerator FixAfterComeBack()
+    {
+        int run = ++_fixRun;
+        if (!fixTimeAfterCameBack)
+            yield break;
+        fixTimeAfterCameBack = false;
+        FreezeCargo(true);
+        for (float time = 0f; time < fixTime && run == _fixRun; time += Time.deltaTime)
+            yield return null;
+        if (run == _fixRun)
+            FreezeCargo(false);
+    }
+
+    public void StopFixAfterComeBackCoroutine()
+    {
+        _fixRun++;
+        FreezeCargo(false);
+    }
+
+    private void FreezeCargo(bool freeze)
+    {
+        if (_cargos == null || _cargoFrozen == freeze)
+            return;
+        _cargoFrozen = freeze;
+        foreach (CargoState cargo in _cargos)
+        {
+            Rigidbody2D body = cargo ? cargo.GetComponent<Rigidbody2D>() : null;
+            if (body)
+                body.constraints = freeze ? RigidbodyConstraints2D.FreezeAll : RigidbodyConstraints2D.None;
+        }
     }
 
     private bool GetCargoObject(string cargoName, out GameObject result)

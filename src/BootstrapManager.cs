@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Zenject;
 
@@ -14,9 +15,29 @@ public class BootstrapManager : IBootstrapManager
     public static Action PurchaseSchemeChanged = () => { };
     private int _deviceHash;
     private ShopScheme _scheme;
+    [Inject] private IShopManager _shop;
+    private BootstrapResources _resources;
+    private readonly PurchaseProcessing _processing = new PurchaseProcessing();
+
+    public BootstrapResources Resources => _resources ??= BootstrapResources.Load();
+
+    public IDisposable Processing => _processing;
+
+    public void BuyProduct(PromoActionConfig pack)
+    {
+        _processing.IsActive = true;
+        _shop.PreparePurchase(new Product(new ProductDefinition(pack.productId, ProductType.Consumable), new ProductMetadata()), PurchasePlace.AutoOfferPack);
+    }
+
+    private class PurchaseProcessing : IDisposable
+    {
+        public bool IsActive;
+
+        public void Dispose() => IsActive = false;
+    }
     public void OnConsoleCommand(com.telrovex.debug.CommandModel cmd)
     {
-        switch (cmd.name)
+        switch (cmd.Name)
         {
             case "setShopScheme":
                 SetShopScheme();

@@ -71,17 +71,17 @@ public partial class CamControl : MonoBehaviour
 
     private void OnConsoleCommand(CommandModel cmd)
     {
-        if (cmd.cmd != "camPosition")
+        if (cmd.Name != "camPosition")
         {
             return;
         }
         // float.Parse throws on text that is not a number, and that happens before any state
         // changes.
-        float num = float.Parse(cmd.value);
+        float num = float.Parse(cmd.GetString("0"));
         this.customCamPosX = num;
         this.backDrive = Vector3.zero;
         this.SetBaseCamPosition();
-        this._console.Print("Camera position setted to " + num, false, string.Empty);
+        this._console.Log("Camera position setted to " + num);
     }
 
     /// <summary>

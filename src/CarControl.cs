@@ -36,7 +36,7 @@ public partial class CarControl : MonoBehaviour
     public WheelControl wheelControl;
 
     [HideInInspector]
-    public CarState carState;
+    public global::CarState carState;
 
     public Vector2 centerOfMass;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using com.telrovex.debug;
 using UnityEngine;
 using UnityEngine.UI;
@@ -127,6 +128,35 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     public BonusPanel bonusPanel;
 
     public GameObject autoCrane;
+
+    /// <summary>
+    /// When on, factories on the conveyor take the standard cargo brought to them by themselves.
+    /// </summary>
+    public bool openAutoTakeCargo;
+
+    public StatManager statManager;
+
+    /// <summary>
+    /// Objects carrying the Stat components that delivery statistics are counted on.
+    /// </summary>
+    public GameObject[] statForChecking;
+
+    /// <summary>
+    /// Objects carrying the DoRespect components that praise the player.
+    /// </summary>
+    public GameObject[] respect;
+
+    /// <summary>
+    /// Description tiers of a cargo amount, in rising count order.
+    /// </summary>
+    public InfoCount[] infoCounts;
+
+    [Serializable]
+    public class InfoCount
+    {
+        public int count;
+        public string description;
+    }
     
     private CurFactory curFactory;
     
@@ -150,6 +180,23 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     }
     
     private void OnConsoleCommand(CommandModel cmd) {
+    }
+
+    public string TargetDot { get; private set; }
+
+    public string FromDot { get; private set; }
+
+    public string PassedDot { get; private set; }
+
+    /// <summary>
+    /// Takes in the route picked on the map: the dot it leads to, the dot it starts from and, on
+    /// arrival, the dot passed last. The factory at the target dot becomes the one to jump to.
+    /// </summary>
+    public void AircraftPerception(string target, string fromDot, string passedDot = null) {
+        this.TargetDot = target;
+        this.FromDot = fromDot;
+        this.PassedDot = passedDot ?? fromDot;
+        this.jumpFactory = this.factories?.FirstOrDefault(f => f != null && (f.ID == target || f.name == target));
     }
     
     /// <summary>
@@ -306,6 +353,48 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     
     public Dictionary<string, GameObject> NameToCargoMap {
         get;
+    }
+    
+    public List<CargoState> CargosTrailerState =>
+        FindObjectsOfType<BodyControl>(true).Where(b => !b.mainBodyControl && b.Cargos != null).SelectMany(b => b.Cargos).ToList();
+
+    public List<CargoInGame> SpawnedCargos => FindObjectsOfType<CargoInGame>(true).ToList();
+
+    public CargoTask CurrentTask { get; } = new CargoTask();
+
+    /// <summary>
+    /// The import and building prices of every factory.
+    /// </summary>
+    public List<CargoImportPrice> CargoImportPrice =>
+        (this.factories ?? new Factory[0]).Where(f => f != null)
+            .SelectMany(f => (f.ImportPrices ?? new List<CargoImportPrice>()).Concat(f.ImportBuildingPrices ?? new List<CargoImportPrice>()))
+            .ToList();
+
+    public Mining Get(string id) {
+        return this.mining?.FirstOrDefault(m => m != null && m.ID == id);
+    }
+
+    /// <summary>
+    /// The new mining is a data holder under this object, inactive until something enables it.
+    /// </summary>
+    public Mining Add(string id, string name) {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        go.transform.SetParent(this.transform, false);
+        var added = go.AddComponent<Mining>();
+        added.ID = id;
+        ServiceLocator.Container?.Inject(added);
+        this.mining = (this.mining ?? new Mining[0]).Append(added).ToArray();
+        return added;
+    }
+
+    public Factory Get(string locationId, string factoryId) {
+        return this.factories?.FirstOrDefault(f => f != null && f.ID == factoryId &&
+                                                   (string.IsNullOrEmpty(f.LocationID) || f.LocationID == locationId));
+    }
+
+    public FactoryBuildings<T> FactoryOf<T>() where T : UnityEngine.Object {
+        return new FactoryBuildings<T>(FindObjectsOfType<T>(true));
     }
     
     public void ClearCargos() {

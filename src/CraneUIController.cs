@@ -124,6 +124,15 @@ public class CraneUIController : MonoBehaviour
     /// true if manual crane is enabled
     /// </summary>
     private bool _craneEnabled;
+
+    /// <summary>
+    /// Set by the map when the player arrives on the tutorial's route: the tutorial goes on at the
+    /// crane, and ReturnDot is the dot to go back to afterwards.
+    /// </summary>
+    public bool ContinueTutorial { get; set; }
+
+    public string ReturnDot { get; set; }
+
     /// <summary>
     /// click on Auto crane 'disabled' button
     /// </summary>

@@ -7,4 +7,8 @@ using Il2CppDummyDll;
 internal class CurFactory
 {
     [Token(Token = "0x400013F")] [FieldOffset(Offset = "0x8")] public int building;
+    /// <summary>
+    /// The factory this entry stands for.
+    /// </summary>
+    public Factory factory;
 }

@@ -11,6 +11,17 @@ public class DiskModel : MonoBehaviour
     [SerializeField] private int price;
     [SerializeField] private Sprite sprite;
     [SerializeField] private GameObject ADICon;
+    public Kind kind;
+
+    /// <summary>
+    /// The three disk models: plain, polished and two-colour.
+    /// </summary>
+    public enum Kind
+    {
+        DiskModel,
+        DiskPolishing,
+        DiskTwoColor
+    }
 
     public ObtainMethod Method => obtainMethod;
     public Sprite DiskSprite => sprite;

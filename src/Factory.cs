@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using com.telrovex.debug;
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,4 +64,65 @@ public class Factory : MonoBehaviour
 
 
     private void GetImportPrices(List<CargoImportPrice> importPriceList, GameObject[] importCargos) { }
+
+    /// <summary>
+    /// IDs the factory is found by: its own and its world location's (empty means any).
+    /// </summary>
+    public string ID;
+    public string LocationID;
+
+    /// <summary>
+    /// The minerals the factory holds, each with the amount of it that fills the factory.
+    /// </summary>
+    public Mineral[] Minerals = new Mineral[0];
+
+    /// <summary>
+    /// The minerals loaded right now; CheckFactoryLoad keeps it within Capacity and saves it as
+    /// StoredMinerals.
+    /// </summary>
+    public int LoadedAmount { get; set; }
+
+    public int Capacity => Minerals == null ? 0 : Minerals.Sum(m => m.amount);
+
+    /// <summary>
+    /// Minerals kept in the factory, saved in PlayerPrefs.
+    /// </summary>
+    public int StoredMinerals
+    {
+        get => PlayerPrefs.GetInt(StoredMineralsKey);
+        set => PlayerPrefs.SetInt(StoredMineralsKey, Mathf.Max(0, value));
+    }
+
+    /// <summary>
+    /// Set when filling has to stop: the factory is full or filling was given up.
+    /// </summary>
+    public bool StopFilling { get; set; }
+
+    private string StoredMineralsKey => "StoredMinerals" + LocationID + "_" + ID;
+
+    public void CheckFactoryLoad()
+    {
+        LoadedAmount = Mathf.Clamp(LoadedAmount, 0, Capacity);
+        StoredMinerals = LoadedAmount;
+        StopFilling = LoadedAmount >= Capacity;
+    }
+
+    [Serializable]
+    public class Mineral
+    {
+        public int amount;
+        public MineralData mineralData;
+    }
+
+    [Serializable]
+    public class MineralData
+    {
+        public string cargoName;
+        public Sprite iconCargo;
+        /// <summary>
+        /// Store product that sells this mineral.
+        /// </summary>
+        public string storeID;
+        public int coinPrice;
+    }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -24,7 +25,16 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	{
 		Torque,
 		Speed,
-		Fuel
+		Fuel,
+		upgradeSpeed,
+		upgradeEnginePower,
+		upgradePick,
+		upgradeRecovery,
+		upgradeTireGrip,
+		upgradeQualitySuspension,
+		upgradeDamping,
+		upgradeSuspensionTravel,
+		upgradeFuel
 	}
 
 	/// <summary>
@@ -156,4 +166,148 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	/// Other classes can read the list but cannot replace it.
 	/// </summary>
 	public List<CarControl> AllCarControls { get; private set; }
+
+	private const string ADS_REMOVED_KEY = "AdsRemoved";
+
+	private string _curDot = "Garage";
+
+	// The map dot whose bonus was last offered.
+	public string BonusDot { get; private set; }
+
+	private bool _inGarage;
+
+	public bool MenuEnabled { get; set; } = true;
+
+	public GameObject currentGarage;
+
+	// Upgrade levels, money and colour of the current car.
+	public CarData curCarData { get; private set; }
+
+	// Items the player owns (tyres), kept in PlayerPrefs.
+	public GameData Data { get; } = new GameData();
+
+	public ITruckerStats stats => _stats;
+
+	// The car camera; camEnabled below is the garage camera.
+	public CamControl cameraCarControl;
+
+	public bool camEnabled;
+
+	// Called by the map to travel to a dot and to enter the garage; Awake points them at JumpToDot and the garage.
+	public Action<string> onJumpToDot;
+
+	public Action onGarage;
+
+	public CarControl carPlayer_JEEP, carPlayer_URAL, carPlayer_AVANTO, carPlayer_DAF, carPlayer_KAMAZ, carPlayer_KAMAZ_new,
+		carPlayer_KAMAZ_EVRO3, carPlayer_CRUISER, carPlayer_PICKUP, carPlayer_NIVA, carPlayer_JEEP_NEW, carPlayer_JEEP_W,
+		carPlayer_JEEP_WRANGLER_2020, carPlayer_LAND_CRUISER, carPlayer_PATRIOT, carPlayer_VOLVO_FH, carPlayer_VOLVO_VNL,
+		carPlayer_HILUX, carPlayer_UAZ_469, carPlayer_TOYOTA_RAV4, carPlayer_GAZ66, carPlayer_GAZON;
+
+	public GameObject trailerOpen, trailerRef, trailerVoice, trailerZerno, trailerPipes, trailerTube, trailerHorse, trailerPallets;
+
+	// The stats panel shown for each trailer in the garage.
+	public GameObject trailerOpenStats, trailerRefStats, trailerColorStats, trailerVoiceStats, trailerZernoStats,
+		trailerPipesStats, trailerTubeStats, trailerHorseStats, trailerPalletsStats;
+
+	// Bought once; until then ads are shown.
+	public static bool AdsRemoved
+	{
+		get { return PlayerPrefs.GetInt(ADS_REMOVED_KEY, 0) == 1; }
+		set { PlayerPrefs.SetInt(ADS_REMOVED_KEY, value ? 1 : 0); }
+	}
+
+	private void Awake()
+	{
+		AllCarControls = new List<CarControl>();
+		if (cars != null)
+			foreach (GameObject car in cars)
+				if (car != null && car.GetComponent<CarControl>() != null)
+					AllCarControls.Add(car.GetComponent<CarControl>());
+		CarControl current = curCar != null ? curCar.GetComponent<CarControl>() : AllCarControls.Find(c => c.gameObject.activeSelf);
+		SetCurrentCar(current);
+		if (upgradePercentPlus > 0)
+			UpgradeExtensions.PercentPlus = upgradePercentPlus;
+		onJumpToDot = JumpToDot;
+		onGarage = () => SetPlace(true);
+	}
+
+	private void SetCurrentCar(CarControl car)
+	{
+		CurrentCar = car;
+		curCar = car != null ? car.gameObject : null;
+		curCarData = new CarData(car != null ? car.gameObject.name : "");
+	}
+
+	/// <summary>
+	/// The car just shown (active and not yet current) becomes the current one; every other car
+	/// except the current one and the passed one is turned off.
+	/// </summary>
+	public void DisableNotActiveCars(GameObject except)
+	{
+		CarControl shown = AllCarControls.Find(c => c.gameObject.activeSelf && c != CurrentCar) ?? CurrentCar;
+		foreach (CarControl car in AllCarControls)
+			if (car != shown && car != CurrentCar && car.gameObject != except)
+				car.gameObject.SetActive(false);
+		if (shown != CurrentCar)
+			SetCurrentCar(shown);
+	}
+
+	/// <summary>
+	/// True puts the car in the garage with the garage camera; false hands over to the car camera
+	/// and the game UI.
+	/// </summary>
+	public void SetPlace(bool inGarage)
+	{
+		if (garage != null)
+			garage.SetActive(inGarage);
+		camEnabled = inGarage;
+		if (cameraCarControl != null)
+			cameraCarControl.camEnabled = !inGarage;
+		_ui.EnableGameUI(!inGarage);
+		if (inGarage && CurrentCar != null && currentGarage != null)
+			CurrentCar.transform.position = currentGarage.transform.position;
+		if (inGarage != _inGarage)
+		{
+			if (inGarage)
+				_stats.GarageEnter();
+			else
+				_stats.GarageLeave();
+		}
+		_inGarage = inGarage;
+	}
+
+	/// <summary>
+	/// Travels from the current dot to the named one; "Garage" ends in the garage.
+	/// </summary>
+	public void JumpToDot(string dotName)
+	{
+		_stats.TravelStart(_curDot, dotName);
+		SetPlace(dotName == "Garage");
+		_stats.TravelEnd(_curDot, dotName);
+		_curDot = dotName;
+	}
+
+	/// <summary>
+	/// The bonus of a map dot: remembers the dot and offers the bonus panel.
+	/// </summary>
+	public void Bonus(string dotName)
+	{
+		BonusDot = dotName;
+		_ui.TryToShowBonusPanel();
+	}
+
+	// The game UI hides while the map is open.
+	public void MapActive(bool open)
+	{
+		_ui.EnableGameUI(!open);
+		if (open)
+			_stats.MapEnter();
+		else
+			_stats.MapLeave();
+	}
+
+	public RewardWindow ShowRewardWindow(RewardsController rewards, Action onClose, RewardSource source)
+	{
+		return _windowManager.Show<RewardWindow>(rewards, onClose, source);
+	}
 }

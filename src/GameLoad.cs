@@ -12,6 +12,17 @@ public class GameLoad : MonoBehaviour
         StartCoroutine(LoadTime());
     }
 
+    /// <summary>
+    /// Starts the bar over from empty with the load screen shown.
+    /// </summary>
+    public void Reset()
+    {
+        StopAllCoroutines();
+        image.fillAmount = 0f;
+        loadImage.SetActive(true);
+        StartCoroutine(LoadTime());
+    }
+
     private IEnumerator LoadTime()
     {
         float timer = 0.0f;

@@ -42,4 +42,9 @@ public enum GameState
     
     [Token(Token = "0x40002B0")]
     GarageColor = 11,
+    
+    Paused = 12,
+    
+    // The game (or the global map session) starts; see GlobalMap.TrackGlobalMap.
+    StartGame = 13,
 }

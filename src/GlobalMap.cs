@@ -260,7 +260,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             print("Set road active by name : " + road.name);
             
             _curRoadName = road.name;
-            var fullroadName = roadName;
+            var fullroadName = FullRoad(roadName);
             
             var arrFullRoad = globalMap.FullRoadName.Split('-');
             _tempFullRoad = arrFullRoad;
@@ -472,14 +472,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             var direct = findNext is {direct: true};
 
             //Расчет куда должен прийти выбранный маршрут по направлению движения машины
-            var next = "";
-            foreach (var row in paths)
-            {
-                if (row != curDot)
-                    next += (next == "" ? "" : "-") + row;
-            }
-
-            _worldModel.GetWorldProperty().GlobalMap.FullRoadName = next;
+            _worldModel.GetWorldProperty().GlobalMap.FullRoadName = FullRoad(paths[0] + "-" + paths[1], curDot);
 
             if (findNext != null && findNext.target != _returnDot && findNext.direct == false &&
                 findNext.target == target)
@@ -526,7 +519,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
 
             _stats.PostEvent(TruckerStatKeys.MAP_CLOSED, _worldModel.GetWorldProperty().GlobalMap.FullRoadName);
 
-            _tutorial.CheckTutorialStep("CLOSE_GLOBAL_MAP");
+            _tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
             {
                 if (GameObject.FindWithTag("Player") == null)
                     if (!randomRoad.GetComponent<Animator>().enabled)
@@ -711,15 +704,15 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
     private void OnGlobalMessage(CommandModel msg)
         {
     
-            switch (msg.CommandName) {
+            switch (msg.Name) {
                 case GlobalMessages.GOTO:
                     _tutorialGarageHelper.SkipDialogsIfNeed();
 
-                    if (msg.CommandPrams[0] == "GARAGE") curDot = "Garage";
-                    if (msg.CommandPrams[0] == "CRANE") curDot = "Crane";
-                    if (msg.CommandPrams[0] == "FACTORY") curDot = "NewFactory1";
-                    if (msg.CommandPrams[0] == "ADD_ROAD") {
-                        var parts = msg.CommandPrams[1];
+                    if (msg.Parameters[0] == "GARAGE") curDot = "Garage";
+                    if (msg.Parameters[0] == "CRANE") curDot = "Crane";
+                    if (msg.Parameters[0] == "FACTORY") curDot = "NewFactory1";
+                    if (msg.Parameters[0] == "ADD_ROAD") {
+                        var parts = msg.Parameters[1];
                         RoadControll(parts);
                         var paths = parts.Split('-');
                         foreach (var item in _worldModel.GetWorldProperty().GlobalMap.fullRoadNames)
@@ -737,7 +730,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                         return;
                     }
 
-                    if (msg.CommandPrams[0] == "OPEN")
+                    if (msg.Parameters[0] == "OPEN")
                         Invoke("OpenRoad", 0.5f);
                     else
                         MapOpenAndClosed(true);
@@ -764,8 +757,8 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                     if (_curRoadName.Trim(' ') != roadName)
                         _curRoadName = _tempFullRoad[2] + "-" + _tempFullRoad[3];
     
-                    _worldModel.GetWorldProperty().GlobalMap.FullRoadName = roadName;
-                    if (!_gameUi.activeSelf && msg.CommandPrams.Length > 0) return;
+                    _worldModel.GetWorldProperty().GlobalMap.FullRoadName = FullRoad(roadName, _tempFullRoad[3]);
+                    if (!_gameUi.activeSelf && msg.Parameters.Length > 0) return;
 
                     if (FindObjectOfType<GarageController>() != null)
                         roads.transform.Find(_tempFullRoad[2]).gameObject.SetActive(true);
@@ -791,20 +784,20 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
 
                     curDot = _tempFullRoad[3];
                     SetCamToCenterDot();
-                    _globalMessages.SendCommand(GlobalMessages.CARGO_AUDIO, null);
+                    _globalMessages.SendMessage(GlobalMessages.CARGO_AUDIO, null);
                     break;
                 case GlobalMessages.CARGO_AUDIO:
                     break;
                 case GlobalMessages.ROAD_JUMP_TO_DOT:
-                    var roadDot = roads.transform.Find(roads.GetComponent<NameParts>().GetNames[Convert.ToInt32(msg.CommandPrams[0])]);
+                    var roadDot = roads.transform.Find(roads.GetComponent<NameParts>().GetNames[Convert.ToInt32(msg.Parameters[0])]);
                     roadDot.gameObject.SetActive(true);
                     roadDot.GetComponent<Animator>().enabled = false;
     
                     if (FindObjectOfType<ArrowRoad>(true) != null)
-                        MapControllArrow(FindObjectsOfType<ArrowRoad>(true).Where(m => m.name == roads.transform.Find(roads.GetComponent<NameParts>().GetNames[Convert.ToInt32(msg.CommandPrams[0])]).name).First().gameObject);
+                        MapControllArrow(FindObjectsOfType<ArrowRoad>(true).Where(m => m.name == roads.transform.Find(roads.GetComponent<NameParts>().GetNames[Convert.ToInt32(msg.Parameters[0])]).name).First().gameObject);
     
                     RacingActivate(roadDot.gameObject);
-                    if (msg.CommandPrams[1] != "MAP" && ShowDialogHelper.IsPanelShowingNow == false)
+                    if (msg.Parameters[1] != "MAP" && ShowDialogHelper.IsPanelShowingNow == false)
                         DirectRoadAnimEnabled(true);
                     break;
                 case GlobalMessages.TUTORIAL_BUY_CAR_PATH:
@@ -858,8 +851,8 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                     _mainMenuUi.SetActive(false);
                     _gameUi.SetActive(true);
                     FindObjectOfType<MapControll>().canDrag = true;
-                    if (msg.CommandPrams.Length <= 0) return;
-                    if (msg.CommandPrams[0] == "tutorial")
+                    if (msg.Parameters.Length <= 0) return;
+                    if (msg.Parameters[0] == "tutorial")
                         _worldModel.GetWorldProperty().GlobalMap.UserOnRoad = 45;
     
                     Openmap(true);
@@ -970,7 +963,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                 case GlobalMessages.TRACK_GLOBAL_MAP:
                     if (ShowDialogHelper.IsPanelShowingNow)
                         break;
-                    var state = Enum.Parse<GameState>(msg.CommandPrams[0]);
+                    var state = Enum.Parse<GameState>(msg.Parameters[0]);
                     TrackGlobalMap(state);
                     break;
 
@@ -978,7 +971,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
     }
 
     private void OnConsoleCommand(CommandModel cmd) {
-        if (cmd.CommandName is "m" or "map") _globalMessages.SendCommand(GlobalMessages.ENABLE_MAP, null);
+        if (cmd.Name is "m" or "map") _globalMessages.SendMessage(GlobalMessages.ENABLE_MAP, null);
     }
 
     private IEnumerator SetCamToCenterDotWithDelay(string anotherDot = "")

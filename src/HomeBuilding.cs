@@ -34,6 +34,11 @@ public class HomeBuilding : MonoBehaviour
     public Button wallButton;
     public Button roofButton;
 
+    /// <summary>
+    /// The cargos placed on this building.
+    /// </summary>
+    public CargoInGame[] CargoInGame => GetComponentsInChildren<CargoInGame>(true);
+
     private void OnEnable()
     {
     }

@@ -9,6 +9,30 @@ using DG.Tweening;
 public class HomeImport : MonoBehaviour
 {
     [Inject] private ICargosInGameProvider _cargosInGameProvider;
+    [Inject] private SignalBus SignalBus;
+
+    /// <summary>
+    /// The map dot this import stands at, and the routes from it: each to a target dot by a road
+    /// path, direct when the road leads straight there.
+    /// </summary>
+    public string playerDot;
+    public List<Path> path = new List<Path>();
+    public bool isGossip;
+
+    [Serializable]
+    public class Path
+    {
+        public string target;
+        public string path;
+        public bool direct;
+
+        public Path(string target, string path, bool direct)
+        {
+            this.target = target;
+            this.path = path;
+            this.direct = direct;
+        }
+    }
 
     public BoxCollider2D trigger;
     public BoxCollider2D pushTrigger;

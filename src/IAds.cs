@@ -12,4 +12,18 @@ public interface IAds
     
     [Token(Token = "0x6000131")]
     void ShowRewarded(Action onReward, Action onCancelled);
+
+    bool IsRewardReady();
+
+    /// <summary>
+    /// Shows a rewarded ad for the placement; onReward runs once it was watched.
+    /// </summary>
+    void EarnReward((RewardedAdsSource source, RewardedAdsPlacement placement) placement, Action onReward);
+
+    /// <summary>
+    /// Answers through the callback whether a rewarded ad can be shown for the placement.
+    /// </summary>
+    void CheckRewardedAvailability((string source, string placement) placement, Action<bool> onChecked);
+
+    void HideBanner();
 }

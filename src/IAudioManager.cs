@@ -8,4 +8,15 @@ public interface IAudioManager
 {
     [Token(Token = "0x6000136")]
     void PlaySound(SoundVariant sound);
+
+    float MusicVolume { get; }
+
+    float EngineVolume { get; }
+
+    /// <summary>
+    /// Volumes run from 0 to 1; values outside are clamped.
+    /// </summary>
+    void SetMusicVolume(float volume);
+
+    void SetEngineVolume(float volume);
 }

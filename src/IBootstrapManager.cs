@@ -12,4 +12,14 @@ public interface IBootstrapManager
     
     [Token(Token = "0x6000170")]
     void OnConsoleCommand(CommandModel cmd);
+    
+    BootstrapResources Resources { get; }
+    
+    /// <summary>
+    /// Starts the purchase of the pack's product; Processing stays open until disposed.
+    /// </summary>
+    void BuyProduct(PromoActionConfig pack);
+    
+    // The purchase in progress; disposing it ends it.
+    System.IDisposable Processing { get; }
 }

@@ -16,6 +16,11 @@ public interface ICargoControl
         get;
     }
     
+    /// <summary>
+    /// The cargo states loaded in trailers.
+    /// </summary>
+    List<CargoState> CargosTrailerState { get; }
+
     [Token(Token = "0x60001D5")]
     void ClearCargos();
     

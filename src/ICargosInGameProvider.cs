@@ -25,4 +25,16 @@ public interface ICargosInGameProvider
     
     [Token(Token = "0x60002CA")]
     void ImportCargo(Collider2D collision);
+
+    /// <summary>
+    /// Every cargo spawned in the game, with its state.
+    /// </summary>
+    List<CargoInGame> SpawnedCargos { get; }
+
+    CargoTask CurrentTask { get; }
+
+    /// <summary>
+    /// The prices paid for cargos.
+    /// </summary>
+    List<CargoImportPrice> CargoImportPrice { get; }
 }

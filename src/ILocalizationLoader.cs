@@ -8,4 +8,9 @@ public interface ILocalizationLoader
 {
     [Token(Token = "0x60002E0")]
     string Load(int lang);
+
+    /// <summary>
+    /// Keeps the player's choice and loads its table.
+    /// </summary>
+    void SetLanguage(LANGUAGE language);
 }

@@ -12,4 +12,9 @@ public interface INetworkManager
     
     [Token(Token = "0x60000F3")]
     void CheckInternet(Action<bool> onComplete);
+    
+    /// <summary>
+    /// The online service of type T (e.g. IFirebase) this manager provides, or null.
+    /// </summary>
+    T Get<T>() where T : class;
 }

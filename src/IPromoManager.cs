@@ -21,6 +21,28 @@ public interface IPromoManager
     [Token(Token = "0x6000359")]
     bool TryToWithdrawJumpTokens(int count, Action onJumpTokensBought, ResourceWithdrawPlace withdrawPlace, [Optional] Action onCancel);
     
+    void ShowPromocodeWindow();
+
+    /// <summary>
+    /// True while a timed promo runs.
+    /// </summary>
+    bool IsPromoTime(DateTime now);
+
+    /// <summary>
+    /// True while a timed promo runs and the shop follows this scheme.
+    /// </summary>
+    bool IsEventPromoTime(ShopScheme scheme, DateTime now);
+
+    /// <summary>
+    /// True while a promo or pack offer is out.
+    /// </summary>
+    bool OfferActive();
+
+    /// <summary>
+    /// Coroutine pulsing the discount label while it is shown.
+    /// </summary>
+    System.Collections.IEnumerator DiscountLabelIconAnimation(UnityEngine.GameObject label);
+    
     [Token(Token = "0x1700005B")]
     PackWindow ActivePackWindow
     {

@@ -15,4 +15,23 @@ public interface IShopManager
     
     [Token(Token = "0x60003BB")]
     void PurchaseCompleted(Product product);
+
+    /// <summary>
+    /// True once the store can be asked about products.
+    /// </summary>
+    bool CommerceInited { get; }
+
+    IStoreController Controller { get; }
+
+    IAppleExtensions AppleStore { get; }
+
+    /// <summary>
+    /// The shop's money and car offers of this product.
+    /// </summary>
+    ShopProductList GetProduct(string productID);
+
+    /// <summary>
+    /// The store's price of the product, 0 when the store does not know it.
+    /// </summary>
+    float GetProductCost(string productID);
 }

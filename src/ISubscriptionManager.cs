@@ -1,3 +1,4 @@
+using System;
 using Il2CppDummyDll;
 using UnityEngine.Purchasing;
 
@@ -15,4 +16,16 @@ public interface ISubscriptionManager
     
     [Token(Token = "0x60003BE")]
     void CheckSubscriptions();
+
+    /// <summary>
+    /// Fired with the new state when a check finds the subscription state changed.
+    /// </summary>
+    event Action<bool> ActiveSubscriptionsChanged;
+
+    /// <summary>
+    /// Game events passed through the subscription manager to whatever listens on Triggered.
+    /// </summary>
+    event Action<Evt> Triggered;
+
+    void Trigger(Evt evt);
 }

@@ -117,4 +117,90 @@ public interface ITruckerStats : IStatsTracker
     /// </summary>
     [Token(Token = "0x6000407")]
     void BuyCar(string carType, int carPrice, int CurMoney);
+
+    // The player's coins (the world model's balance); setting it credits or spends the difference.
+    int Money { get; set; }
+
+    // Jump tokens that always count (the world model's jump tokens).
+    int StoreJumpTokens { get; set; }
+
+    // Jump tokens granted by the subscription; they count only while it is active.
+    int MainJumpTokens { get; set; }
+
+    /// <summary>
+    /// Records a signed money flow in the statistics (earned or spent); the balance is not touched.
+    /// </summary>
+    void AddMoney(int count);
+
+    /// <summary>
+    /// Records a signed jump-token flow in the statistics; the balance is not touched.
+    /// </summary>
+    void AddJumpToken(int count);
+
+    float Rua { get; set; }
+
+    float CurDistancePrice { get; set; }
+
+    float DistancePrice();
+
+    // The current car's name.
+    string GetName();
+
+    /// <summary>
+    /// Posts an analytics event with a value and optional details; with sendToTrackers false it reaches only
+    /// OnEventFired listeners.
+    /// </summary>
+    void PostEvent(string eventName, string value, string details = null, bool sendToTrackers = true);
+
+    // A counted stat (see Invoke).
+    int GetData(string key);
+
+    // Adds amount to the counted stat key.
+    void Invoke(string key, int amount);
+
+    // The stat module of type T, created on first use.
+    T Get<T>() where T : class;
+
+    void SaveGame(Action onSaved);
+
+    void Apply(IEnumerable<IStatsChange> changes);
+
+    List<string> HouseParts { get; }
+
+    string[] CargosForBuildHome { get; set; }
+
+    // True in the session of the game's first launch.
+    bool StartGame { get; }
+
+    // Days since the game's first launch.
+    int CurrentDay { get; }
+
+    int Character { get; set; }
+
+    DateTime DateWakeUpPushMessage { get; set; }
+
+    long ComebackTimerUTC { get; set; }
+
+    // Kept as text: an int count, and times as TimeSpan text.
+    string AdsEarningCarShown { get; set; }
+
+    string GetAdsReward { get; set; }
+
+    string RewardWaiting { get; set; }
+
+    CurrentMiner Miner { get; }
+
+    void ChangeFuelViaAds();
+
+    void EngineRepairAd();
+
+    void EngineRepairAdGarage();
+
+    void SubscribePurchasedCar(Action<string> onCarPurchased);
+
+    void UnsubscribePurchasedCar(Action<string> onCarPurchased);
+
+    void SetProductForTransactions(Product product);
+
+    void SetPurchaseToken(string token);
 }

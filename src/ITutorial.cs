@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using com.dalrenia.utils;
 using com.telrovex.debug;
 using Il2CppDummyDll;
 
@@ -68,4 +69,15 @@ public interface ITutorial
     
     [Token(Token = "0x6000463")]
     bool CustomStep(TutorialStep step);
+
+    /// <summary>
+    /// The final quest is the last tutorial segment: null when there is none, else check's answer when given, or
+    /// whether it is completed.
+    /// </summary>
+    bool? IsFinalQuest(Func<ITutorial, bool> check = null);
+
+    /// <summary>
+    /// True while the tutorial is unfinished: a segment runs or one is not completed yet.
+    /// </summary>
+    bool IsTutorialNeed(IGlobalMessages messages);
 }

@@ -39,4 +39,46 @@ public interface IWorldModel
   void SwitchState(GameState state);
 
   void SaveModel();
+
+  WorldProperty GetWorldProperty();
+
+  bool IsPurchased(string id);
+
+  void SetPurchased(string id);
+
+  /// <summary>
+  /// Adds the reward's coins and jump tokens.
+  /// </summary>
+  void AddReward(Reward reward);
+
+  Scenes CurScene { get; }
+
+  /// <summary>
+  /// The world location the player is at (CurWorldMapKey), or null.
+  /// </summary>
+  WorldLocationData GetWorldLocationData();
+
+  System.Collections.Generic.Dictionary<string, WorldLocationData> WorldMaps { get; }
+
+  string CurWorldMapKey { get; set; }
+
+  string CurCargoMapKey { get; }
+
+  /// <summary>
+  /// CurCargoMapKey as it was at the last save.
+  /// </summary>
+  string LastCargoMapKey { get; }
+
+  LevelConfig CurLevelConfig { get; }
+
+  bool IsSandArea { get; }
+
+  /// <summary>
+  /// The player's level: visited landmarks.
+  /// </summary>
+  int Progress { get; }
+
+  bool NeedShowPushWindow { get; set; }
+
+  DateTime TimeForAllData(TimeType type);
 }

@@ -8,9 +8,12 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
 {
     private static string LANG_KEY = "language_selected";
 
+    // The instance whose table was loaded last; static lookups read it.
+    private static Localization _current;
+
     [Inject] private ITruckerStats _stats;
 
-    private Dictionary<string, string> _langMap;
+    private Dictionary<string, string> _langMap = new Dictionary<string, string>();
     private int _langId;
     private string _langName;
     private LanguageEnum _curLang = LanguageEnum.Ru;
@@ -18,6 +21,26 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
     public event Action OnLocaleChanged = delegate { };
 
     public LanguageEnum CurrentLanguage => _curLang;
+
+    /// <summary>
+    /// Static lookup for code without an injected provider; before any table is loaded the key
+    /// comes back unchanged.
+    /// </summary>
+    public static string GetTranslation(string key)
+    {
+        return _current != null ? _current.GetLocalization(key) : key;
+    }
+
+    /// <summary>
+    /// Stores the choice under LANG_KEY as the LanguageEnum name Awake reads, then loads it.
+    /// </summary>
+    public void SetLanguage(LANGUAGE language)
+    {
+        var lang = language == LANGUAGE.RUSSIAN ? LanguageEnum.Ru : LanguageEnum.Us;
+
+        PlayerPrefs.SetString(LANG_KEY, lang.ToString());
+        Load((int)lang);
+    }
 
     private void Awake()
     {
@@ -104,6 +127,7 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
         }
 
         _curLang = LanguageEnum.Ru;
+        _current = this;
 
         // Subscribers refresh their labels only after the whole table is built.
         OnLocaleChanged();

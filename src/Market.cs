@@ -76,7 +76,7 @@ public class Market : MonoBehaviour
 	public void ClaimReward()
 	{
 		// Proceeds are zeroed only after they have been added to coins, so the payout is not lost.
-		this.game.stats.Coins = this.game.stats.Coins + this.Proceeds;
+		this.game.stats.Money = this.game.stats.Money + this.Proceeds;
 		UnityEngine.Debug.Log("using unity");
 		this.Proceeds = 0;
 		this.proceedsText.text = this.Proceeds.ToString();

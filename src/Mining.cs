@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -20,20 +21,20 @@ public partial class Mining : MonoBehaviour
 	{
 		if (this.timeText != null)
 		{
-			this.timeText.text = this._localization.GetText(LocalizationKeys.MiningTimeTitle);
+			this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle);
 		}
 		if (this.cargoCount != null)
 		{
-			this.cargoCount.text = this._localization.GetText(LocalizationKeys.MiningResourceTitle);
+			this.cargoCount.text = this._localization.GetLocalization(LocalizationKeys.MiningResourceTitle);
 		}
 	}
 
 	private void OnEnable()
 	{
 		this.timeText = GameObject.Find("txtTimeValue").GetComponent<Text>();
-		this.timeText.text = this._localization.GetText(LocalizationKeys.MiningTimeTitle);
+		this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle);
 		this.cargoCount = GameObject.Find("txtIronValue").GetComponent<Text>();
-		this.cargoCount.text = this._localization.GetText(LocalizationKeys.MiningResourceTitle);
+		this.cargoCount.text = this._localization.GetLocalization(LocalizationKeys.MiningResourceTitle);
 		this.storageMaxLabel = GameObject.Find("storageMax").GetComponent<Text>();
 		this.UpdateStorageMaxLabel();
 		// The slider max is set from miningSpeedTime before the saved values are loaded, so it
@@ -98,6 +99,129 @@ public partial class Mining : MonoBehaviour
 	/// Factor applied to mining speed when a subscription is active.
 	/// </summary>
 	private const int SUBSCRIPTION_MINING_SPEED_MULTIPLIER = 2;
+
+	/// <summary>
+	/// ID the factory provider finds this mining (warehouse) by.
+	/// </summary>
+	public string ID;
+
+	/// <summary>
+	/// Minerals in storage, saved in PlayerPrefs per mining.
+	/// </summary>
+	public int StoredMinerals
+	{
+		get
+		{
+			return PlayerPrefs.GetInt(this.StoredMineralsKey);
+		}
+		set
+		{
+			PlayerPrefs.SetInt(this.StoredMineralsKey, Mathf.Max(0, value));
+		}
+	}
+
+	/// <summary>
+	/// Storage size of the current capacity level; 0 when no levels are set.
+	/// </summary>
+	public int Capacity
+	{
+		get
+		{
+			if (this.storageСapacity == null || this.storageСapacity.Length == 0)
+			{
+				return 0;
+			}
+			return this.storageСapacity[Mathf.Clamp(this.curStorageСapacityLvl, 0, this.storageСapacity.Length - 1)];
+		}
+	}
+
+	private string StoredMineralsKey
+	{
+		get
+		{
+			return "storedMinerals" + this.ID;
+		}
+	}
+
+	public void UpdateStorageMaxLabel()
+	{
+		if (this.storageMaxLabel != null)
+		{
+			this.storageMaxLabel.text = this.Capacity.ToString();
+		}
+	}
+
+	/// <summary>
+	/// Seconds one mining round takes now: miningSpeedTime, halved with a subscription.
+	/// </summary>
+	public void CalculateCurrentMiningSpeed()
+	{
+		float multiplier = this._subscriptionManager != null && this._subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MINING_SPEED_MULTIPLIER : 1;
+		this.currentMiningSpeedTime = this.miningSpeedTime / multiplier;
+		if (this.timeSlider != null)
+		{
+			this.timeSlider.maxValue = this.currentMiningSpeedTime;
+		}
+	}
+
+	public void UpdateMiningSpeedLabel()
+	{
+		if (this.timeText != null)
+		{
+			this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle) + " " + Mathf.CeilToInt(this.currentMiningSpeedTime);
+		}
+	}
+
+	/// <summary>
+	/// An upgrade button works while a next level exists and the player has the coins for it.
+	/// </summary>
+	public void CheckButtonPrice()
+	{
+		int coins = this._worldModel != null ? this._worldModel.Coins : 0;
+		if (this.miningSpeedUpgrade != null)
+		{
+			this.miningSpeedUpgrade.interactable = this.CanUpgrade(this.miningSpeedMoneyForUpgrade, this.curMiningSpeedLvl, coins);
+		}
+		if (this.storageСapacityUpgrade != null)
+		{
+			this.storageСapacityUpgrade.interactable = this.CanUpgrade(this.storageСapacityMoneyForUpgrade, this.curStorageСapacityLvl, coins);
+		}
+	}
+
+	private bool CanUpgrade(int[] prices, int level, int coins)
+	{
+		return prices != null && level >= 0 && level < prices.Length && coins >= prices[level];
+	}
+
+	/// <summary>
+	/// Each round of currentMiningSpeedTime seconds adds miningSpeed of the current level to
+	/// storage, up to Capacity; the slider shows the round's progress. A full storage stops the
+	/// rounds until room is made.
+	/// </summary>
+	public IEnumerator MiningTimerCoroutine()
+	{
+		float elapsed = 0f;
+		while (true)
+		{
+			this.StorageFull = this.StoredMinerals >= this.Capacity;
+			if (!this.StorageFull)
+			{
+				elapsed += Time.deltaTime;
+				if (elapsed >= this.currentMiningSpeedTime)
+				{
+					elapsed = 0f;
+					int mined = this.miningSpeed != null && this.miningSpeed.Length > 0 ? this.miningSpeed[Mathf.Clamp(this.curMiningSpeedLvl, 0, this.miningSpeed.Length - 1)] : 1;
+					this.StoredMinerals = Mathf.Min(this.Capacity, this.StoredMinerals + mined);
+					this.CurCargoCount = this.StoredMinerals;
+				}
+				if (this.timeSlider != null)
+				{
+					this.timeSlider.value = elapsed;
+				}
+			}
+			yield return null;
+		}
+	}
 
 	public int curMiningSpeedLvl;
 

@@ -69,6 +69,8 @@ public class Nika : MonoBehaviour
 
     public GameObject nika;
 
+    public Animator anim;
+
     public Text nikaText;
 
     public Button nextButton;

@@ -16,14 +16,14 @@ public class NotificationAskWindow : MonoBehaviour
         DateTime currTime = DateTime.Now;
         TimeSpan interval = currTime - _stats.DateWakeUpPushMessage;
 
-        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("elapsed_sec", interval), ("lvl", _worldModel.CurrentLevel()),
+        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("elapsed_sec", interval), ("lvl", _worldModel.Progress),
             ("type", LocalAnalytics.NotificationAskPushApp.system));
     }
 
     public void OnClickYes()
     {
         _worldModel.NeedShowPushWindow = false;
-        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("type", LocalAnalytics.NotificationAskPushApp.custom_ok), ("lvl", _worldModel.CurrentLevel()));
+        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("type", LocalAnalytics.NotificationAskPushApp.custom_ok), ("lvl", _worldModel.Progress));
 
         RegisterForNotifications();
         Close();
@@ -31,7 +31,7 @@ public class NotificationAskWindow : MonoBehaviour
 
     public void OnClickNo()
     {
-        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("type", LocalAnalytics.NotificationAskPushApp.custom_cancel), ("lvl", _worldModel.CurrentLevel()));
+        LocalAnalytics.LogEvent(LocalAnalytics.Event.Notification_ask_push_app_new, ("type", LocalAnalytics.NotificationAskPushApp.custom_cancel), ("lvl", _worldModel.Progress));
         Close();
     }
 

@@ -77,4 +77,10 @@ public class Reward
 {
     public int countCoin { get; }
     public int countJumpToken { get; }
+
+    public Reward(int countCoin, int countJumpToken)
+    {
+        this.countCoin = countCoin;
+        this.countJumpToken = countJumpToken;
+    }
 }

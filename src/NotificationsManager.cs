@@ -187,20 +187,20 @@ public class NotificationsManager : MonoBehaviour
             return new AndroidNotification();
         }
 
-        string title = _localization.GetLocalizedString("s_push-1-title");
+        string title = _localization.GetLocalization("s_push-1-title");
 
-        string description = _localization.GetLocalizedString("s_push-1-text");
+        string description = _localization.GetLocalization("s_push-1-text");
 
         switch (_stats.Character)
         {
             case 0:
-                title = _localization.GetLocalizedString("s_push-1-title-EN");
-                description = _localization.GetLocalizedString("s_push-1-text-EN");
+                title = _localization.GetLocalization("s_push-1-title-EN");
+                description = _localization.GetLocalization("s_push-1-text-EN");
                 break;
 
             case 1:
-                title = _localization.GetLocalizedString("s_push-1-title-TH");
-                description = _localization.GetLocalizedString("s_push-1-text-TH");
+                title = _localization.GetLocalization("s_push-1-title-TH");
+                description = _localization.GetLocalization("s_push-1-text-TH");
                 break;
 
             default:
@@ -269,7 +269,7 @@ public class NotificationsManager : MonoBehaviour
     private void OnConsoleCommand(com.telrovex.debug.CommandModel cmd)
     {
 #if UNITY_ANDROID
-        switch (cmd.command)
+        switch (cmd.Name)
         {
             case "npush":
                 Debug.LogError(_console.GetActualLog());

@@ -42,6 +42,41 @@ public class PromoManager : IPromoManager
 
     public PackWindow ActivePackWindow => _openedPackWindow;
 
+    private void InitPromo()
+    {
+        var config = LocalConfig.Load().bestawesomegame;
+        JUMP_TOKEN_PRODUCT = config.JUMP_TOKEN_PRODUCT;
+        JUMP_TOKEN_PRODUCT_QUANTITY = config.JUMP_TOKEN_PRODUCT_QUANTITY;
+        _promoActions = LoadPromoList(config.PROMO_ACTIONS);
+        _shopPacks = LoadPromoList(config.SHOP_PACKS);
+    }
+
+    // Null when the list does not ship with the resources.
+    private static PromoActionsList? LoadPromoList(string path)
+    {
+        var asset = Resources.Load<TextAsset>(path);
+        return asset == null ? null : JsonUtility.FromJson<PromoActionsList>(asset.text);
+    }
+
+    public void ShowPromocodeWindow() => _windowManager.Show<PromocodeWindow>();
+
+    public bool IsPromoTime(DateTime now) =>
+        _currentPromo != null && _eventTime > 0 &&
+        now < new DateTime(long.Parse(PlayerPrefs.GetString(LAST_PROMO_DATE, "0"))).AddSeconds(_eventTime);
+
+    public bool IsEventPromoTime(ShopScheme scheme, DateTime now) => _bootstrap.GetShopScheme() == scheme && IsPromoTime(now);
+
+    public bool OfferActive() => _currentPromo != null || _openedPackWindow != null;
+
+    public System.Collections.IEnumerator DiscountLabelIconAnimation(GameObject label)
+    {
+        while (label != null && label.activeSelf)
+        {
+            label.transform.localScale = Vector3.one * (1f + 0.1f * Mathf.Abs(Mathf.Sin(Time.time * 3f)));
+            yield return null;
+        }
+    }
+
     private void OnShopOpened(bool value)
     {
         if (value == false) return;
@@ -66,7 +101,7 @@ public class PromoManager : IPromoManager
         TryToShowPromo(PromoPackChangeCause.Start);
     }
     
-    private void OnSubsUpdate()
+    private void OnSubsUpdate(bool active)
     {
         foreach (var v in _bootstrap.Resources.ProductsPurchasedOrSubscribed)
         {
@@ -241,8 +276,8 @@ public class PromoManager : IPromoManager
         // method runs on every start, tutorial step and refusal.
         _globalMessages.OnShopOpenedOrClosed -= OnShopOpened;
         _globalMessages.OnShopOpenedOrClosed += OnShopOpened;
-        _subscription.OnSubscriptionPurchaseResult -= OnSubsUpdate;
-        _subscription.OnSubscriptionPurchaseResult += OnSubsUpdate;
+        _subscription.ActiveSubscriptionsChanged -= OnSubsUpdate;
+        _subscription.ActiveSubscriptionsChanged += OnSubsUpdate;
         
         // Returns true once the early gates pass, even when every action was restricted and
         // nothing was shown.
@@ -281,7 +316,7 @@ public class PromoManager : IPromoManager
             
             var configDescriptionData = _bootstrap.Resources.PacksDescription.GetDescription(product);
             
-            var description = _localization.GetString(configDescriptionData).ToCharArray();
+            var description = _localization.GetLocalization(configDescriptionData).ToCharArray();
             
             // The localized description is reversed character by character before it is appended
             // to the upper-cased product id.
@@ -291,12 +326,12 @@ public class PromoManager : IPromoManager
         }
         
         _openedPackWindow = LocalFactory.Instance.CreatePackWindow(GameObject.Find("Canvas").transform);
-        ActivePackWindow.Init(currentPack.packIcon, _worldModel.SpaceCoins.Value, productWrapper);
-        ActivePackWindow.OnResult.AddListener(OpenedPackWindowOnResult);
+        ActivePackWindow.Init(currentPack.packIcon, _worldModel.Coins, productWrapper);
+        ActivePackWindow.OnResult += OpenedPackWindowOnResult;
         ActivePackWindow.SetPromoWindow(currentPack);
         
         _windowManager.ShowCatchWindow(ActivePackWindow.gameObject);
-        _audioManager.Play(AudioName.OpenedShop);
+        _audioManager.PlaySound(SoundVariant.OpenedShop);
         
         return true;
 
@@ -372,8 +407,8 @@ public class PromoManager : IPromoManager
         }
         
         var uiWindow = LocalFactory.Instance.CreateUIWindow(GameObject.Find("Canvas").transform);    
-        uiWindow.Init((Sprite)_currentPromo.Value.packIcon, _worldModel.SpaceCoins.Value, rewards.ToArray());
-        uiWindow.OnResult.AddListener(OpenedPromoWindowOnResult);
+        uiWindow.Init((Sprite)_currentPromo.Value.packIcon, _worldModel.Coins, rewards.ToArray());
+        uiWindow.OnResult += OpenedPromoWindowOnResult;
         uiWindow.SetPromoWindow(_currentPromo.Value);
 
         _globalMessages.OnShopOpenedOrClosed?.Invoke(true);
@@ -392,7 +427,7 @@ public class PromoManager : IPromoManager
                 ("reward_box_number", _currentPromo.Value.packNumber.ToString()),
                 ("loc", purchasePlace.ToString()),
                 ("gate_pressed", _currentPromo.Value.promoButtonClickedTime),
-                ("lvl", _worldModel.CurrentLevel()),
+                ("lvl", _worldModel.Progress),
                 ("purchase_mode", "longPurch")
             );
 
@@ -489,7 +524,7 @@ public class PromoManager : IPromoManager
         // Offers are made only for amounts up to 200 coins, and only when the player lacks them.
         // Otherwise the caller receives false and nothing opens.
         if (coins > 200) return false;
-        if (_worldModel.SpaceCoins.Value >= coins) return false;
+        if (_worldModel.Coins >= coins) return false;
 
         // Both callbacks are stored before any early return, replacing those of an earlier offer.
         _onSuccess = onCoinsBought ?? null;
@@ -513,7 +548,7 @@ public class PromoManager : IPromoManager
         if (currentMiner == null) return false;
 
         var tutorialCheck = _tutorial.IsFinalQuest(x => x.IsTutorialNeed(_globalMessages)) != true;
-        var isGasTutorialPending = _tutorial.IsSegmentPending(TutorialSegment.GAS_CAR);
+        var isGasTutorialPending = _tutorial.ShouldShowSegment(TutorialSegment.GAS_CAR);
 
         // The plain window is used once the tutorial check passes and the gas segment is done.
         // Otherwise a tutorial variant is picked: Gas if that segment is finished, Coin if it is
@@ -526,11 +561,11 @@ public class PromoManager : IPromoManager
             windowPrefab =
                 !isGasTutorialPending
                     ? PromoShowHelper.ShowItem(
-                        tutorialResourceWindow.Gas.First(),
+                        tutorialResourceWindow.Gas.first,
                         tutorialResourceWindow.Gas.second
                     )
                     : PromoShowHelper.ShowItem(
-                        tutorialResourceWindow.Coin.First(),
+                        tutorialResourceWindow.Coin.first,
                         tutorialResourceWindow.Coin.second
                     );
         }
@@ -545,8 +580,8 @@ public class PromoManager : IPromoManager
         
         var window = LocalFactory.Instance.CreateBuyInsufficientResourceWindow(windowPrefab, GameObject.Find("Canvas").transform);
 
-        window.Init(ResourceType.Coin, ResourceBuy.Purchase, path: _bootstrap.Resources.Shop.sprite, realMoneyPrice:price.Value, coins, needOverride: false);
-        window.OnResult.AddListener(OnCoinsBuyResult);
+        window.PassParameters(true, coins, productName, withdrawPlace);
+        window.OnBuyResult += OnCoinsBuyResult;
         window.gameObject.name = withdrawPlace.ToString();
 
         _windowManager.ShowCatchWindow(window.gameObject);
@@ -582,10 +617,10 @@ public class PromoManager : IPromoManager
 
         // The token tutorial window, with needOverride set, is used only while the tutorial is
         // unfinished and the TOKEN_CAR segment is pending.
-        if (tutorialCheck == false && _tutorial.IsSegmentPending(TutorialSegment.TOKEN_CAR))
+        if (tutorialCheck == false && _tutorial.ShouldShowSegment(TutorialSegment.TOKEN_CAR))
         {
             resourceWindow = PromoShowHelper.ShowItem(
-                _bootstrap.Resources.Prefabs.tutorialResourceWindow.TokenPurple.First(),
+                _bootstrap.Resources.Prefabs.tutorialResourceWindow.TokenPurple.first,
                 _bootstrap.Resources.Prefabs.tutorialResourceWindow.TokenPurple.second);
 
             needOverride = true;
@@ -599,16 +634,9 @@ public class PromoManager : IPromoManager
             resourceWindow,
             GameObject.Find("Canvas").transform);
 
-        window.Init(
-            ResourceType.JumpToken,
-            ResourceBuy.Purchase,
-            path: _bootstrap.Resources.Shop.sprite, 
-            realMoneyPrice:price.Value,
-            1,
-            needOverride: needOverride
-            );
+        window.PassParameters(false, 1, productName, withdrawPlace);
         
-        window.OnResult.AddListener(OnJumpTokensBuyResult);
+        window.OnBuyResult += OnJumpTokensBuyResult;
         // The object name carries the withdraw place, which the result handlers log as "loc".
         window.gameObject.name = withdrawPlace.ToString();
 
@@ -632,7 +660,7 @@ public class PromoManager : IPromoManager
                 ("pack_currency", JUMP_TOKEN_PRODUCT),
                 ("pack_price", 30),
                 ("loc", _shownWindow.name),
-                ("lvl", _worldModel.CurrentLevel()));
+                ("lvl", _worldModel.Progress));
             
             _bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(JUMP_TOKEN_PRODUCT));
             
@@ -659,7 +687,7 @@ public class PromoManager : IPromoManager
                 ("pack_currency", product.metadata.isoCurrencyCode),
                 ("pack_price", product.metadata.localizedPriceString),
                 ("loc", _shownWindow.name),
-                ("lvl", _worldModel.CurrentLevel()));
+                ("lvl", _worldModel.Progress));
             
             _bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(product.definition.id));
             
@@ -681,7 +709,7 @@ public class PromoManager : IPromoManager
     {
         _bootstrap.Processing.Dispose();
        
-        if (_shownWindow != null) _shownWindow.OnResult.RemoveAllListeners();
+        if (_shownWindow != null) { _shownWindow.OnBuyResult -= OnCoinsBuyResult; _shownWindow.OnBuyResult -= OnJumpTokensBuyResult; }
         if (_shownWindow == null) return;
         // This uses Unity's overloaded null check, which catches a window object already destroyed
         // elsewhere.
@@ -692,6 +720,9 @@ public class PromoManager : IPromoManager
 
     private void CheckIsLockedEvent(PromoPackChangeCause cause)
     {
+        // The promo's start, against which IsPromoTime measures its running time.
+        PlayerPrefs.SetString(LAST_PROMO_DATE, DateTime.Now.Ticks.ToString());
+
         // The cause is stored so that a refused promo can retry with the same cause. Only Starting
         // opens the promo at once; the others leave the button waiting for a tap.
         _promoPackChangeCause = cause;

@@ -7,4 +7,7 @@ public enum PromoPackChangeCause
   CarBoughtByReal,
   PackBought,
   None,
+  Start,
+  Tutorial,
+  Starting,
 }

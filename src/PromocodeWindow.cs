@@ -8,7 +8,10 @@ using com.dalrenia.utils;
 
 public class PromocodeWindow : WindowBase
 {
-    private static string PROMOCODE_URI = "https://promo-server.example/index.php?r=api/promo&key={0}&test={1}";
+    // The promocode server is a setting (env var PROMOCODE_URI, else PlayerPrefs "promocode_uri"), by
+    // default on this machine; {0} is the code, {1} the test flag.
+    public const string PROMOCODE_URI_KEY = "promocode_uri";
+    private static string PROMOCODE_URI = "http://localhost:8080/index.php?r=api/promo&key={0}&test={1}";
 
     [Inject] private ILocalizationProvider _localization;
     [Inject] private IGlobalMessages _globalMessages;
@@ -43,7 +46,8 @@ public class PromocodeWindow : WindowBase
 
         _promocodeInput.text = "";
 
-        string postData = string.Format(PROMOCODE_URI, 
+        string uri = Environment.GetEnvironmentVariable("PROMOCODE_URI") ?? PlayerPrefs.GetString(PROMOCODE_URI_KEY, PROMOCODE_URI);
+        string postData = string.Format(uri, 
             WWW.EscapeURL(_code),
             Application.isEditor && Debug.isDebugBuild ? "1" : "0");
         Debug.LogError(postData);
@@ -123,7 +127,7 @@ public class PromocodeWindow : WindowBase
     private void ShowErrorMessage(string locKey, string statsReason)
     {
         _messageObject.SetActive(true);
-        _messageText.text = _localization.Get(locKey);
+        _messageText.text = _localization.GetLocalization(locKey);
 
         // Statistics event, if needed
         if (statsReason != null)

@@ -8,4 +8,5 @@ public enum PurchasePlace
   ManualOfferPack,
   AdditionalCoinsWindow,
   AdditionalTokensWindow,
+  Button,
 }

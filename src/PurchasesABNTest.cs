@@ -29,7 +29,7 @@ public class PurchasesABNTest : ABNTestBase
         {
             // Subscribes to console commands only when the console was injected; without it the
             // buy_coins test command does nothing.
-            _console.CommandEnteredObs += OnConsoleCommand;
+            _console.OnCommand += OnConsoleCommand;
             return;
         }
 
@@ -74,11 +74,11 @@ public class PurchasesABNTest : ABNTestBase
     {
         // Debug command "buy_coins <productId>" fires the purchase-complete handler with an empty
         // Product on every button whose productId matches.
-        if (cmd.Message == "buy_coins")
+        if (cmd.Name == "buy_coins")
         {
             foreach (IAPButton button in _buttons)
             {
-                if (button.productId == cmd.OptionalMessage)
+                if (button.productId == cmd.GetString("0"))
                 {
                     button.TestOnPurchaseComplete(new Product());
                 }

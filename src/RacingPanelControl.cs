@@ -75,4 +75,15 @@ public class RacingPanelControl : MonoBehaviour
 	public void StartCurDayRoad(bool ticket)
 	{
 	}
+
+	/// <summary>
+	/// Starts a race, or ends the running one at the plain payout.
+	/// </summary>
+	public void StartStopButton()
+	{
+		if (racingControl.Racing)
+			racingControl.RacingEnd(1);
+		else
+			racingControl.StartRacing();
+	}
 }

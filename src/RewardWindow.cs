@@ -40,19 +40,15 @@ public class RewardWindow : WindowBase, IWindow
 	private Reward GetReward()
 	{
 		// Fixed grant: 300 coins and 5 jump tokens each time.
-		return new Reward
-		{
-			CountCoins = 300,
-			CountTokens = 5
-		};
+		return new Reward(300, 5);
 	}
 
 	private void SetupWindow(Reward reward)
 	{
 		_tempReward = reward;
 		// Counts are formatted with a space as the delimiter.
-		textCountCoins.text = _tempReward.CountCoins.StringValue(delimiter: " ");
-		textCountJumpTokens.text = _tempReward.CountTokens.StringValue(delimiter: " ");
+		textCountCoins.text = _tempReward.countCoin.StringValue(delimiter: " ");
+		textCountJumpTokens.text = _tempReward.countJumpToken.StringValue(delimiter: " ");
 	}
 
 	public RewardWindow()

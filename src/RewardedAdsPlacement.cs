@@ -13,4 +13,13 @@ public enum RewardedAdsPlacement
   AdsGarageCustomize,
   AdsDaily,
   AdsWarehouse,
+  FuelButton,
+  EngineRepairButton,
+  EngineRepairButtonGarage,
+  BonusButton,
+  RacingButton,
+  RacingEndButton,
+  FuelGasStation0,
+  FuelGasStation1,
+  FuelGasStation2,
 }

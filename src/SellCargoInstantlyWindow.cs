@@ -99,7 +99,7 @@ public class SellCargoInstantlyWindow : WindowBase
         // The cast truncates; with a subscription a base price of 101 pays (int)(101 * 1.5) = 151.
         int _multipliedSellPrice = (int)(_totalSellPrice * CurrentMultiplier());
 
-        _worldModel.FactoriesMoney(_multipliedSellPrice);
+        _worldModel.AddCoins(_multipliedSellPrice);
         // Money is credited before the cargo is dropped, so the total computed in Display is the
         // one paid.
         _cargosInGameProvider.CurrentTask.DropAllCargo();
@@ -127,9 +127,9 @@ public class SellCargoInstantlyWindow : WindowBase
         {
             foreach (CargoImportPrice t in _cargosInGameProvider.CargoImportPrice)
             {
-                if (t.Cargo.name == cargo.name)
+                if (t.cargoName == cargo.name)
                 {
-                    totalSellPrice += t.Price;
+                    totalSellPrice += t.cargoPrice;
                 }
             }
         }
@@ -157,13 +157,13 @@ public class SellCargoInstantlyWindow : WindowBase
 
                 foreach (CargoImportPrice t in _cargosInGameProvider.CargoImportPrice)
                 {
-                    if (t.Cargo.name == cargo.name)
+                    if (t.cargoName == cargo.name)
                     {
-                        price = t.Price;
+                        price = t.cargoPrice;
                     }
                 }
 
-                if (_subscriptionManager.Active == false)
+                if (_subscriptionManager.IsSubscriptionActive() == false)
                 {
                     _strikeoutLine.SetActive(false);
                     _freeText.SetActive(false);
@@ -195,6 +195,6 @@ public class SellCargoInstantlyWindow : WindowBase
     {
         // The multiplier is read at call time, so the payout follows the subscription state at the
         // moment of the click.
-        return _subscriptionManager.Active ? SUBSCRIPTION_SELLING_MONEY_MULTIPLIER : NONSUBSCRIPTION_SELLING_MONEY_MULTIPLIER;
+        return _subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_SELLING_MONEY_MULTIPLIER : NONSUBSCRIPTION_SELLING_MONEY_MULTIPLIER;
     }
 }

@@ -1,6 +1,7 @@
 using Firebase.Analytics;
 using StansAssets.Foundation.Extensions;
 using StansAssets.Foundation.Patterns;
+using System;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -28,6 +29,29 @@ public class ShopManager : IShopManager
 	private PromoActionConfig? _productConfig;
 	private CheckedPurchaseInfo _purchaseInfo;
 	private Section _section;
+
+	/// <summary>
+	/// Shop content changed; open shop views refresh.
+	/// </summary>
+	public static Func<Task> Changed = () => Task.CompletedTask;
+
+	/// <summary>
+	/// A purchase of this product id was asked for.
+	/// </summary>
+	public static Action<string> PurchaseRequest = delegate { };
+
+	// Stand-in store: knows no prices, and purchases stay unpaid.
+	public bool CommerceInited => StandInStore.Instance != null;
+	public IStoreController Controller => StandInStore.Instance;
+	public IAppleExtensions AppleStore => StandInStore.Instance;
+
+	public ShopProductList GetProduct(string productID) => new ShopProductList
+	{
+		money = Array.FindAll(_shopProducts?.money ?? new PromoActionConfig[0], c => c.productId == productID),
+		cars = Array.FindAll(_shopProducts?.cars ?? new PromoActionConfig[0], c => c.productId == productID)
+	};
+
+	public float GetProductCost(string productID) => (float)(Controller.products.WithID(productID)?.metadata.localizedPrice ?? 0m);
 
 	private async Task DelayedPromoInit()
 	{

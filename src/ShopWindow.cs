@@ -18,6 +18,9 @@ public class ShopWindow : WindowBase
 
     [Inject] private ITruckerStats _stats = null;
     [Inject] private IWorldModel _worldModel = null;
+    [Inject] private IPromoManager _promoManager = null;
+    [Inject] private IAudioManager _audioManager = null;
+    [Inject] private ITutorial _tutorial = null;
     [SerializeField] private GameObject adRewardedVideoSlot = null;
     [SerializeField] private GameObject waitPurchasePanel = null;
     [SerializeField] private GameObject SubscriptionPanel = null;
@@ -40,19 +43,19 @@ public class ShopWindow : WindowBase
         _showSubsPanel = showSubsPanel;
         ActiveSection = section;
         
-        if (ActiveSection == ShopManager.Section.BUSINESS_SECTION)
+        if (ActiveSection == ShopManager.Section.Sale)
         {
             _packSection.isOn = true;
             _moneySection.isOn = false;
             _carSection.isOn = false;
         }
-        else if (ActiveSection == ShopManager.Section.MONEY_SECTION)
+        else if (ActiveSection == ShopManager.Section.Money)
         {
             _packSection.isOn = false;
             _moneySection.isOn = true;
             _carSection.isOn = false;
         }
-        else if (ActiveSection == ShopManager.Section.CAR_SECTION)
+        else if (ActiveSection == ShopManager.Section.Cars)
         {
             _packSection.isOn = false;
             _moneySection.isOn = false;
@@ -133,12 +136,12 @@ public class ShopWindow : WindowBase
                     button.GetComponentInChildren<TextMeshProUGUI>().text = Variable.String(button.productId);
                 }
             }
-            if (!ProgressManager.Instance.tutorialGame.Tutorial && !_promoManager.IsPromoTime(_worldModel.TimeForAllData(TimeType.Game)))
+            if (!_tutorial.IsActive && !_promoManager.IsPromoTime(_worldModel.TimeForAllData(TimeType.Game)))
                 _discountLabel.SetActive(false);
             for (int i = 0; i < _discountPercent.Length; i++)
                 _discountPercent[i].SetActive(true);
 
-            if (!ProgressManager.Instance.tutorialGame.Tutorial && !string.IsNullOrEmpty(Variable.String(Constants.IMMORTAL_PRODUCT_ID)))
+            if (!_tutorial.IsActive && !string.IsNullOrEmpty(Variable.String(Constants.IMMORTAL_PRODUCT_ID)))
                 _discountLabel.SetActive(true);
         }
 
@@ -164,6 +167,9 @@ public class ShopWindow : WindowBase
 
         DiscountedInitShopWindowAsync();
     }
+    // Shows the shop again in its discounted form.
+    private void DiscountedInitShopWindowAsync() => PassParameters(ActiveSection, _showSubsPanel, ShopScheme.ShopDiscountPromo);
+
     async private Task DelayedUpdateContent()
     {
         await Task.Delay(TimeSpan.FromSeconds(1));
@@ -174,17 +180,17 @@ public class ShopWindow : WindowBase
     {
         Opened(true);
         ShopManager.Changed += DelayedUpdateContent;
-        ShopManager.SubscriptionPack += OnSubsActivated;
-        ShopManager.SchemeChanged += OnSchemeChanged;
+        SubscriptionManager.SubActivated += OnSubsActivated;
+        BootstrapManager.PurchaseSchemeChanged += OnSchemeChanged;
         ShopManager.PurchaseRequest += OnPurchaseRequest;
 
-        _worldModel.Sound.Play(SoundEffectList.ShopButtonJingle);
+        _audioManager.PlaySound(SoundVariant.OpenedShop);
     }
     private void OnDestroy()
     {
         ShopManager.Changed -= DelayedUpdateContent;
-        ShopManager.SubscriptionPack -= OnSubsActivated;
-        ShopManager.SchemeChanged -= OnSchemeChanged;
+        SubscriptionManager.SubActivated -= OnSubsActivated;
+        BootstrapManager.PurchaseSchemeChanged -= OnSchemeChanged;
         ShopManager.PurchaseRequest -= OnPurchaseRequest;
     }
     private void OnSchemeChanged()
@@ -209,14 +215,14 @@ public class ShopWindow : WindowBase
         LevelData.WillBuyData.WillBuySetValue(productID == IAPid.pack8.ToString() ?
             LevelData.StarterPackShow.PackShownType : LevelData.StarterPackShow.DiscountShownType);
 
-        if (!ProgressManager.Instance.tutorialGame.Tutorial &&
+        if (!_tutorial.IsActive &&
             Variable.String(Constants.IMMORTAL_PRODUCT_ID) != string.Empty)
             _discountLabel.SetActive(false);
     }
 
     public void SettingsSection(Toggle toggle)
     {
-        _worldModel.Sound.Play(SoundEffectList.UiButtonClick_3);
+        _audioManager.PlaySound(SoundVariant.button);
 
         if (!toggle.isOn)
             return;
@@ -228,7 +234,7 @@ public class ShopWindow : WindowBase
 
             UpdateScrollContent();
 
-            ActiveSection = ShopManager.Section.BUSINESS_SECTION;
+            ActiveSection = ShopManager.Section.Sale;
             return;
         }
 
@@ -239,7 +245,7 @@ public class ShopWindow : WindowBase
 
             UpdateScrollContent();
 
-            ActiveSection = ShopManager.Section.MONEY_SECTION;
+            ActiveSection = ShopManager.Section.Money;
             return;
         }
 
@@ -250,7 +256,7 @@ public class ShopWindow : WindowBase
 
             UpdateScrollContent();
 
-            ActiveSection = ShopManager.Section.CAR_SECTION;
+            ActiveSection = ShopManager.Section.Cars;
         }
     }
 

@@ -10,4 +10,7 @@ public enum SoundVariant
   Sprite,
   Purchase,
   TireSwitch,
+  button,
+  BuyingParts,
+  OpenedShop,
 }

@@ -85,7 +85,8 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
         if (_shopManager == null || !_shopManager.CommerceInited)
             return;
 
-        _console.LogRaw($"Check sub", Color.green);
+        _console.Log($"Check sub", Color.green);
+        var wasActive = IsSubscriptionActive();
 
         var controller = _shopManager.Controller;
         // Passing null asks LanraVelController whether a purchase should be used without naming
@@ -97,22 +98,22 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
             // if user doesnt have any active subscription
             // check for existing subs
             var subs = controller.products.all;
-            _console.LogRaw($"Check active subs, subs amount - {subs.Length}", Color.grey);
+            _console.Log($"Check active subs, subs amount - {subs.Length}", Color.grey);
 
             foreach (var product in subs)
             {
-                _console.LogRaw($"Product {product.definition.storeSpecificId} isSubscription - {product.definition.type == ProductType.Subscription}", Color.grey);
+                _console.Log($"Product {product.definition.storeSpecificId} isSubscription - {product.definition.type == ProductType.Subscription}", Color.grey);
             }
             // Only subscription products that still hold a receipt are kept. If several remain,
             // only the first one's receipt is sent and reported.
             subs = Array.FindAll(subs, o => o.definition.type == ProductType.Subscription);
-            _console.LogRaw($"Check active subs after FindAll, subs amount - {subs.Length}", Color.grey);
+            _console.Log($"Check active subs after FindAll, subs amount - {subs.Length}", Color.grey);
             subs = Array.FindAll(subs, o => o.hasReceipt);
-            _console.LogRaw($"Check active subs after hasReceipt, subs amount - {subs.Length}", Color.grey);
+            _console.Log($"Check active subs after hasReceipt, subs amount - {subs.Length}", Color.grey);
 
             if (subs.Length > 0)
             {
-                _console.LogRaw($"Found not active subs, trying to find active", Color.grey);
+                _console.Log($"Found not active subs, trying to find active", Color.grey);
                 // try to find active
                 var url = ZPlayerInfo.data.baseURL + "/tapi.subscriptions.request";
 
@@ -130,9 +131,9 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
                 // Local time is used until the request answers, because the callbacks overwrite it
                 // asynchronously.
                 _globalTime = DateTime.Now;
-                _console.LogRaw($"success on checking local time", Color.green);
+                _console.Log($"success on checking local time", Color.green);
 
-                _console.LogRaw($"Check product delegate - {subs[0].definition.id}", Color.grey);
+                _console.Log($"Check product delegate - {subs[0].definition.id}", Color.grey);
 
                 form.AddField("data", MiniJSON.Json.Serialize(dict));
 
@@ -144,7 +145,7 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
         }
         else
         {
-            _console.LogRaw($"Active sub found, '{_activeSub.getProductId()}'", Color.grey);
+            _console.Log($"Active sub found, '{_activeSub.getProductId()}'", Color.grey);
 
             // update activeSub by active product id and check for expired
             bool expired = default;
@@ -159,12 +160,12 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
             }
             else
             {
-                _console.LogRaw($"Active sub product not found in controller", Color.grey);
+                _console.Log($"Active sub product not found in controller", Color.grey);
             }
 
             if (expired)
             {
-                _console.LogRaw($"Active sub found is expired", Color.grey);
+                _console.Log($"Active sub found is expired", Color.grey);
                 // we have only one active sub (to be checked)
                 ES3.Save(ACTIVE_SUB_TRANS_ID_KEY, string.Empty);
                 ES3.Save(ACTIVE_SUB_EXPIRED_TIME_KEY, string.Empty);
@@ -172,10 +173,10 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
             }
             else
             {
-                _console.LogRaw($"Active sub found not expired, pair - {productIdKey}", Color.grey);
+                _console.Log($"Active sub found not expired, pair - {productIdKey}", Color.grey);
                 if (controller.products.WithID(productIdKey) != null)
                 {
-                    _console.LogRaw($"Active sub magic bag found", Color.grey);
+                    _console.Log($"Active sub magic bag found", Color.grey);
                     // The receipt is parsed for a purchase token, and a token found there is
                     // forwarded to the stats service as a side effect.
                     bool isAvailableSubscription = CheckIfProductIsAvailableForSubscriptionManager(controller.products.WithID(productIdKey).receipt);
@@ -183,32 +184,38 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
                     {
                         if (LanraVelController.SubIsActive)
                         {
-                            _console.LogRaw($"LanraVelController.SubIsActive", Color.grey);
+                            _console.Log($"LanraVelController.SubIsActive", Color.grey);
                             _truckerStats?.SetProductForTransactions(product);
                         }
-                        _console.LogRaw($"isAvailableSubscription = true", Color.grey);
+                        _console.Log($"isAvailableSubscription = true", Color.grey);
                     }
                     else
                     {
-                        _console.LogRaw($"isAvailableSubscription = false", Color.grey);
+                        _console.Log($"isAvailableSubscription = false", Color.grey);
                     }
                     ES3.Save(SubscriptionConsts.NEED_SHOW_SUBS_SCREEN_KEY, false);
                 }
                 else
                 {
-                    _console.LogRaw($"Active sub magic bag not found", Color.grey);
+                    _console.Log($"Active sub magic bag not found", Color.grey);
                 }
 
                 PrintInfo(_activeSub);
                 PlayerPrefs.SetString("ActiveSub", _activeSub.getProductId());
             }
         }
+
+        if (wasActive != IsSubscriptionActive())
+        {
+            ActiveSubscriptionsChanged?.Invoke(IsSubscriptionActive());
+            if (IsSubscriptionActive()) SubActivated?.Invoke();
+        }
     }
 
     private void OnRequestSuccessWithHeaders(Dictionary<string, string> headers)
     {
         foreach (var header in headers)
-            _console.LogAsRichError(string.Format("SubscriptionManager - {0} = {1}", header.Key, header.Value));
+            _console.Log(string.Format("SubscriptionManager - {0} = {1}", header.Key, header.Value), Color.red);
 
         DateTime time;
 
@@ -227,7 +234,7 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
 
     private void OnRequestFailed()
     {
-        _console.LogWarning("SubscriptionManager - time request failed.");
+        _console.Log("SubscriptionManager - time request failed.", Color.yellow);
 
         // A failed request also falls back to device time, so _globalTime is always set once a
         // request has run.
@@ -236,7 +243,7 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
 
     private void ShowAttentionWindow()
     {
-        _windowManager?.OpenWindow<SubsNoInternetAttentionWindow>();
+        _windowManager?.Show<SubsNoInternetAttentionWindow>();
     }
 
     private void RemoveRequest()
@@ -246,6 +253,12 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
     }
 
     #region Implementation of ISubscriptionManager
+
+    public event Action<bool> ActiveSubscriptionsChanged;
+
+    public event Action<Evt> Triggered;
+
+    public void Trigger(Evt evt) => Triggered?.Invoke(evt);
 
     public bool IsSubscriptionActive()
     {
@@ -262,14 +275,14 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
 
     private SubscriptionInfo GetAnyActiveSubInfo(Product product = null)
     {
-        _console.LogRaw($"GetAnyActiveSubInfo {(product == null ? "product = null" : $"product id = {product.definition.id}")}", Color.grey);
+        _console.Log($"GetAnyActiveSubInfo {(product == null ? "product = null" : $"product id = {product.definition.id}")}", Color.grey);
         if (LanraVelController.IsNeedToUsePurchase(product))
         {
-            _console.LogRaw($"IsProductASub", Color.grey);
+            _console.Log($"IsProductASub", Color.grey);
             return GetSubscriptionInfo(product);
         }
 
-        _console.LogRaw($"IsProductASub fail", Color.grey);
+        _console.Log($"IsProductASub fail", Color.grey);
         return null;
     }
 
@@ -289,7 +302,7 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
         }
         else
         {
-            _console.LogRaw($"Subscription info is null", Color.grey);
+            _console.Log($"Subscription info is null", Color.grey);
             _console.Log($"item - {item.definition.id}");
         }
     }
@@ -317,21 +330,21 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
             $"\ngetSubscriptionPeriod: {info.getSubscriptionPeriod()}" +
             $"\ngetCancelDate: {info.getCancelDate()}";
 
-        _console.LogRichString(message, Color.green);
+        _console.Log(message, Color.green);
     }
 
     private SubscriptionInfo GetSubscriptionInfo(Product item)
     {
         if (item.receipt == null)
         {
-            _console.LogRaw("SubscriptionManager: the product should have a valid receipt");
+            _console.Log("SubscriptionManager: the product should have a valid receipt");
             return null;
         }
         // Both a receipt and a transaction id are required before SubscriptionManager is built.
         // Without them this returns null instead of creating the info object.
         if (item.transactionID == null)
         {
-            _console.LogRaw("SubscriptionManager: the product should have a valid transactionID");
+            _console.Log("SubscriptionManager: the product should have a valid transactionID");
             return null;
         }
 
@@ -339,9 +352,9 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
         // Introductory price JSON is optional; a missing dictionary or missing key gives null.
         var introJson = (introductory_info_dict == null || !introductory_info_dict.ContainsKey(item.definition.storeSpecificId)) ? null
             : introductory_info_dict[item.definition.storeSpecificId] as string;
-        _console.LogWarning($"original tid - {_shopManager.AppleStore.originalTransactionIdentifier}");
-        _console.LogWarning($"Create tid - {item.transactionID}");
-        _console.LogWarning($"def tid - {item.definition.storeSpecificId}");
+        _console.Log($"original tid - {_shopManager.AppleStore.originalTransactionIdentifier}", Color.yellow);
+        _console.Log($"Create tid - {item.transactionID}", Color.yellow);
+        _console.Log($"def tid - {item.definition.storeSpecificId}", Color.yellow);
         // The SubscriptionManager constructor requires the receipt with the product metadata,
         // (the product metadata is currently not saved in PurchaseEventArgs.purchasedProduct,
         // only in GetProduct()).
@@ -365,12 +378,12 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
             Dictionary<string, object> wrapper = (Dictionary<string, object>)MiniJSON.Json.Deserialize(receipt);
             if (wrapper == null)
             {
-                _console.LogRaw($"Json wasn't active subscription controller wrapper line ", Color.green);
+                _console.Log($"Json wasn't active subscription controller wrapper line ", Color.green);
                 return false;
             }
 
             string payload = (string)wrapper["Payload"];
-            _console.LogRaw($"This is payload line - {payload}", Color.green);
+            _console.Log($"This is payload line - {payload}", Color.green);
             if (payload != null)
             {
                 var provider = MiniJSON.Json.Deserialize(payload) as Dictionary<string, object>;
@@ -379,23 +392,23 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
                 if (purchase_data.ContainsKey("purchaseToken"))
                 {
                     string token = (string)purchase_data["purchaseToken"];
-                    _console.LogRaw($"Purchase token found", Color.green);
+                    _console.Log($"Purchase token found", Color.green);
                     _truckerStats?.SetPurchaseToken(token);
                     return true;
                 }
                 else
                 {
-                    _console.LogRaw($"Hasn't purchase token key", Color.green);
+                    _console.Log($"Hasn't purchase token key", Color.green);
                 }
             }
             else
             {
-                _console.LogRaw($"Payload is null", Color.green);
+                _console.Log($"Payload is null", Color.green);
             }
         }
         catch(Exception e)
         {
-            _console.LogRaw($"Exception: {e}", Color.red);
+            _console.Log($"Exception: {e}", Color.red);
         }
 
         return false;

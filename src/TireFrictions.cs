@@ -10,4 +10,9 @@ public class TireFrictions : MonoBehaviour
 
     public int price;
     public string tireFrictions;
+    public Sprite tireSprite;
+    /// <summary>
+    /// Rewarded ads to watch for the tire instead of paying the price.
+    /// </summary>
+    public int tireAdCost;
 }

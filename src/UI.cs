@@ -25,6 +25,8 @@ public partial class UI : MonoBehaviour
     [Inject] private IAudioManager _audioManager;
     [Inject] private ISubscriptionManager _subscriptionManager;
     [Inject] private IBootstrapManager _bootstrap;
+    [Inject] private ILocalizationProvider _localization;
+    [Inject] private IAds _ads;
 
     [SerializeField] private GameObject _uiWrapper;
     [SerializeField] private GameObject gameUI;
@@ -152,8 +154,8 @@ public partial class UI : MonoBehaviour
     {
         // These three unsubscriptions must match handlers attached elsewhere in this class.
         // Otherwise the injected services keep calling a destroyed component.
-        _globalMessages.NotificationReceived -= OnGlobalMessage;
-        _bootstrap.ModelChanged -= OnModelChanged;
+        _globalMessages.OnMessage -= OnGlobalMessage;
+        _worldModel.OnModelChanged -= OnModelChanged;
         _subscriptionManager.ActiveSubscriptionsChanged -= UpdateJumpTokenText;
     }
 
@@ -164,7 +166,7 @@ public partial class UI : MonoBehaviour
 
     private void OnGlobalMessage(CommandModel command)
     {
-        if (command.Command != CommandsType.ADD_PROMO_JUMP_TOKEN)
+        if (command.Name != GlobalMessages.ADD_PROMO_JUMP_TOKEN)
             return;
 
         UpdateJumpTokenText();
@@ -174,7 +176,7 @@ public partial class UI : MonoBehaviour
     {
         var tokens = _stats.StoreJumpTokens;
         // Main tokens count only while a subscription is active. Store tokens always count.
-        if (_subscriptionManager.HasActiveSubscriptions())
+        if (_subscriptionManager.IsSubscriptionActive())
             tokens += _stats.MainJumpTokens;
 
         // The label is hidden for zero and for any negative sum, and shown only for a positive
@@ -200,7 +202,7 @@ public partial class UI : MonoBehaviour
 
     private void OnModelChanged(ModelChangeType type)
     {
-        if (type == ModelChangeType.JUMP_TOKENS)
+        if (type == ModelChangeType.JumpTokens)
             UpdateJumpTokenText();
     }
 
@@ -249,7 +251,7 @@ public partial class UI : MonoBehaviour
     {
         // The chosen rate is applied at once and also saved, so that FPS() can restore it after
         // its measuring run.
-        _audioManager.PlaySound("button");
+        _audioManager.PlaySound(SoundVariant.button);
         Application.targetFrameRate = FPS;
         SaveLoad.SetInt("targetFPS", (int)FPS);
     }
@@ -528,7 +530,7 @@ public partial class UI : MonoBehaviour
 
     public void ABSControl(bool on)
     {
-        curCarControl.ABS(on);
+        curCarControl.ABS = on;
     }
 
     public void BeforeMotorRepairADS()
@@ -556,19 +558,19 @@ public partial class UI : MonoBehaviour
 
     public void ShowShopWindow()
     {
-        _audioManager.PlaySound("button");
+        _audioManager.PlaySound(SoundVariant.button);
         // All three windows open on the main canvas with the same argument of 1.
         _windowManager.ShowWindow(WindowResourcePathes.WAREHOUCE_BUYING_INTERACTIVE_PANEL, UIPlaces.Canvas, 1);
     }
     public void ShowSellCargoInstantlyindow()
     {
-        _audioManager.PlaySound("button");
+        _audioManager.PlaySound(SoundVariant.button);
         _windowManager.ShowWindow(WindowResourcePathes.SELL_CARGO_INSTANTLY_PANEL, UIPlaces.Canvas, 1);
     }
 
     public void ShowWarehouseFillingWindow()
     {
-        _audioManager.PlaySound("button");
+        _audioManager.PlaySound(SoundVariant.button);
         _windowManager.ShowWindow(WindowResourcePathes.BOOST_OR_CONTINUE, UIPlaces.Canvas, 1);
     }
 
@@ -637,7 +639,7 @@ public partial class UI : MonoBehaviour
         // Slider positions are zero-based, so position 0 shows and selects gear 1.
         wv = (slider.value + 1).ToString();
         gearText.text = wv;
-        curCarControl.setGear((int)slider.value + 1);
+        curCarControl.GearSwitch((int)slider.value + 1);
     }
 
     public void PowerButton(bool drive)
@@ -654,7 +656,7 @@ public partial class UI : MonoBehaviour
             AutoOrManual = false;
             wv = (gearSlider.value + 1).ToString();
             gearText.text = wv;
-            curCarControl.setGear((int)gearSlider.value + 1);
+            curCarControl.GearSwitch((int)gearSlider.value + 1);
         }
     }
 
@@ -675,7 +677,7 @@ public partial class UI : MonoBehaviour
         // Gear 7 is sent only when not braking. With Break true, the car keeps its current gear
         // while the UI shows "A".
         if (!Break)
-            curCarControl.setGear(7);
+            curCarControl.GearSwitch(7);
     }
 
     public void SelectionSpeedometrAndTahometr()
@@ -691,7 +693,7 @@ public partial class UI : MonoBehaviour
 
         // The speed ratio is rounded to two decimals. For example, 45 of a maximum 90 gives 0.5,
         // and reversing is clamped to 0.
-        speed = (Mathf.Round((curCarControl.estimateCurSpeed / curCarControl.maxSpeed) * 100)) / 100;
+        speed = (Mathf.Round((curCarControl.curSpeed / curCarControl.carState.maxSpeed) * 100)) / 100;
         if (speed < 0)
             speed = 0;
 
@@ -704,14 +706,14 @@ public partial class UI : MonoBehaviour
             // Mathf.Lerp clamps t to 0..1. Here t is rpm/1200 minus 0.35. For example, 1020 rpm
             // gives 0.5, and with the pedal under 0.01 the needle rests at -35 degrees.
             tahometrArrow.eulerAngles = new Vector3(0, 180, Mathf.Lerp(-35, 147, (Mathf.Round(((curCarControl.pressWay < 0.01f ? 0 : curCarControl.frontWSCol1.rpm / 1200) - 0.35f) * 100)) / 100));
-            fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.curFuel / curCarControl.fuelTankVolume));
+            fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
             // The label is (speed - 0.01) * 300, truncated. A ratio of 0.5 reads 147, and a ratio
             // of 0 reads 0 because truncation goes toward zero.
             speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
             // Below a quarter tank the panel check is scheduled. It only starts while the panel is
             // hidden.
-            if (curCarControl.curFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
+            if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
                 StartCoroutine(Fuel());
         }
         else
@@ -723,10 +725,10 @@ public partial class UI : MonoBehaviour
             // This gauge uses curRpm with a 0.20 offset and wider end angles of -50 to 165. That
             // is because the other dial is used when frontWSCol1 is disabled.
             tahometrArrow.eulerAngles = new Vector3(0, 180, Mathf.Lerp(-50, 165, (Mathf.Round(((curCarControl.pressWay < 0.01f ? 0 : curCarControl.curRpm / 1200) - 0.20f) * 100)) / 100));
-            fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.curFuel / curCarControl.fuelTankVolume));
+            fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
             speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
-            if (curCarControl.curFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
+            if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
                 StartCoroutine(Fuel());
         }
     }
@@ -745,7 +747,7 @@ public partial class UI : MonoBehaviour
 
     private IEnumerator SetMoney(int curMoney, Text additionalMoneyField = null)
     {
-        _audioManager.PlaySound("BuyingParts");
+        _audioManager.PlaySound(SoundVariant.BuyingParts);
         // The extra field's text must parse as an int. Convert.ToInt32 throws on non-numeric text,
         // and an absent field counts as 0.
         var adMoney = additionalMoneyField == null ? 0 : Convert.ToInt32(additionalMoneyField.text);
@@ -847,7 +849,7 @@ public partial class UI : MonoBehaviour
     {
         // With a subscription the level cap is 15, otherwise 10. The cap is checked only at the
         // moment of an upgrade.
-        int tempMaxUpgradeLvl = _subscriptionManager.HasActiveSubscriptions() ? SUBSCRIPTION_MAX_CAR_UPGRADES : DEFAULT_MAX_CAR_UPGRADES;//если есть подписка, то 15 лвл улучшений, иначе 10
+        int tempMaxUpgradeLvl = _subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MAX_CAR_UPGRADES : DEFAULT_MAX_CAR_UPGRADES;//если есть подписка, то 15 лвл улучшений, иначе 10
         int lvl = 0;
         if (wantToUpgrade == Game.Upgrade.upgradeSpeed)//максимальная скорость машины
         {
@@ -1122,20 +1124,20 @@ public partial class UI : MonoBehaviour
                 curCarControl.bodyWheels[em].SetDisk(model);
             if (em == 0)
             {
-                if (model == DiskModel.DiskModel)
+                if (model.kind == DiskModel.Kind.DiskModel)
                     curCarControl.fourthWheelModels[em].diskModel.SetActive(true);
-                else if (model == DiskModel.DiskPolishing)
+                else if (model.kind == DiskModel.Kind.DiskPolishing)
                     curCarControl.fourthWheelModels[em].DiskPolishingModel.SetActive(true);
-                else if (model == DiskModel.DiskTwoColor)
+                else if (model.kind == DiskModel.Kind.DiskTwoColor)
                     curCarControl.fourthWheelModels[em].DiskTwoColorModel.SetActive(true);
             }
             else
             {
-                if (model == DiskModel.DiskModel)
+                if (model.kind == DiskModel.Kind.DiskModel)
                     curCarControl.fourthWheelModels[em].diskModel.SetActive(true);
-                else if (model == DiskModel.DiskPolishing)
+                else if (model.kind == DiskModel.Kind.DiskPolishing)
                     curCarControl.fourthWheelModels[em].DiskPolishingModel.SetActive(true);
-                else if (model == DiskModel.DiskTwoColor)
+                else if (model.kind == DiskModel.Kind.DiskTwoColor)
                     curCarControl.fourthWheelModels[em].DiskTwoColorModel.SetActive(true);
             }
             em++;
@@ -1613,11 +1615,11 @@ public partial class UI : MonoBehaviour
     {
         if (Up)
         {
-            bodyControlMain.Body(true);
+            bodyControlMain.BodyUpAndDown(true);
         }
         else
         {
-            bodyControlMain.Body(false);
+            bodyControlMain.BodyUpAndDown(false);
         }
     }
 
@@ -1662,5 +1664,79 @@ public partial class UI : MonoBehaviour
         // This only forwards the flag to the car. The heat logic that reads it lives in
         // CarControl.
         curCarControl.heatControlCheat = toggleOn;
+    }
+
+    public GameObject buttonInTrailer;//кнопка груза в кузове/прицепе
+    public GameObject newButtonInTrailer;//вторая кнопка прицепа (водитель за рулём)
+    public Slider trailerSlider;//масса груза в прицепе
+    private GameObject _shownTrailerStats;
+
+    public string GetLocalization(string key)
+    {
+        return _localization.GetLocalization(key);
+    }
+
+    public void SetActiveButtonInTrailrt(bool active)
+    {
+        if (buttonInTrailer != null)
+            buttonInTrailer.SetActive(active);
+    }
+
+    public void SetActiveButtonInTrailrtWithNewActive(bool active)
+    {
+        if (newButtonInTrailer != null)
+            newButtonInTrailer.SetActive(active);
+    }
+
+    public void DeActiveButtonInTrailrt()
+    {
+        SetActiveButtonInTrailrt(false);
+        SetActiveButtonInTrailrtWithNewActive(false);
+    }
+
+    /// <summary>
+    /// Nobody is behind the wheel: the drive stops and the throttle button hides.
+    /// </summary>
+    public void StopButton()
+    {
+        play = false;
+        maxPowerUi = 0f;
+        if (throttleButtonTrigger != null)
+            throttleButtonTrigger.gameObject.SetActive(false);
+    }
+
+    public void UpdateTrailerSlider(int mass)
+    {
+        if (trailerSlider != null)
+            trailerSlider.value = mass;
+    }
+
+    /// <summary>
+    /// Shows a rewarded video: onReward once it was watched, onCancel otherwise.
+    /// </summary>
+    public void ShowGlobalRewardVideo(Action onReward, Action onCancel)
+    {
+        _ads.ShowRewarded(onReward, onCancel);
+    }
+
+    /// <summary>
+    /// Shows one trailer's stats panel in place of the one shown before.
+    /// </summary>
+    void ActivateStats(GameObject stats)
+    {
+        if (_shownTrailerStats != null && _shownTrailerStats != stats)
+            _shownTrailerStats.SetActive(false);
+        _shownTrailerStats = stats;
+        if (stats != null)
+            stats.SetActive(true);
+    }
+
+    // Shows or hides the navigation arrow under the player's car.
+    public void NavArrow(bool show)
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        global::NavArrow arrow = player != null ? player.GetComponentInChildren<global::NavArrow>(true) : null;
+        if (arrow != null)
+            arrow.gameObject.SetActive(show);
     }
 }

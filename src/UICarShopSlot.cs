@@ -104,7 +104,7 @@ public class UICarShopSlot : UIShopSlot
 			})[1];
 			this._icon.ShowIcon(iconName);
 		}
-		this._nameText.text = FastLocalization.GetText(configHelper.CarModel2Name(carConfig._modelName));
+		this._nameText.text = Localization.GetTranslation(configHelper.CarModel2Name(carConfig._modelName));
 		this._speedText.text = FormatHelper.ToShortString2(TruckerContextHelper.ContextHelper.ActiveTrucker.CarGear.MaxSpeedKMTransform(carConfig._absoluteMaxSpeed));
 		// Adding 0f forces float division; each bar is the stat over its configured maximum, e.g.
 		// 150 / 200 gives 0.75.

@@ -29,7 +29,7 @@ public class UIFirstTravelHideElement : MonoBehaviour
 	{
 		// The injected fields must be filled before Awake, or these subscriptions throw.
 		this._console.OnCommand += this.OnConsoleCommand;
-		this._worldModel.ChangeState += this.OnWorldStateChanged;
+		this._worldModel.OnStateChanged += this.OnWorldStateChanged;
 		this.AfterAwake();
 	}
 
@@ -48,7 +48,7 @@ public class UIFirstTravelHideElement : MonoBehaviour
 		}
 		if (this._worldModel != null)
 		{
-			this._worldModel.ChangeState -= this.OnWorldStateChanged;
+			this._worldModel.OnStateChanged -= this.OnWorldStateChanged;
 		}
 	}
 
@@ -58,14 +58,14 @@ public class UIFirstTravelHideElement : MonoBehaviour
 		{
 			return;
 		}
-		foreach (string text in cmd.SubCommands)
+		foreach (string text in System.Linq.Enumerable.Prepend(cmd.Parameters, cmd.Name))
 		{
 			if (text == "uimap")
 			{
 				this._forceShowByCheat = !this._forceShowByCheat;
 				// The cheat toggles a forced show; when it is off, visibility falls back to
 				// whether the map tutorial is complete.
-				this.HidingAction(this._forceShowByCheat || this._tutorial.IsComplited("mapLearning"));
+				this.HidingAction(this._forceShowByCheat || this._tutorial.IsSegmentCompleted("mapLearning"));
 			}
 		}
 	}

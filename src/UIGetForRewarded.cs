@@ -148,7 +148,7 @@ public partial class UIGetForRewarded : MonoBehaviour
 		{
 			return;
 		}
-		foreach (string text in cmd.SubCommands)
+		foreach (string text in System.Linq.Enumerable.Prepend(cmd.Parameters, cmd.Name))
 		{
 			if (text == "uirewarded")
 			{

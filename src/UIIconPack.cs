@@ -5,4 +5,12 @@ using UnityEngine;
 /// </summary>
 public class UIIconPack : MonoBehaviour
 {
+    /// <summary>
+    /// Shows the child icon of this name and hides the others.
+    /// </summary>
+    public void ShowIcon(string iconName)
+    {
+        foreach (Transform child in transform)
+            child.gameObject.SetActive(child.name == iconName);
+    }
 }

@@ -16,6 +16,19 @@ public class UIPromoIcon : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The promo this icon stands for.
+	/// </summary>
+	public PromoActionConfig PromoAction { get; set; }
+
+	/// <summary>
+	/// Hides the icon; the promo manager keeps it until the promo is done.
+	/// </summary>
+	public void HideIcon()
+	{
+		gameObject.SetActive(false);
+	}
+
 	private void Awake()
 	{
 	}

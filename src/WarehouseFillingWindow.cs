@@ -67,7 +67,7 @@ public class WarehouseFillingWindow : WindowBase
     {
         // Closes instead of filling when the player lacks the tokens or the factory is already
         // full.
-        if (_totalTokens > _stats.Tokens || _factory.LoadedAmount == _factory.Capacity)
+        if (_totalTokens > _stats.StoreJumpTokens || _factory.LoadedAmount == _factory.Capacity)
         {
             _factory.StopFilling = true;
             Close();

@@ -123,6 +123,26 @@ public class Wheel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Puts the disk model's sprite on this wheel.
+    /// </summary>
+    public void SetDisk(DiskModel model)
+    {
+        SetWheelAndDiskSprite(false, model.DiskSprite);
+    }
+
+    /// <summary>
+    /// Turns a minute of this wheel's body (angular velocity is in degrees a second).
+    /// </summary>
+    public float rpm
+    {
+        get
+        {
+            Rigidbody2D body = GetComponent<Rigidbody2D>();
+            return body ? -body.angularVelocity / 6f : 0f;
+        }
+    }
+
     public Sprite GetWheelAndDiskSprite(bool wheelOrDisk)
     {
         if (wheelOrDisk)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,6 +25,30 @@ public class WheelControl : MonoBehaviour
     private float tempActiveWhell;
     private float tempReturnNotNormal;
     private float tempActiveWhellNotNormal;
+
+    public Rigidbody2D frameLeft;
+    public Rigidbody2D frameRight;
+    public MWheel[] mWheels;
+    /// <summary>
+    /// Wheel motor speed and power bounds that CarControl sets from the gear and the pedal;
+    /// bodyControlMaxPower is the share of power for the body.
+    /// </summary>
+    public float speedRot;
+    public float backPower;
+    public float maxPower;
+    public float minPower;
+    public float bodyControlMaxPower;
+
+    [Serializable]
+    public class MWheel
+    {
+        public Collider2D collider;
+
+        /// <summary>
+        /// Turns a minute of the wheel's body, which sets the engine sound.
+        /// </summary>
+        public float rpmSound => collider && collider.attachedRigidbody ? -collider.attachedRigidbody.angularVelocity / 6f : 0f;
+    }
 
     /// <summary>
     /// Adds one entry per child, null where the child has no Wheel, so indices match child order.

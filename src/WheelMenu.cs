@@ -41,11 +41,11 @@ public class WheelMenu : MonoBehaviour
     public void SelectTire(TireFrictions tireFrictions)
     {
         curTireFriction = tireFrictions;
-        if (!IsTireObtained(curTireFriction.tireName))
+        if (!IsTireObtained(curTireFriction.tireFrictions))
         {
             tireByConfirmPanel.gameObject.SetActive(true);
             tireByConfirmPanel.Find("Shower").GetComponent<SpriteRenderer>().sprite = curTireFriction.tireSprite;
-            tireByConfirmPanel.Find("MoneyCost").GetComponent<UnityEngine.UI.Text>().text = curTireFriction.tireMoneyCost.ToString() + "$";
+            tireByConfirmPanel.Find("MoneyCost").GetComponent<UnityEngine.UI.Text>().text = curTireFriction.price.ToString() + "$";
             tireByConfirmPanel.Find("AdCost").GetComponent<UnityEngine.UI.Text>().text = curTireFriction.tireAdCost.ToString();
         }
         else
@@ -74,9 +74,9 @@ public class WheelMenu : MonoBehaviour
     public void ByTire()
     {
         Wheel[] wls = GameObject.Find("Wheels").GetComponentsInChildren<Wheel>();
-        if (_stats.Get<MoneyStat>().SpendMoney(curTireFriction.tireMoneyCost))
+        if (_stats.Get<MoneyStat>().SpendMoney(curTireFriction.price))
         {
-            _game.Data.Set(curTireFriction.tireName, true);
+            _game.Data.Set(curTireFriction.tireFrictions, true);
 
             foreach (var wheel in wls)
             {
@@ -88,7 +88,7 @@ public class WheelMenu : MonoBehaviour
         else
         {
             if(_ads.IsRewardReady())
-                _ads.ShowReward(BuyForWatchAD);
+                _ads.ShowRewarded(BuyForWatchAD, null);
 
         }
         FindObjectOfType<HomeMenuController>().ActivateTireList();
@@ -161,7 +161,7 @@ public class WheelMenu : MonoBehaviour
         this.tireByConfirmPanel.Find("MoneyCost").GetComponent<UnityEngine.UI.Text>().text = 0.ToString() + "$";
 
         Wheel[] wls = GameObject.Find("Wheels").GetComponentsInChildren<Wheel>();
-        _game.Data.Set(curTireFriction.tireName, true);
+        _game.Data.Set(curTireFriction.tireFrictions, true);
 
         foreach (var wheel in wls)
         {

@@ -8,7 +8,33 @@ namespace com.telrovex.debug
     public class CommandModel
     {
         public string Name { get; private set; }
+        // Positional parameters in order; each is also readable by its index ("0", "1", ...).
+        public string[] Parameters { get; private set; }
         private Dictionary<string, string> _parameters;
+
+        public CommandModel(string name, params string[] parameters) : this(name, null, parameters) { }
+
+        public CommandModel(string name, Dictionary<string, string> namedParameters, params string[] parameters)
+        {
+            Name = name ?? string.Empty;
+            Parameters = parameters ?? new string[0];
+            _parameters = namedParameters != null ? new Dictionary<string, string>(namedParameters) : new Dictionary<string, string>();
+            for (int i = 0; i < Parameters.Length; i++)
+                _parameters[i.ToString()] = Parameters[i];
+        }
+
+        // The command as a line that parses back to it: name, positional parameters, then key=value ones; parts
+        // with spaces are quoted.
+        public override string ToString()
+        {
+            var parts = new List<string> { Name };
+            parts.AddRange(Parameters);
+            foreach (var pair in _parameters)
+                if (!(int.TryParse(pair.Key, out var index) && index < Parameters.Length))
+                    parts.Add($"{pair.Key}={pair.Value}");
+            return string.Join(" ", parts.ConvertAll(p => p.Contains(' ') ? $"\"{p}\"" : p));
+        }
+
         public int GetInt(string key, int defaultValue = default)
         {
             // A missing key and an unparsable value both return the default and never throw.

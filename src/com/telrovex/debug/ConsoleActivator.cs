@@ -37,5 +37,49 @@ namespace com.telrovex.debug
             _updateAction = _enteredPin == _pin ? ConsoleActivated : _updateAction = PinCodeChecker;
             _enteredPin = String.Empty;
         }
+    
+        /// <summary>
+        /// Watches taps on the virtual pin pad laid over the screen. A console activated once
+        /// before (ACTIVATED_KEY) comes back without the pin.
+        /// </summary>
+        private void PinCodeChecker()
+        {
+            if (PlayerPrefs.GetInt(ACTIVATED_KEY, 0) == 1)
+            {
+                _updateAction = ConsoleActivated;
+                return;
+            }
+
+            if (Input.GetMouseButtonDown(0))
+            {
+                var position = Input.mousePosition;
+                PressCell((int)(position.x / _cellSize.x) + (int)(position.y / _cellSize.y) * _virtualPinPadSize.x);
+            }
+        }
+
+        /// <summary>
+        /// A tap on pad cell n (counted row by row from the bottom left) adds n to the entry; the
+        /// entry is checked once it is as long as the pin.
+        /// </summary>
+        public void PressCell(int cell)
+        {
+            _enteredPin += cell.ToString();
+
+            if (_enteredPin.Length >= _pin.Length)
+            {
+                CheckPin();
+            }
+        }
+
+        /// <summary>
+        /// Runs once: the console cells are built, the activation kept, and Update idles.
+        /// </summary>
+        private void ConsoleActivated()
+        {
+            PlayerPrefs.SetInt(ACTIVATED_KEY, 1);
+            _updateAction = () => { };
+
+            _console.Activate();
+        }
     }
 }

@@ -17,6 +17,13 @@ namespace com.telrovex.debug
         private string _baseCommand;
         private string _argument;
 
+        private void Awake()
+        {
+            // The typed text and the click reach the handlers below.
+            if (_field != null) _field.onValueChanged.AddListener(OnTextChanged);
+            if (_button != null) _button.onClick.AddListener(OnButtonClick);
+        }
+
         public void Init(string placeHolder, string label, string command)
         {
             _placeHolderLabel.text = placeHolder;

@@ -12,6 +12,9 @@ namespace com.telrovex.debug
     /// </summary>
     public class DebugConsole : MonoBehaviour, IDebugConsole
     {
+        // The config shipped with the game, read when the Inspector set none.
+        private const string CONFIG_PATH = "Console/DebugConsoleConfig";
+
         [Inject] private ITruckerStats _stats;
         
         [SerializeField] private TextAsset _config;
@@ -46,7 +49,7 @@ namespace com.telrovex.debug
             _outputShowButton.onClick.AddListener(ShowOutput);
             _outputCloseButton.onClick.AddListener(HideOutput);
 
-            var commands = CommandParser.Parse(_config.text);
+            var commands = CommandParser.Parse((_config != null ? _config : Resources.Load<TextAsset>(CONFIG_PATH)).text);
             foreach (var command in commands)
             {
                 // Special entries become a block built from the button prefab, named by
@@ -105,10 +108,21 @@ namespace com.telrovex.debug
                 .First());
         }
 
-        public void Log(string text)
+        public void Log(string text, Color? color = null)
         {
+            if (color.HasValue)
+            {
+                var c = color.Value;
+                text = $"<color=#{(int)(Mathf.Clamp01(c.r) * 255):X2}{(int)(Mathf.Clamp01(c.g) * 255):X2}{(int)(Mathf.Clamp01(c.b) * 255):X2}>{text}</color>";
+            }
+
             // The newest entry goes on top, and the text keeps growing until it is cleared.
             _outputConsoleText.text = $"{text}\n{_outputConsoleText.text}";
+        }
+
+        public string GetActualLog()
+        {
+            return _outputConsoleText.text;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 namespace com.telrovex.debug
 {
 	public interface IDebugConsole
@@ -8,6 +9,13 @@ namespace com.telrovex.debug
 		/// </summary>
 		event Action<CommandModel> OnCommand;
 		void Hide();
-		void Log(String text);
+		/// <summary>
+		/// A colour wraps the entry in a rich-text colour tag.
+		/// </summary>
+		void Log(String text, Color? color = null);
+		/// <summary>
+		/// The whole output log, newest entry first.
+		/// </summary>
+		string GetActualLog();
 	}
 }

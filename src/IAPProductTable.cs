@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using UnityEngine.Purchasing;
+
+/// <summary>
+/// What an in-app product sells.
+/// </summary>
+public enum PackPurchaseType
+{
+    Coins,
+    Tokens,
+    Pack,
+}
+
+/// <summary>
+/// The in-app products and their price-group variants; a product's id is its member name here.
+/// </summary>
+public static class IAPProductTable
+{
+    public class Entry
+    {
+        public readonly string productId;
+        public readonly PackPurchaseType packType;
+
+        public Entry(string productId, PackPurchaseType packType)
+        {
+            this.productId = productId;
+            this.packType = packType;
+        }
+    }
+
+    public static readonly Entry COINS1 = new Entry(nameof(COINS1), PackPurchaseType.Coins);
+    public static readonly Entry COINS1_PRICED = new Entry(nameof(COINS1_PRICED), PackPurchaseType.Coins);
+    public static readonly Entry COINS1_EXPENSIVE = new Entry(nameof(COINS1_EXPENSIVE), PackPurchaseType.Coins);
+    public static readonly Entry COINS1_OVERPRICED = new Entry(nameof(COINS1_OVERPRICED), PackPurchaseType.Coins);
+    public static readonly Entry TOKENS1 = new Entry(nameof(TOKENS1), PackPurchaseType.Tokens);
+    public static readonly Entry PACK1 = new Entry(nameof(PACK1), PackPurchaseType.Pack);
+
+    /// <summary>
+    /// Products of the price test by id.
+    /// </summary>
+    public static readonly Dictionary<string, Entry> ITEMS_3 = new Dictionary<string, Entry>();
+
+    static IAPProductTable()
+    {
+        foreach (var e in new[] { COINS1, COINS1_PRICED, COINS1_EXPENSIVE, COINS1_OVERPRICED, TOKENS1, PACK1 })
+            ITEMS_3[e.productId] = e;
+    }
+}
+
+public static class IAPButtonExtensions
+{
+    /// <summary>
+    /// Points the button at the entry's product.
+    /// </summary>
+    public static void SetProduct(this IAPButton button, IAPProductTable.Entry entry) => button.productId = entry.productId;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Reports purchases to the social network's analytics.
+/// </summary>
+public interface IFacebookWrapper
+{
+    void TrackPurchase(decimal price, string currencyCode);
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// A product's price in real money as the shop shows it.
+/// </summary>
+public class Price
+{
+    public string ProductId { get; }
+    public int Value { get; }
+
+    public Price(string productId, int value)
+    {
+        ProductId = productId;
+        Value = value;
+    }
+}

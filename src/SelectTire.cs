@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Tyre chooser. The static values are the fitted tyre's, shared by every wheel: motor torque of
+/// the wheel joints, the scale of wheel turn readings and the tyre pressure that widens a wheel.
+/// </summary>
+public class SelectTire : MonoBehaviour
+{
+    private const string CUR_TIRE_KEY = "curTire";
+
+    public static float curEngineTorque = 1000f;
+    public static float curWheelRPM = 1f;
+    public static float curPressure;
+
+    public TireFrictions curTireToChoose;
+
+    /// <summary>
+    /// Fits the chosen tyre: saves its name and puts its sprite on the wheels.
+    /// </summary>
+    public void TireApply()
+    {
+        if (!curTireToChoose)
+            return;
+        PlayerPrefs.SetString(CUR_TIRE_KEY, curTireToChoose.tireFrictions);
+        GameObject wheels = GameObject.Find("Wheels");
+        if (!wheels)
+            return;
+        foreach (Wheel wheel in wheels.GetComponentsInChildren<Wheel>())
+            wheel.SetWheelAndDiskSprite(true, curTireToChoose.tireSprite);
+    }
+}

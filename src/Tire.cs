@@ -1,0 +1,6 @@
+/// <summary>
+/// The tire fitted to the current car.
+/// </summary>
+public class Tire
+{
+}

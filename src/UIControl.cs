@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// UI switches kept in PlayerPrefs; Respect turns the praise shown for good deliveries on or off
+/// (on by default).
+/// </summary>
+public static class UIControl
+{
+    private const string RESPECT_KEY = "Respect";
+
+    public static bool Respect
+    {
+        get => PlayerPrefs.GetInt(RESPECT_KEY, 1) == 1;
+        set => PlayerPrefs.SetInt(RESPECT_KEY, value ? 1 : 0);
+    }
+}

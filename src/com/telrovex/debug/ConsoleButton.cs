@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.telrovex.debug
+{
+    /// <summary>
+    /// Console button: a click sends its command.
+    /// </summary>
+    public class ConsoleButton : ConsoleInteractiveBlock
+    {
+        [SerializeField] private Button _button;
+        [SerializeField] private Text _label;
+
+        public void Init(string label, string command)
+        {
+            if (_button == null) _button = GetComponentInChildren<Button>(true);
+            if (_label == null) _label = GetComponentInChildren<Text>(true);
+            if (_button == null) _button = gameObject.AddComponent<Button>();
+
+            if (_label != null) _label.text = label;
+            SetCommand(command);
+
+            _button.onClick.AddListener(Click);
+        }
+
+        public void Click()
+        {
+            DispatchInteraction();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.telrovex.debug
+{
+    /// <summary>
+    /// Caption line between console cells.
+    /// </summary>
+    public class ConsoleHeader : MonoBehaviour
+    {
+        [SerializeField] private Text _label;
+
+        public void Init(string label)
+        {
+            if (_label == null) _label = GetComponentInChildren<Text>(true);
+            if (_label != null) _label.text = label;
+        }
+    }
+}

@@ -1,0 +1,214 @@
+// Stand-in for UnityEngine's Debug, Application, Screen, Input, SystemInfo, PlayerPrefs and JsonUtility (the engine is not here).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild => true;
+        public static ILogger unityLogger { get; } = new Logger();
+        static void Write(LogType type, object message, Object context = null)
+        {
+            var text = message?.ToString() ?? "Null";
+            Console.Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
+            Application.Raise(text, type == LogType.Exception ? Environment.StackTrace : "", type);
+        }
+        public static void Log(object message) => Write(LogType.Log, message);
+        public static void Log(object message, Object context) => Write(LogType.Log, message, context);
+        public static void LogWarning(object message) => Write(LogType.Warning, message);
+        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, context);
+        public static void LogError(object message) => Write(LogType.Error, message);
+        public static void LogError(object message, Object context) => Write(LogType.Error, message, context);
+        public static void LogException(Exception e) => Write(LogType.Exception, e);
+        public static void LogException(Exception e, Object context) => Write(LogType.Exception, e);
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, message ?? "Assertion failed"); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
+        public static void Break() { }
+    }
+
+    public interface ILogger { bool logEnabled { get; set; } void Log(object message); }
+    class Logger : ILogger { public bool logEnabled { get; set; } = true; public void Log(object message) { if (logEnabled) Debug.Log(message); } }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void Raise(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
+        public static string persistentDataPath
+        {
+            get { var p = Path.GetFullPath(Environment.GetEnvironmentVariable("TRUCKERS_DATA") ?? ".truckers_data"); Directory.CreateDirectory(p); return p; }
+        }
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static string version => "1.0";
+        public static string identifier => "com.standin.truckers";
+        public static string productName => "Truckers";
+        public static string companyName => "StandIn";
+        public static string unityVersion => "2020.3";
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isMobilePlatform => false;
+        public static bool isPlaying => true;
+        public static bool isFocused { get; internal set; } = true;
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
+        public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.ApplicationQuit(); }
+        public static void Quit(int exitCode) => Quit();
+    }
+
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public struct Resolution { public int width, height, refreshRate; }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1920;
+        public static int height { get; set; } = 1080;
+        public static float dpi => 96f;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static bool fullScreen { get; set; } = true;
+        public static Rect safeArea => new Rect(0, 0, width, height);
+        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323, Mouse1, Mouse2 }
+
+    public static class Input
+    {
+        public static readonly List<Touch> touches = new List<Touch>();
+        public static int touchCount => touches.Count;
+        public static Touch GetTouch(int index) => touches[index];
+        public static bool touchSupported => false;
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static Vector3 mousePosition { get; set; }
+        public static bool anyKey => false;
+        public static bool anyKeyDown => false;
+        public static bool GetMouseButton(int b) => false;
+        public static bool GetMouseButtonDown(int b) => false;
+        public static bool GetMouseButtonUp(int b) => false;
+        public static bool GetKey(KeyCode k) => false;
+        public static bool GetKeyDown(KeyCode k) => false;
+        public static bool GetKeyUp(KeyCode k) => false;
+        public static bool GetKeyDown(string k) => false;
+        public static float GetAxis(string axis) => 0f;
+        public static float GetAxisRaw(string axis) => 0f;
+        public static bool GetButton(string b) => false;
+        public static bool GetButtonDown(string b) => false;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => Environment.MachineName.GetHashCode().ToString("x8") + "-standin";
+        public static string deviceModel => "StandIn";
+        public static string deviceName => Environment.MachineName;
+        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static int systemMemorySize => 4096;
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> data;
+        static string loadedPath;
+        static string FilePath => Environment.GetEnvironmentVariable("TRUCKERS_PREFS") ?? Path.Combine(Application.persistentDataPath, "playerprefs.json");
+        static Dictionary<string, object> Data
+        {
+            get
+            {
+                var p = FilePath;
+                if (data != null && p == loadedPath) return data;
+                data = new Dictionary<string, object>();
+                loadedPath = p;
+                if (File.Exists(p))
+                    try
+                    {
+                        foreach (var kv in JObject.Parse(File.ReadAllText(p)))
+                            data[kv.Key] = kv.Value.Type == JTokenType.Integer ? (int)kv.Value : kv.Value.Type == JTokenType.Float ? (float)kv.Value : (object)(string)kv.Value;
+                    }
+                    catch (Exception e) { Debug.LogWarning("PlayerPrefs file unreadable: " + e.Message); }
+                return data;
+            }
+        }
+        static void Set(string key, object value) { Data[key] = value; Save(); }
+        public static void SetInt(string key, int value) => Set(key, value);
+        public static void SetFloat(string key, float value) => Set(key, value);
+        public static void SetString(string key, string value) => Set(key, value ?? "");
+        public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => Data.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => Data.ContainsKey(key);
+        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
+        public static void DeleteAll() { Data.Clear(); Save(); }
+        public static void Save()
+        {
+            var p = FilePath;
+            var dir = Path.GetDirectoryName(Path.GetFullPath(p));
+            Directory.CreateDirectory(dir);
+            var o = new JObject();
+            foreach (var kv in Data) o[kv.Key] = kv.Value is int i ? new JValue(i) : kv.Value is float f ? new JValue((double)f) : new JValue((string)kv.Value);
+            File.WriteAllText(p + ".tmp", o.ToString());
+            File.Move(p + ".tmp", p, true);
+        }
+    }
+
+    public static class JsonUtility
+    {
+        class UnityFields : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type t)
+            {
+                var r = new List<MemberInfo>();
+                for (var b = t; b != null && b != typeof(object); b = b.BaseType)
+                    foreach (var f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.Name.Contains("<") && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) r.Add(f);
+                return r;
+            }
+            protected override JsonProperty CreateProperty(MemberInfo m, MemberSerialization ms)
+            {
+                var p = base.CreateProperty(m, ms); p.Readable = p.Writable = true; return p;
+            }
+        }
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+        {
+            ContractResolver = new UnityFields(), ObjectCreationHandling = ObjectCreationHandling.Replace,
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore, FloatFormatHandling = FloatFormatHandling.DefaultValue
+        };
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint)
+            => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+            => string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, settings);
+        public static void FromJsonOverwrite(string json, object target) { if (!string.IsNullOrEmpty(json)) JsonConvert.PopulateObject(json, target, settings); }
+    }
+}
