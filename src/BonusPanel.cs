@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -16,6 +17,57 @@ public class BonusPanel : MonoBehaviour {
     [SerializeField] private Text _claimButtonText;
 
     private float _tempBonus;
+
+    // The bonus buttons on the panel, and what each one adds to the bonus when opened (by index).
+    public Button[] bonusButton;
+    [SerializeField] private int[] _bonusRewards;
+    private readonly HashSet<int> _clickedButtons = new HashSet<int>();
+
+    /// <summary>
+    /// Opens the panel afresh: reward reset and every bonus button closed again.
+    /// </summary>
+    public void TryToShow()
+    {
+        _clickedButtons.Clear();
+        foreach (var button in bonusButton)
+        {
+            button.interactable = true;
+        }
+        ResetReward();
+        gameObject.SetActive(true);
+        OpenBonusPanel();
+    }
+
+    /// <summary>
+    /// Opens a bonus button: its reward is added to the bonus and the claim button is updated. A button opens once.
+    /// </summary>
+    public void ClickSetBonus(Button button)
+    {
+        int index = Array.IndexOf(bonusButton, button);
+        if (index < 0 || !_clickedButtons.Add(index))
+        {
+            return;
+        }
+        button.interactable = false;
+        _tempBonus += _bonusRewards != null && index < _bonusRewards.Length ? _bonusRewards[index] : 0;
+        _bonusText.text = string.Format("{0}", Locale.GetLocaleStringByType(WordKey.KEY_MUSIC_BUTTON_MONEY)) + (int)_tempBonus;
+        ClaimBonus();
+    }
+
+    /// <summary>
+    /// Index of the first bonus button not opened yet (the last one when all are open).
+    /// </summary>
+    public int NotClickButton()
+    {
+        for (int i = 0; i < bonusButton.Length; i++)
+        {
+            if (!_clickedButtons.Contains(i))
+            {
+                return i;
+            }
+        }
+        return bonusButton.Length - 1;
+    }
 
     public void OpenBonusPanel()
     {

@@ -35,7 +35,10 @@ public partial class CamControl
         {
             this.cinemachine.m_Follow = this.carTransform != null ? this.carTransform : this.transformObj;
         }
-        this.SetBaseCamPosition();
+        if (this.cinemachine.m_Follow != null)
+        {
+            this.SetBaseCamPosition();
+        }
     }
 
     /// <summary>

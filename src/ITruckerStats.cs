@@ -200,6 +200,8 @@ public interface ITruckerStats : IStatsTracker
 
     void UnsubscribePurchasedCar(Action<string> onCarPurchased);
 
+    ShopData.CarProductsType GetCarProductsType(string product);
+
     void SetProductForTransactions(Product product);
 
     void SetPurchaseToken(string token);

@@ -14,11 +14,12 @@ public class NotificationsManager : MonoBehaviour
 
     [SerializeField]
     private GameObject notificationAskWindow;
+    // Declared first: static fields are set in order, so _savedRegisterNotifications must see it set.
+    private static readonly string _gameName = Application.identifier;
     private static readonly string _savedRegisterNotifications = _gameName + "_SavedRegisterNotifications";
 
     [SerializeField]
     private GameObject notificationRewardWindow;
-    private static readonly string _gameName = Application.identifier;
 
     private static readonly string _keyPushRewardText = "keyPushRewardText";
     private static readonly string _rewardChannel = "channel_id1";
@@ -263,6 +264,13 @@ public class NotificationsManager : MonoBehaviour
 
     private void HandleAndroidPushByType(PushData pushData)
     {
+        // A reward push the player opened shows the reward window; handing it back to
+        // HandlePushData would fetch the same intent again and never end.
+        if (pushData == PushData.Rewards)
+        {
+            WindowManager.Instance.ShowWindow(notificationRewardWindow);
+            return;
+        }
         HandlePushData(pushData);
     }
 

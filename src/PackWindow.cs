@@ -5,6 +5,8 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Zenject;
 
+// The promo manager fades the window through its CanvasGroup and stops clicks with its collider.
+[RequireComponent(typeof(CanvasGroup), typeof(BoxCollider2D))]
 public class PackWindow : WindowBase, IWindow {
 	/// <summary>
 	/// Numbering starts at 1, so the enum default of 0 matches no named member and marks an unset

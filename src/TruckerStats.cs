@@ -227,7 +227,17 @@ public class TruckerStats : MonoBehaviour, ITruckerStats
 
     public void UnsubscribePurchasedCar(Action<string> onCarPurchased) => PurchasedCar -= onCarPurchased;
 
-    public bool IsCarPurchased(string carId) => GetList(PURCHASED_CARS_KEY).Contains(carId);
+    /// <summary>
+    /// BUYED once the car was bought (BuyCar with its id or its product id), NOT_FOR_SALE for a car without a
+    /// product, else FOR_MONEY.
+    /// </summary>
+    public ShopData.CarProductsType GetCarProductsType(string product)
+    {
+        if (string.IsNullOrEmpty(product))
+            return ShopData.CarProductsType.NOT_FOR_SALE;
+        bool bought = GetList(PURCHASED_CARS_KEY).Any(id => id == product || TruckerConfigHelper.ConfigHelper.GetCarConfig(id)._purchaseID == product);
+        return bought ? ShopData.CarProductsType.BUYED : ShopData.CarProductsType.FOR_MONEY;
+    }
 
     // The subscription product that later purchase events are reported with.
     public void SetProductForTransactions(Product product) => _transactionProduct = product;

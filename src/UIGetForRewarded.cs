@@ -190,7 +190,7 @@ public partial class UIGetForRewarded : MonoBehaviour
 			this.AdsShown = this._adsShown + 1;
 			// The stored value is only the time of day ten minutes from now, without the date.
 			DateTime tm = DateTime.Now.AddMinutes(10.0);
-			this._stats.GetAdsReward = tm.TimeOfDay.TotalSeconds.ToString();
+			this._stats.GetAdsReward = tm.TimeOfDay.ToString();
 			// This coroutine is not kept in _viewTimerCoroutine, so the console command cannot
 			// stop it.
 			base.StartCoroutine(this.ViewTimer());
