@@ -231,6 +231,26 @@ public class Game : MonoBehaviour, IAllCarsProvider
 		onGarage = () => SetPlace(true);
 	}
 
+	/// <summary>
+	/// The game's start once the scene is up: the cars, the global map, the cargo, the camera and
+	/// the buildings start in that order.
+	/// </summary>
+	private void Start()
+	{
+		_globalMap = FindObjectOfType<GlobalMap>();
+		_camControl = FindObjectOfType<CamControl>();
+		foreach (CarControl car in AllCarControls)
+			car.StartGame();
+		_globalMap.GameStart();
+		FindObjectOfType<CargoControl>().GameStart();
+		_camControl.GameStart();
+		foreach (Mining mining in FindObjectsOfType<Mining>())
+			mining.StartGame();
+		foreach (Factory factory in FindObjectsOfType<Factory>())
+			factory.StartGame();
+		FindObjectOfType<DailyBonus>()?.StartGame();
+	}
+
 	private void SetCurrentCar(CarControl car)
 	{
 		CurrentCar = car;

@@ -1,3 +1,4 @@
+using com.dalrenia.utils;
 using UnityEngine;
 using Zenject;
 
@@ -38,14 +39,47 @@ public class TruckerInstaller : MonoInstaller
     private IBootstrapManager _bootstrap;
     
     /// <summary>
-    /// Returns null here, so anything built from it gets no world model.
+    /// The world model loaded from its save, or a new one on a first start.
     /// </summary>
-    private IWorldModel GenerateModel() => null;
+    private IWorldModel GenerateModel() => (IWorldModel)WorldModel.Load(_truckerStats) ?? new WorldModel(_truckerStats);
     
     /// <summary>
-    /// Declares no bindings, so nothing is registered with the container from this installer.
+    /// Binds every injected service: the scene's components from the references above, the rest as
+    /// single instances.
     /// </summary>
     public override void InstallBindings()
     {
+        ServiceLocator.Container = Container;
+        SignalBusInstaller.Install(Container);
+        Container.DeclareSignal<CargoUpdated>();
+
+        Container.BindInterfacesAndSelfTo<TruckerStats>().FromInstance(_truckerStats).AsSingle();
+        _worldModel = GenerateModel();
+        Container.Bind<IWorldModel>().FromInstance(_worldModel).AsSingle();
+        Container.BindInterfacesAndSelfTo<ABNTestManager>().FromInstance(_abnTests).AsSingle();
+        Container.Bind<ILocalizationProvider>().FromInstance(_localization).AsSingle();
+        Container.Bind<ILocalizationLoader>().To<LocalizationLoader>().AsSingle();
+        Container.BindInterfacesAndSelfTo<global::com.telrovex.debug.DebugConsole>().FromInstance(_console).AsSingle();
+        Container.BindInterfacesAndSelfTo<Tutorial>().FromInstance(_tutorial).AsSingle();
+        Container.Bind<UI>().FromInstance(_ui).AsSingle();
+        Container.Bind<CrossThreadDispatcher>().FromInstance(_crossThreadDispatcher).AsSingle();
+        Container.BindInterfacesAndSelfTo<AudioManager>().FromInstance(_audioManager).AsSingle();
+        Container.Bind<Canvas>().FromInstance(_balanceCanvas).AsSingle();
+        Container.BindInterfacesAndSelfTo<CargoControl>().FromInstance(_cargoControl).AsSingle();
+        Container.BindInterfacesAndSelfTo<MapZoom>().FromInstance(_mapZoom).AsSingle();
+        Container.BindInterfacesAndSelfTo<GlobalMap>().FromInstance(_globalMap).AsSingle();
+        Container.BindInterfacesAndSelfTo<RacingControl>().FromInstance(_racingControl).AsSingle();
+
+        Container.BindInterfacesAndSelfTo<Game>().FromComponentInHierarchy().AsSingle();
+        Container.BindInterfacesAndSelfTo<WindowManager>().FromComponentInHierarchy().AsSingle();
+        Container.BindInterfacesAndSelfTo<SubscriptionManager>().FromComponentInHierarchy().AsSingle();
+        Container.BindInterfacesAndSelfTo<GlobalMessages>().AsSingle();
+        Container.BindInterfacesAndSelfTo<NetworkManager>().AsSingle();
+        Container.BindInterfacesAndSelfTo<ShopManager>().AsSingle();
+        Container.BindInterfacesAndSelfTo<PromoManager>().AsSingle();
+        Container.Bind<IBootstrapManager>().To<BootstrapManager>().AsSingle();
+        Container.BindInterfacesAndSelfTo<AppodealAdsManager>().AsSingle();
+        Container.BindInterfacesAndSelfTo<SubscriptionBonusService>().AsSingle();
+        Container.BindInterfacesAndSelfTo<YandexAppMetricaSink>().AsSingle();
     }
 }

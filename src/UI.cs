@@ -150,6 +150,16 @@ public partial class UI : MonoBehaviour
         }
     }
 
+    private void Start()
+    {
+        _globalMessages.OnMessage += OnGlobalMessage;
+        _worldModel.OnModelChanged += OnModelChanged;
+        _subscriptionManager.ActiveSubscriptionsChanged += UpdateJumpTokenText;
+        _stats.SubscribePurchasedCar(OnCarPurchased);
+        moneyText.text = _stats.Money.ToString();
+        UpdateJumpTokenText();
+    }
+
     private void OnDestroy()
     {
         // These three unsubscriptions must match handlers attached elsewhere in this class.
@@ -204,6 +214,8 @@ public partial class UI : MonoBehaviour
     {
         if (type == ModelChangeType.JumpTokens)
             UpdateJumpTokenText();
+        else if (type == ModelChangeType.Coins)
+            moneyText.text = _stats.Money.ToString();
     }
 
     private void Update()
@@ -743,6 +755,7 @@ public partial class UI : MonoBehaviour
             StopCoroutine(setMoney);
         }
         setMoney = SetMoney(money, textField);
+        StartCoroutine(setMoney);
     }
 
     private IEnumerator SetMoney(int curMoney, Text additionalMoneyField = null)

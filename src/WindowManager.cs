@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Zenject;
 
@@ -115,7 +116,7 @@ public class WindowManager : MonoBehaviour, IWindowManager
             go.transform.SetParent(parent, false);
 
             var type = TypeOf(path);
-            if (type != null) go.AddComponent(type);
+            if (type != null) FillPlaceholders(go.AddComponent(type));
 
             _container?.InjectGameObject(go);
             go.SetActive(true);
@@ -141,6 +142,31 @@ public class WindowManager : MonoBehaviour, IWindowManager
         go.name = prefab.name;
         Register(go, 0);
         return go;
+    }
+
+    /// <summary>
+    /// Missing art: each unset serialized engine reference of the window (Text, Button, Image,
+    /// GameObject, ...) gets a blank child object of that type, named after the field.
+    /// </summary>
+    private static void FillPlaceholders(Component window)
+    {
+        const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        for (var t = window.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            foreach (var field in t.GetFields(FLAGS))
+            {
+                var type = field.FieldType;
+                var serialized = field.IsPublic || field.GetCustomAttribute<SerializeField>() != null;
+                var engineType = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract;
+
+                if (!serialized || !engineType || field.GetValue(window) != null) continue;
+
+                var child = new GameObject(field.Name.TrimStart('_'));
+                child.transform.SetParent(window.transform, false);
+                field.SetValue(window, type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type));
+            }
+        }
     }
 
     private void Register(GameObject go, int order)

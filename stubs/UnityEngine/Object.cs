@@ -49,6 +49,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T), false).Cast<T>().ToArray();
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => FindAll(typeof(T), includeInactive).Cast<T>().ToArray();
         public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).ToArray();
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive) => FindAll(type, includeInactive).ToArray();
         public static T FindFirstObjectByType<T>() where T : Object => FindObjectOfType<T>();
         public static T FindAnyObjectByType<T>() where T : Object => FindObjectOfType<T>();
         public static T[] FindObjectsByType<T>(FindObjectsSortMode mode) where T : Object => FindObjectsOfType<T>();

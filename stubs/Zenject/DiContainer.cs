@@ -210,7 +210,7 @@ namespace Zenject
             if (Scope != BindScope.Transient && _made) return _cached;
             object o;
             if (_method != null) o = _method(c);
-            else if (_fromHierarchy) o = Object.FindObjectOfType(Concrete) ?? throw new ZenjectException($"No '{Concrete.FullName}' in the scene.");
+            else if (_fromHierarchy) o = Object.FindObjectsOfType(Concrete, true).FirstOrDefault() ?? throw new ZenjectException($"No '{Concrete.FullName}' in the scene.");
             else if (Scope == BindScope.Single) o = c.GetSingle(Concrete);
             else o = c.Instantiate(Concrete);
             if (_method != null || _fromHierarchy) c.Inject(o);

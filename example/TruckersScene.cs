@@ -1,0 +1,160 @@
+// The host's part of the start: builds the game scene in code, as the scene file and the Inspector
+// would, then installs the bindings and injects every component. Missing art is a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Zenject;
+using Object = UnityEngine.Object;
+
+public sealed class TruckersScene
+{
+    // The scene's root objects and the components each one holds.
+    static readonly (string name, Type[] components)[] Layout =
+    {
+        ("Installer", new[] { typeof(TruckerInstaller) }),
+        ("Services", new[] { typeof(TruckerStats), typeof(ABNTestManager), typeof(Localization), typeof(CrossThreadDispatcher),
+            typeof(AudioManager), typeof(SubscriptionManager), typeof(Tutorial) }),
+        ("DebugConsole", new[] { typeof(com.telrovex.debug.DebugConsole) }),
+        ("Game", new[] { typeof(Game), typeof(CargoControl), typeof(RacingControl), typeof(ADS) }),
+        ("Main Camera", new[] { typeof(Camera), typeof(CamControl), typeof(MapZoom) }),
+        ("Canvas", new[] { typeof(Canvas), typeof(UI) }),
+        ("Canvas/Global Map", new[] { typeof(GlobalMap) }),
+        ("WindowManager", new[] { typeof(WindowManager) }),
+        ("EventSystem", new[] { typeof(EventSystem) }),
+    };
+
+    public DiContainer Container { get; private set; }
+
+    readonly Dictionary<Type, Component> _scene = new Dictionary<Type, Component>();
+
+    public T Get<T>() where T : Component => (T)_scene[typeof(T)];
+
+    public static TruckersScene Build()
+    {
+        EngineLoop.ResetScene();
+        var scene = new TruckersScene();
+        var roots = new List<GameObject>();
+        foreach (var (name, components) in Layout)
+        {
+            var path = name.Split('/');
+            var root = new GameObject(path[path.Length - 1]);
+            if (path.Length > 1)
+                root.transform.SetParent(roots.First(r => r.name == path[0]).transform, false);
+            else
+            {
+                root.SetActive(false);
+                roots.Add(root);
+            }
+            foreach (var type in components)
+                scene._scene[type] = root.AddComponent(type);
+        }
+        var car = scene.BuildCar(roots);
+        scene._scene[typeof(CarControl)] = car;
+        foreach (var root in roots)
+            foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
+                scene.Wire(component, 0);
+
+        // The buttons that the scene's objects carry.
+        foreach (var field in new[] { "_gameUi", "_mapCurDot" })
+            Field<GameObject>(scene.Get<GlobalMap>(), field).AddComponent<UnityEngine.UI.Button>();
+        var game = scene.Get<Game>();
+        game.cars = new[] { car.gameObject };
+        game.curCar = car.gameObject;
+        var installer = scene.Get<TruckerInstaller>();
+
+        scene.Container = new DiContainer();
+        installer.Container = scene.Container;
+        installer.InstallBindings();
+        foreach (var root in roots)
+            scene.Container.InjectGameObject(root);
+        scene.Container.ResolveRoots();
+        foreach (var root in roots)
+            root.SetActive(true);
+        EngineLoop.Tick(EngineLoop.FrameStep);
+        return scene;
+    }
+
+    // The player's truck as its prefab holds it: the car, its four wheels on joints, body and state.
+    CarControl BuildCar(List<GameObject> roots)
+    {
+        var go = new GameObject("JEEP");
+        go.SetActive(false);
+        roots.Add(go);
+        go.AddComponent<Rigidbody2D>();
+        var car = go.AddComponent<CarControl>();
+        car.wheelControl = go.AddComponent<WheelControl>();
+        car.carState = go.AddComponent<CarState>();
+        _scene[typeof(Stats)] = go.AddComponent<Stats>();
+        car.wheelControl.wheelsJoints = new List<WheelJoint2D>();
+        var driven = new List<WheelControl.MWheel>();
+        for (int i = 0; i < 4; i++)
+        {
+            var wheel = new GameObject("Wheel" + i);
+            wheel.transform.SetParent(go.transform, false);
+            wheel.AddComponent<Rigidbody2D>();
+            var collider = wheel.AddComponent<CircleCollider2D>();
+            wheel.AddComponent<Wheel>();
+            car.wheelControl.wheelsJoints.Add(wheel.AddComponent<WheelJoint2D>());
+            if (i < 2) driven.Add(new WheelControl.MWheel { collider = collider });
+        }
+        car.wheelControl.mWheels = driven.ToArray();
+        var body = new GameObject("Body");
+        body.transform.SetParent(go.transform, false);
+        _scene[typeof(BodyControl)] = CarControl.bodyControl = body.AddComponent<BodyControl>();
+        return car;
+    }
+
+    // Sets what the Inspector would: every serialized reference that is still empty points at the
+    // scene's component of that type, or at a blank child object made for it.
+    void Wire(object target, int depth)
+    {
+        for (var type = target.GetType(); type != null && type.Assembly == typeof(UI).Assembly; type = type.BaseType)
+            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)) || field.IsDefined(typeof(InjectAttribute))) continue;
+                if (!field.IsPublic && !field.IsDefined(typeof(SerializeField))) continue;
+                var current = field.GetValue(target);
+                if (current is Object o ? o != null : current != null) continue;
+                var value = Placeholder(field.FieldType, field.Name, target as Component, depth);
+                if (value != null) field.SetValue(target, value);
+            }
+    }
+
+    object Placeholder(Type type, string name, Component owner, int depth)
+    {
+        if (type == typeof(GameObject))
+            return owner != null ? Child(owner, name).gameObject : null;
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            var known = _scene.Values.FirstOrDefault(type.IsInstanceOfType);
+            if (known != null) return known;
+            if (type.IsAbstract || owner == null || depth > 2 || type == typeof(Component) || type == typeof(MonoBehaviour)) return null;
+            var child = Child(owner, name);
+            var made = child.gameObject.AddComponent(type);
+            if (made is MonoBehaviour && type.Assembly == typeof(UI).Assembly)
+            {
+                _scene[type] = made;
+                Wire(made, depth + 1);
+            }
+            return made;
+        }
+        if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+            return ScriptableObject.CreateInstance(type);
+        if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            return Activator.CreateInstance(type, true);
+        return null;
+    }
+
+    static Transform Child(Component owner, string name)
+    {
+        var go = new GameObject(name.TrimStart('_'));
+        go.transform.SetParent(owner.transform, false);
+        return go.transform;
+    }
+
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+}
