@@ -15,6 +15,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
             Console.Write(Run(line));
+        EngineLoop.ApplicationQuit();
     }
 
     // One input line: `Component.Method [argument]`, `wait SECONDS` or `screen`; returns what it prints.

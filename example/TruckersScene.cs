@@ -60,6 +60,9 @@ public sealed class TruckersScene
         // The buttons that the scene's objects carry.
         foreach (var field in new[] { "_gameUi", "_mapCurDot" })
             Field<GameObject>(scene.Get<GlobalMap>(), field).AddComponent<UnityEngine.UI.Button>();
+        Field<Cinemachine.CinemachineVirtualCamera>(scene.Get<CamControl>(), "cinemachine").m_Follow = car.transform;
+        var audio = scene.Get<AudioManager>();
+        SetField(audio, "_audioSources", Enum.GetNames(typeof(SoundVariant)).Select(n => Child(audio, n).gameObject.AddComponent<AudioSource>()).ToArray());
         var game = scene.Get<Game>();
         game.cars = new[] { car.gameObject };
         game.curCar = car.gameObject;
@@ -127,6 +130,8 @@ public sealed class TruckersScene
     {
         if (type == typeof(GameObject))
             return owner != null ? Child(owner, name).gameObject : null;
+        if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            return EngineLoop.MakePrefab(new GameObject(name)).AddComponent(type);
         if (typeof(Component).IsAssignableFrom(type))
         {
             var known = _scene.Values.FirstOrDefault(type.IsInstanceOfType);
@@ -157,4 +162,7 @@ public sealed class TruckersScene
 
     static T Field<T>(object owner, string name) =>
         (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+
+    static void SetField(object owner, string name, object value) =>
+        owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
 }

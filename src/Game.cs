@@ -254,6 +254,7 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	private void SetCurrentCar(CarControl car)
 	{
 		CurrentCar = car;
+		_ui.SetCar(car);
 		curCar = car != null ? car.gameObject : null;
 		curCarData = new CarData(car != null ? car.gameObject.name : "");
 	}

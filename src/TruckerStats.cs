@@ -146,6 +146,18 @@ public class TruckerStats : MonoBehaviour, ITruckerStats
         onSaved?.Invoke();
     }
 
+    // The game is kept whenever it goes to the background or quits.
+    private void OnApplicationPause(bool paused)
+    {
+        if (paused)
+            SaveGame(null);
+    }
+
+    private void OnApplicationQuit()
+    {
+        SaveGame(null);
+    }
+
     public void Apply(IEnumerable<IStatsChange> changes)
     {
         foreach (var change in changes)

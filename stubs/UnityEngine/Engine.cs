@@ -138,6 +138,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); startQueue.Clear(); destroys.Clear();
             Time.time = Time.unscaledTime = Time.unscaledDeltaTime = Time.scaledDelta = Time.fixedNow = 0;
             Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
+            PlayerPrefs.Forget();
         }
 
         // Turns a GameObject into a prefab held outside the scene (as an asset is): it gets no messages, Find and
@@ -153,7 +154,7 @@ namespace UnityEngine
 
         public static void ApplicationPause(bool paused) => Broadcast(Msg.OnApplicationPause, paused);
         public static void ApplicationFocus(bool focus) => Broadcast(Msg.OnApplicationFocus, focus);
-        internal static void ApplicationQuit() => Broadcast(Msg.OnApplicationQuit);
+        public static void ApplicationQuit() => Broadcast(Msg.OnApplicationQuit);
 
         static void Broadcast(Msg msg, object arg = null)
         {

@@ -159,6 +159,8 @@ namespace UnityEngine
                 return data;
             }
         }
+        // A restart of the host: the next read loads the file again.
+        internal static void Forget() => data = null;
         static void Set(string key, object value) { Data[key] = value; Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
