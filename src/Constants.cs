@@ -12,6 +12,6 @@ public static class Constants
     public const string DISCOUNT_PRODUCT_ID = "discount_product_id";
     public const string IMMORTAL_PRODUCT_ID = "immortal_product_id";
 
-    public const string PRIVACY_POLICY_URL = "https://example.com/privacy-policy";
-    public const string USER_AGREEMENT_URL = "https://example.com/user-agreement";
+    public static string PRIVACY_POLICY_URL => PrivacyPolicy.PrivacyPolicyUrl;
+    public static string USER_AGREEMENT_URL => PrivacyPolicy.UserAgreementUrl;
 }

@@ -232,11 +232,12 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	}
 
 	/// <summary>
-	/// The game's start once the scene is up: the cars, the global map, the cargo, the camera and
-	/// the buildings start in that order.
+	/// The game's start once the scene is up: the A/B tests, the cars, the global map, the cargo,
+	/// the camera and the buildings start in that order.
 	/// </summary>
 	private void Start()
 	{
+		_abnTests.Init();
 		_globalMap = FindObjectOfType<GlobalMap>();
 		_camControl = FindObjectOfType<CamControl>();
 		foreach (CarControl car in AllCarControls)
