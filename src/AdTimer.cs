@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Cooldown between full-screen offers: after Restart, IsAvailable stays false for Cooldown seconds.
+/// Cooldown between full-screen offers.
 /// </summary>
 public static class AdTimer
 {
@@ -9,6 +9,4 @@ public static class AdTimer
     private static float _lastShown = float.NegativeInfinity;
 
     public static bool IsAvailable => Time.realtimeSinceStartup - _lastShown >= Cooldown;
-
-    public static void Restart() => _lastShown = Time.realtimeSinceStartup;
 }

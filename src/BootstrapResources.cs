@@ -18,12 +18,11 @@ public class BootstrapResources
     public DescriptionTable Products { get; } = new DescriptionTable();
     public RewardTable Rewards { get; } = new RewardTable();
     public PriceTable Prices { get; } = new PriceTable();
-    public ShopResources Shop { get; } = new ShopResources();
 
     [Serializable]
     private class Config
     {
-        public string brogueIconPromo, buyInsufficientResourceWindow, gasFirst, gasSecond, coinFirst, coinSecond, tokenFirst, tokenSecond, shopSprite;
+        public string brogueIconPromo, buyInsufficientResourceWindow, gasFirst, gasSecond, coinFirst, coinSecond, tokenFirst, tokenSecond;
         public DescriptionTable.Entry[] packsDescription = new DescriptionTable.Entry[0], products = new DescriptionTable.Entry[0];
         public RewardConfig[] rewards = new RewardConfig[0];
         public PriceTable.Entry[] prices = new PriceTable.Entry[0];
@@ -42,7 +41,6 @@ public class BootstrapResources
         resources.Prefabs.tutorialResourceWindow.Gas = new PrefabPair { first = Prefab(config.gasFirst), second = Prefab(config.gasSecond) };
         resources.Prefabs.tutorialResourceWindow.Coin = new PrefabPair { first = Prefab(config.coinFirst), second = Prefab(config.coinSecond) };
         resources.Prefabs.tutorialResourceWindow.TokenPurple = new PrefabPair { first = Prefab(config.tokenFirst), second = Prefab(config.tokenSecond) };
-        resources.Shop.sprite = config.shopSprite;
         resources.PacksDescription.entries.AddRange(config.packsDescription);
         resources.Products.entries.AddRange(config.products);
         resources.Rewards.rewards.AddRange(config.rewards);
@@ -129,10 +127,4 @@ public class PriceTable
             return null;
         return new Price(productId, withDiscount && entry.discountPrice > 0 ? entry.discountPrice : entry.price);
     }
-}
-
-public class ShopResources
-{
-    // Resources path of the shop's sprite.
-    public string sprite;
 }

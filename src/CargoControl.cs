@@ -182,20 +182,11 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     private void OnConsoleCommand(CommandModel cmd) {
     }
 
-    public string TargetDot { get; private set; }
-
-    public string FromDot { get; private set; }
-
-    public string PassedDot { get; private set; }
-
     /// <summary>
     /// Takes in the route picked on the map: the dot it leads to, the dot it starts from and, on
     /// arrival, the dot passed last. The factory at the target dot becomes the one to jump to.
     /// </summary>
     public void AircraftPerception(string target, string fromDot, string passedDot = null) {
-        this.TargetDot = target;
-        this.FromDot = fromDot;
-        this.PassedDot = passedDot ?? fromDot;
         this.jumpFactory = this.factories?.FirstOrDefault(f => f != null && (f.ID == target || f.name == target));
     }
     

@@ -15,12 +15,6 @@ public class Characteristics
     public List<CharacteristicType> types = new List<CharacteristicType>();
     public List<float> values = new List<float>();
 
-    public float Get(CharacteristicType type)
-    {
-        int i = types.IndexOf(type);
-        return i < 0 ? 0f : values[i];
-    }
-
     public void AddToCharacteristic(CharacteristicType type, float amount)
     {
         int i = types.IndexOf(type);

@@ -5,10 +5,6 @@ using Zenject;
 
 public class EditorAdsManager : IAds
 {
-    private bool _bannerShown = true;
-
-    public bool IsBannerShown => _bannerShown;
-
     public void Init()
     {
     }
@@ -44,6 +40,5 @@ public class EditorAdsManager : IAds
 
     public void HideBanner()
     {
-        _bannerShown = false;
     }
 }

@@ -171,9 +171,6 @@ public class Game : MonoBehaviour, IAllCarsProvider
 
 	private string _curDot = "Garage";
 
-	// The map dot whose bonus was last offered.
-	public string BonusDot { get; private set; }
-
 	private bool _inGarage;
 
 	public bool MenuEnabled { get; set; } = true;
@@ -309,12 +306,8 @@ public class Game : MonoBehaviour, IAllCarsProvider
 		_curDot = dotName;
 	}
 
-	/// <summary>
-	/// The bonus of a map dot: remembers the dot and offers the bonus panel.
-	/// </summary>
 	public void Bonus(string dotName)
 	{
-		BonusDot = dotName;
 		_ui.TryToShowBonusPanel();
 	}
 

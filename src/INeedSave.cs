@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Registry of save handlers: objects that need saving add a handler, and SaveAll runs them all.
+/// Registry of save handlers: objects that need saving add a handler.
 /// </summary>
 public interface INeedSave
 {
@@ -21,11 +21,5 @@ public interface INeedSave
     {
         handler();
         _handlers.RemoveAll(h => h == handler);
-    }
-
-    public static void SaveAll()
-    {
-        foreach (Action handler in _handlers.ToArray())
-            handler();
     }
 }

@@ -12,8 +12,6 @@ public static class LevelData
     {
         private const string KEY = "will_buy_data";
 
-        public static string Value => PlayerPrefs.GetString(KEY, string.Empty);
-
         public static void WillBuySetValue(string shownType) => PlayerPrefs.SetString(KEY, shownType);
     }
 

@@ -117,19 +117,10 @@ public class PackWindow : WindowBase, IWindow {
 	/// </summary>
 	public RewardsController rewardsController { get; private set; } = new RewardsController();
 
-	private Sprite _icon;
-
-	private int _playerCoins;
-
-	private (string description, Action<PackWindow> buy)[] _products = new (string, Action<PackWindow>)[0];
-
 	/// <summary>
 	/// Pack offer: one line per product, each with the delegate that buys the pack.
 	/// </summary>
 	public void Init(Sprite icon, int playerCoins, (string, Action<PackWindow>)[] products) {
-		_icon = icon;
-		_playerCoins = playerCoins;
-		_products = products;
 		if (_header != null && products.Length > 0) _header.text = products[0].Item1;
 	}
 

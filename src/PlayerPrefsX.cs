@@ -6,6 +6,4 @@ using UnityEngine;
 public static class PlayerPrefsX
 {
     public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
-
-    public static bool GetBool(string key, bool defaultValue = false) => PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
 }

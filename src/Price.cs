@@ -3,12 +3,10 @@
 /// </summary>
 public class Price
 {
-    public string ProductId { get; }
     public int Value { get; }
 
     public Price(string productId, int value)
     {
-        ProductId = productId;
         Value = value;
     }
 }

@@ -7,15 +7,12 @@ public class StoreManager
 {
     public static StoreManager Instance { get; } = new StoreManager();
 
-    private IStoreController _controller;
-
     /// <summary>
-    /// The store in use; the stand-in store until purchasing sets its own.
+    /// The store in use.
     /// </summary>
     public IStoreController Controller
     {
-        get => _controller ?? StandInStore.Instance;
-        set => _controller = value;
+        get => StandInStore.Instance;
     }
 
     /// <summary>

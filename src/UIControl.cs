@@ -11,6 +11,5 @@ public static class UIControl
     public static bool Respect
     {
         get => PlayerPrefs.GetInt(RESPECT_KEY, 1) == 1;
-        set => PlayerPrefs.SetInt(RESPECT_KEY, value ? 1 : 0);
     }
 }

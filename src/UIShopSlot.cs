@@ -14,8 +14,6 @@ public abstract class UIShopSlot : MonoBehaviour
     /// </summary>
     public enum Currency
     {
-        Coins,
-        Tokens,
     }
 
     [Inject] protected ITruckerStats _stats;

@@ -18,7 +18,6 @@ namespace DG.Tweening
         internal TweenCallback onComplete;
         internal Object target;
         public bool active { get; internal set; } = true;
-        public void Kill(bool complete = false) { if (!active) return; if (complete) Finish(); active = false; }
         internal abstract void Step(float dt);
         internal abstract void Finish();
     }

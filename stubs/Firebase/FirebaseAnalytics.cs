@@ -17,22 +17,11 @@ namespace Firebase.Analytics
     public static class FirebaseAnalytics
     {
         public static readonly List<(string Name, Parameter[] Parameters)> Events = new List<(string, Parameter[])>();
-        public static readonly Dictionary<string, string> UserProperties = new Dictionary<string, string>();
 
         public static void LogEvent(string name, params Parameter[] parameters)
         {
             Events.Add((name, parameters ?? new Parameter[0]));
             UnityEngine.Debug.Log("Firebase event " + name + " " + string.Join(", ", (parameters ?? new Parameter[0]).Select(p => p.ToString())));
-        }
-
-        public static void LogEvent(string name, string parameterName, string value) => LogEvent(name, new Parameter(parameterName, value));
-        public static void LogEvent(string name, string parameterName, long value) => LogEvent(name, new Parameter(parameterName, value));
-        public static void LogEvent(string name, string parameterName, double value) => LogEvent(name, new Parameter(parameterName, value));
-
-        public static void SetUserProperty(string name, string property)
-        {
-            UserProperties[name] = property;
-            UnityEngine.Debug.Log("Firebase user property " + name + "=" + property);
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the StansAssets Foundation package (patterns and extension methods).
-using System;
 using System.Globalization;
 
 namespace StansAssets.Foundation.Extensions
@@ -19,11 +18,7 @@ namespace StansAssets.Foundation.Extensions
 
 namespace StansAssets.Foundation.Patterns
 {
-    // Plain-class singleton created on first access.
     public abstract class Singleton<T> where T : Singleton<T>, new()
     {
-        static T s_Instance;
-        public static T Instance => s_Instance ??= new T();
-        public static bool HasInstance => s_Instance != null;
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Unity.Notifications.Android
 {
-    public enum Importance { None = 0, Low = 2, Default = 3, High = 4 }
+    public enum Importance { Default = 3 }
 
     public struct AndroidNotificationChannel
     {
@@ -26,10 +26,7 @@ namespace Unity.Notifications.Android
 
     public class AndroidNotificationIntentData
     {
-        public int Id { get; }
-        public string Channel { get; }
         public AndroidNotification Notification { get; }
-        public AndroidNotificationIntentData(int id, string channel, AndroidNotification notification) { Id = id; Channel = channel; Notification = notification; }
     }
 
     public static class AndroidNotificationCenter
@@ -42,7 +39,6 @@ namespace Unity.Notifications.Android
         public static readonly List<AndroidNotificationIntentData> Displayed = new List<AndroidNotificationIntentData>();
         // The notification the app was opened from; set by whoever plays the player's tap.
         public static AndroidNotificationIntentData LastIntent { get; set; }
-        private static int _nextId = 1;
 
         public static void RegisterNotificationChannel(AndroidNotificationChannel channel)
         {
@@ -51,23 +47,6 @@ namespace Unity.Notifications.Android
         }
 
         public static void DeleteNotificationChannel(string channelId) => Channels.RemoveAll(c => c.Id == channelId);
-
-        public static int SendNotification(AndroidNotification notification, string channelId)
-        {
-            var data = new AndroidNotificationIntentData(_nextId++, channelId, notification);
-            Scheduled.Add(data);
-            return data.Id;
-        }
-
-        // Fires a scheduled notification while the app runs, as the device would at its FireTime.
-        public static void Deliver(int id)
-        {
-            var data = Scheduled.Find(d => d.Id == id);
-            if (data == null) return;
-            Scheduled.Remove(data);
-            Displayed.Add(data);
-            OnNotificationReceived?.Invoke(data);
-        }
 
         public static void CancelAllDisplayedNotifications() => Displayed.Clear();
         public static void CancelAllNotifications() { Scheduled.Clear(); Displayed.Clear(); }

@@ -7,19 +7,16 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
         public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
         private void OnEnable() { if (current == null) current = this; }
         private void OnDisable() { if (current == this) current = null; }
     }
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public interface IEventSystemHandler { }

@@ -3,12 +3,10 @@ using System;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable, Subscription }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid,
-        UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown
     }
 
     public class ProductDefinition
@@ -23,13 +21,11 @@ namespace UnityEngine.Purchasing
     public class ProductMetadata
     {
         public string localizedPriceString { get; }
-        public string localizedTitle { get; }
-        public string localizedDescription { get; }
         public string isoCurrencyCode { get; }
         public decimal localizedPrice { get; }
         public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
         {
-            localizedPriceString = priceString; localizedTitle = title; localizedDescription = description;
+            localizedPriceString = priceString;
             isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice;
         }
         public ProductMetadata() : this(string.Empty, string.Empty, string.Empty, string.Empty, 0m) { }
@@ -39,7 +35,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
-        public bool availableToPurchase { get; internal set; }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
         public bool hasReceipt => !string.IsNullOrEmpty(receipt);

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.Purchasing
 {
-    public enum Result { True, False, Unsupported }
+    public enum Result { True, False }
 
     public class SubscriptionInfo
     {

@@ -51,7 +51,6 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         private float _min, _max = 1f, _value;
-        public float minValue { get => _min; set { _min = value; Set(_value); } }
         public float maxValue { get => _max; set { _max = value; Set(_value); } }
         public virtual float value { get => _value; set => Set(value); }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -23,37 +22,18 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
     public class Texture2D : Texture
     {
-        Color[] pixels;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-        public Color GetPixel(int x, int y) => pixels[y * width + x];
-        public void SetPixel(int x, int y, Color c) => pixels[y * width + x] = c;
-        public Color[] GetPixels() => (Color[])pixels.Clone();
-        public void SetPixels(Color[] c) => pixels = (Color[])c.Clone();
-        public void Apply() { }
-        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
-        public byte[] EncodeToPNG() => new byte[0];
+        public Texture2D(int width, int height) { }
     }
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-            => new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+            => new Sprite { name = texture?.name ?? "" };
     }
     public class Shader : Object
     {
-        public static Shader Find(string name) => new Shader { name = name };
-        public static int PropertyToID(string name) => name.GetHashCode();
     }
     public class Material : Object
     {
@@ -65,16 +45,10 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; mainTexture = source.mainTexture; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Color GetColor(string n) => props.TryGetValue(n, out var v) ? (Color)v : Color.white;
         public void SetColor(string n, Color c) => props[n] = c;
-        public float GetFloat(string n) => props.TryGetValue(n, out var v) ? (float)v : 0f;
-        public void SetFloat(string n, float f) => props[n] = f;
-        public bool HasProperty(string n) => props.ContainsKey(n);
     }
     public class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples { get; set; }
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
     }
     public class Font : Object { }
     public class TextAsset : Object
@@ -84,7 +58,6 @@ namespace UnityEngine
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
@@ -112,21 +85,8 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return Enumerable.Empty<string>();
             return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")).OrderBy(f => f);
         }
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type type) => Files(path).Select(f => FromFile(f, type)).FirstOrDefault(o => o != null);
-        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Where(f => !f.EndsWith(".meta")).OrderBy(f => f)
-                .Select(f => FromFile(f, type)).Where(o => o != null).ToArray();
-        }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest { asset = Load<T>(path) };
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindAll(typeof(T), true).Cast<T>().ToArray();
-        public static void UnloadAsset(Object o) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
-    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 }

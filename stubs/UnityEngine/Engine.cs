@@ -10,7 +10,7 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner; internal IEnumerator routine; internal string method;
+        internal MonoBehaviour owner; internal IEnumerator routine;
         internal bool done; internal object wait; internal int frame; internal float until; internal Coroutine waiter;
     }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
@@ -38,23 +38,9 @@ namespace UnityEngine
             }
         }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; }
-        public override bool keepWaiting => !p();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; }
-        public override bool keepWaiting => p();
-    }
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get; internal set; } = true;
-        public virtual float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed { add { value(this); } remove { } }
     }
 
     public static class Time
@@ -68,10 +54,8 @@ namespace UnityEngine
         public static float smoothDeltaTime => scaledDelta;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => fixedNow;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time;
     }
 
     public static class EngineLoop
@@ -152,8 +136,6 @@ namespace UnityEngine
             return go;
         }
 
-        public static void ApplicationPause(bool paused) => Broadcast(Msg.OnApplicationPause, paused);
-        public static void ApplicationFocus(bool focus) => Broadcast(Msg.OnApplicationFocus, focus);
         public static void ApplicationQuit() => Broadcast(Msg.OnApplicationQuit);
 
         static void Broadcast(Msg msg, object arg = null)
@@ -205,7 +187,7 @@ namespace UnityEngine
             {
                 if (m.GetParameters().Length == 1 && args == null) args = new object[] { null };
                 var r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : args);
-                if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e, m.Name);
+                if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
@@ -302,7 +284,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (owner.go == null || !owner.go.activeInHierarchy)
@@ -310,7 +292,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine, method = method };
+            var c = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(c);
             Step(c);
             return c;
@@ -336,7 +318,7 @@ namespace UnityEngine
             else if (y is Coroutine k) { if (k.done) c.wait = null; else k.waiter = c; }
             else if (y is IEnumerator e && !(y is CustomYieldInstruction))
             {
-                var child = StartCoroutine(c.owner, e, null);
+                var child = StartCoroutine(c.owner, e);
                 if (child == null || child.done) c.wait = null; else { child.waiter = c; c.wait = child; }
             }
         }

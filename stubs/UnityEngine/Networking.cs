@@ -13,7 +13,6 @@ namespace UnityEngine
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public Dictionary<string, string> headers { get; } = new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" };
         public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value ?? ""));
-        public void AddField(string name, int value) => AddField(name, value.ToString());
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
     }
 
@@ -25,12 +24,9 @@ namespace UnityEngine
         public override bool keepWaiting => !req.isDone;
         public bool isDone => req.isDone;
         public string text => req.downloadHandler.text;
-        public byte[] bytes => req.downloadHandler.data;
         public string error => req.error;
-        public string url => req.url;
         public Dictionary<string, string> responseHeaders => req.GetResponseHeaders();
         public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
         public void Dispose() => req.Dispose();
     }
 }
@@ -40,9 +36,7 @@ namespace UnityEngine.Networking
     public class DownloadHandler : IDisposable
     {
         internal byte[] bytes = new byte[0];
-        public byte[] data => bytes;
         public string text => Encoding.UTF8.GetString(bytes);
-        public bool isDone { get; internal set; }
         public void Dispose() { }
     }
     public class DownloadHandlerBuffer : DownloadHandler { }
@@ -56,7 +50,6 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
         public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> reqHeaders = new Dictionary<string, string>();
@@ -69,11 +62,7 @@ namespace UnityEngine.Networking
         public UploadHandler uploadHandler { get; set; }
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public Result result { get; private set; } = Result.InProgress;
         public bool isDone => task != null && task.IsCompleted;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
-        public float downloadProgress => isDone ? 1f : 0f;
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url, string method = kHttpVerbGET) { this.url = url; this.method = method; }
@@ -84,15 +73,6 @@ namespace UnityEngine.Networking
             foreach (var h in form.headers) if (h.Key != "Content-Type") r.reqHeaders[h.Key] = h.Value;
             return r;
         }
-        public static UnityWebRequest Post(string url, string postData)
-            => new UnityWebRequest(url, kHttpVerbPOST) { uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" } };
-        public static UnityWebRequest Post(string url, Dictionary<string, string> fields)
-        {
-            var f = new WWWForm(); foreach (var kv in fields) f.AddField(kv.Key, kv.Value); return Post(url, f);
-        }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public void SetRequestHeader(string name, string value) => reqHeaders[name] = value;
-        public string GetResponseHeader(string name) => respHeaders != null && respHeaders.TryGetValue(name, out var v) ? v : null;
         public Dictionary<string, string> GetResponseHeaders() => respHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -100,7 +80,6 @@ namespace UnityEngine.Networking
             task ??= Run();
             return new UnityWebRequestAsyncOperation { webRequest = this };
         }
-        [Obsolete] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
 
         async Task Run()
         {
@@ -118,17 +97,14 @@ namespace UnityEngine.Networking
                 using var resp = await client.SendAsync(msg, cts.Token).ConfigureAwait(false);
                 responseCode = (long)resp.StatusCode;
                 respHeaders = resp.Headers.Concat(resp.Content.Headers).ToDictionary(h => h.Key, h => string.Join(", ", h.Value), StringComparer.OrdinalIgnoreCase);
-                if (downloadHandler != null) { downloadHandler.bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false); downloadHandler.isDone = true; }
-                if (resp.IsSuccessStatusCode) result = Result.Success;
-                else { result = Result.ProtocolError; error = "HTTP/1.1 " + responseCode + " " + resp.ReasonPhrase; }
+                if (downloadHandler != null) { downloadHandler.bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false); }
+                if (!resp.IsSuccessStatusCode) error = "HTTP/1.1 " + responseCode + " " + resp.ReasonPhrase;
             }
             catch (Exception e)
             {
-                result = Result.ConnectionError;
                 error = e is TaskCanceledException ? "Request timeout" : "Cannot connect to destination host";
             }
         }
-        public void Abort() { if (!isDone) { result = Result.ConnectionError; error = "Request aborted"; } }
         public void Dispose() { }
     }
 }

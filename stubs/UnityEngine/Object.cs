@@ -6,17 +6,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
-    public enum FindObjectsInactive { Exclude, Include }
-    public enum FindObjectsSortMode { None, InstanceID }
-
     public class Object
     {
         static int nextId;
         int id = ++nextId;
         string _name = "";
         internal bool destroyed;
-        public HideFlags hideFlags { get; set; }
         public virtual string name { get => _name; set => _name = value ?? ""; }
         public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().Name + ")";
@@ -37,10 +32,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
             => (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => (T)Cloner.Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)Cloner.Clone(original, parent, false, position, rotation);
         public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, null, null);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -48,13 +39,7 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type) => FindAll(type, false).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T), false).Cast<T>().ToArray();
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => FindAll(typeof(T), includeInactive).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).ToArray();
         public static Object[] FindObjectsOfType(Type type, bool includeInactive) => FindAll(type, includeInactive).ToArray();
-        public static T FindFirstObjectByType<T>() where T : Object => FindObjectOfType<T>();
-        public static T FindAnyObjectByType<T>() where T : Object => FindObjectOfType<T>();
-        public static T[] FindObjectsByType<T>(FindObjectsSortMode mode) where T : Object => FindObjectsOfType<T>();
-        public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode mode) where T : Object
-            => FindObjectsOfType<T>(inactive == FindObjectsInactive.Include);
 
         internal static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
@@ -77,25 +62,10 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type t) => go.GetComponent(t);
-        public Component GetComponent(string type) => go.GetComponent(type);
-        public bool TryGetComponent<T>(out T c) => go.TryGetComponent(out c);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public void GetComponents<T>(List<T> list) => go.GetComponents(list);
-        public Component[] GetComponents(Type t) => go.GetComponents(t);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type t, bool includeInactive = false) => go.GetComponentInChildren(t, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> list) => go.GetComponentsInChildren(includeInactive, list);
         public T GetComponentInParent<T>(bool includeInactive = false) => go.GetComponentInParent<T>(includeInactive);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, options);
-        public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(method, value, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, options);
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Behaviour : Component
     {
@@ -111,28 +81,14 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, onEnabled, started, queuedStart;
-        public bool useGUILayout { get; set; } = true;
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = EngineLoop.FindMethod(GetType(), methodName);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var r = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return EngineLoop.StartCoroutine(this, r, methodName);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => c.routine == routine);
-        public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(this, c => c.method == methodName);
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => EngineLoop.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking() => EngineLoop.invokes.Exists(i => i.owner == this);
-        public bool IsInvoking(string methodName) => EngineLoop.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 
     public class GameObject : Object
@@ -142,12 +98,9 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
-        public GameObject gameObject => this;
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => !destroyed && selfActive && (transform.parentT == null ? !asset : transform.parentT.go.activeInHierarchy);
         internal bool InScene => transform.root.go.asset == false;
-        public UnityEngine.SceneManagement.Scene scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
@@ -171,8 +124,6 @@ namespace UnityEngine
             selfActive = value;
             EngineLoop.ActiveChanged(this, was);
         }
-        [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type t)
@@ -201,10 +152,7 @@ namespace UnityEngine
         static bool Live(Component c) => !c.destroyed;
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && Live(c)) return t; return default; }
         public Component GetComponent(Type t) => components.FirstOrDefault(c => Live(c) && t.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => Live(c) && c.GetType().Name == type);
-        public bool TryGetComponent<T>(out T comp) { comp = GetComponent<T>(); return comp != null; }
         public T[] GetComponents<T>() => components.Where(Live).OfType<T>().ToArray();
-        public void GetComponents<T>(List<T> list) { list.Clear(); list.AddRange(GetComponents<T>()); }
         public Component[] GetComponents(Type t) => components.Where(c => Live(c) && t.IsInstanceOfType(c)).ToArray();
 
         internal IEnumerable<GameObject> Descendants(bool includeInactive)
@@ -215,13 +163,10 @@ namespace UnityEngine
                 foreach (var d in ch.go.Descendants(includeInactive)) yield return d;
         }
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type t, bool includeInactive = false)
-            => Descendants(includeInactive).SelectMany(g => g.GetComponents(t)).FirstOrDefault();
         public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
             => Descendants(includeInactive).SelectMany(g => g.GetComponents(t)).ToArray();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
             => Descendants(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> list) { list.Clear(); list.AddRange(GetComponentsInChildren<T>(includeInactive)); }
         public T GetComponentInParent<T>(bool includeInactive = false) => GetComponentsInParent<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
@@ -229,28 +174,6 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.parent)
                 if (includeInactive || t.go.activeInHierarchy) r.AddRange(t.go.GetComponents<T>());
             return r.ToArray();
-        }
-
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool found = false;
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray())
-            {
-                var m = EngineLoop.FindMethod(c.GetType(), method);
-                if (m == null || c.destroyed) continue;
-                found = true;
-                EngineLoop.Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
-            }
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
-        }
-        public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-        public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (var t = transform; t != null; t = t.parent) t.go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var g in Descendants(false).ToArray()) g.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
         }
 
         public static GameObject Find(string name)
@@ -275,11 +198,7 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag)
             => EngineLoop.objects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
-        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString());
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-    public enum Space { World, Self }
 
     public class Transform : Component, IEnumerable
     {
@@ -287,24 +206,18 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 lpos, lscale = Vector3.one;
         Quaternion lrot = Quaternion.identity;
-        public bool hasChanged { get; set; }
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentT != null ? parentT.children.IndexOf(this) : RootList().IndexOf(this);
         public void SetSiblingIndex(int i)
         {
             if (parentT == null) { EngineLoop.objects.Remove(go); EngineLoop.objects.Insert(Math.Clamp(i, 0, EngineLoop.objects.Count), go); return; }
             var l = parentT.children; l.Remove(this); l.Insert(Math.Clamp(i, 0, l.Count), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        static List<Transform> RootList() => EngineLoop.objects.Where(g => g.transform.parentT == null).Select(g => g.transform).ToList();
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -330,11 +243,10 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) => Find(path);
 
-        public Vector3 localPosition { get => lpos; set { lpos = value; hasChanged = true; } }
-        public Quaternion localRotation { get => lrot; set { lrot = value; hasChanged = true; } }
-        public Vector3 localScale { get => lscale; set { lscale = value; hasChanged = true; } }
+        public Vector3 localPosition { get => lpos; set { lpos = value; } }
+        public Quaternion localRotation { get => lrot; set { lrot = value; } }
+        public Vector3 localScale { get => lscale; set { lscale = value; } }
         public Vector3 localEulerAngles { get => lrot.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Quaternion rotation
         {
@@ -348,35 +260,11 @@ namespace UnityEngine
             get => parentT == null ? lpos : parentT.TransformPoint(lpos);
             set => localPosition = parentT == null ? value : parentT.InverseTransformPoint(value);
         }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p) => Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
-
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
-        public void Translate(Vector3 d, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(d) : d;
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) localRotation = lrot * q; else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Rotate(axis.normalized * angle, relativeTo);
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Transform target) => LookAt(target.position);
-        public void LookAt(Vector3 p) { var d = p - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d); }
 
         internal virtual void CopyFrom(Transform s) { lpos = s.lpos; lrot = s.lrot; lscale = s.lscale; }
         internal void Replace(Transform n)
@@ -398,9 +286,6 @@ namespace UnityEngine
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 offsetMin { get => anchoredPosition - Vector2.Scale(sizeDelta, pivot); set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - pivot); } }
-        public Vector2 offsetMax { get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); } }
         public Rect rect
         {
             get
@@ -409,22 +294,6 @@ namespace UnityEngine
                 if (parentT is RectTransform p) { var ps = p.rect.size; size += Vector2.Scale(ps, anchorMax - anchorMin); }
                 return new Rect(-size.x * pivot.x, -size.y * pivot.y, size.x, size.y);
             }
-        }
-        public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var parentSize = parentT is RectTransform p ? p.rect.size : Vector2.zero;
-            var s = sizeDelta;
-            if (axis == Axis.Horizontal) s.x = size - parentSize.x * (anchorMax.x - anchorMin.x);
-            else s.y = size - parentSize.y * (anchorMax.y - anchorMin.y);
-            sizeDelta = s;
-        }
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
         }
         internal override void CopyFrom(Transform s)
         {

@@ -9,41 +9,25 @@ using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
         public static bool isDebugBuild => true;
-        public static ILogger unityLogger { get; } = new Logger();
-        static void Write(LogType type, object message, Object context = null)
+        static void Write(LogType type, object message)
         {
             var text = message?.ToString() ?? "Null";
             Console.Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
             Application.Raise(text, type == LogType.Exception ? Environment.StackTrace : "", type);
         }
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message, context);
         public static void LogWarning(object message) => Write(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, context);
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message, context);
         public static void LogException(Exception e) => Write(LogType.Exception, e);
-        public static void LogException(Exception e, Object context) => Write(LogType.Exception, e);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
-        public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, message ?? "Assertion failed"); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-        public static void Break() { }
     }
 
-    public interface ILogger { bool logEnabled { get; set; } void Log(object message); }
-    class Logger : ILogger { public bool logEnabled { get; set; } = true; public void Log(object message) { if (logEnabled) Debug.Log(message); } }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -54,86 +38,44 @@ namespace UnityEngine
         {
             get { var p = Path.GetFullPath(Environment.GetEnvironmentVariable("TRUCKERS_DATA") ?? ".truckers_data"); Directory.CreateDirectory(p); return p; }
         }
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
         public static string version => "1.0";
         public static string identifier => "com.standin.truckers";
-        public static string productName => "Truckers";
-        public static string companyName => "StandIn";
-        public static string unityVersion => "2020.3";
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
         public static bool isMobilePlatform => false;
-        public static bool isPlaying => true;
-        public static bool isFocused { get; internal set; } = true;
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.ApplicationQuit(); }
-        public static void Quit(int exitCode) => Quit();
     }
-
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
-    public struct Resolution { public int width, height, refreshRate; }
 
     public static class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi => 96f;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool fullScreen { get; set; } = true;
-        public static Rect safeArea => new Rect(0, 0, width, height);
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Stationary = 2 }
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323, Mouse1, Mouse2 }
 
     public static class Input
     {
         public static readonly List<Touch> touches = new List<Touch>();
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get; set; }
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
         public static bool GetMouseButton(int b) => false;
         public static bool GetMouseButtonDown(int b) => false;
-        public static bool GetMouseButtonUp(int b) => false;
-        public static bool GetKey(KeyCode k) => false;
-        public static bool GetKeyDown(KeyCode k) => false;
-        public static bool GetKeyUp(KeyCode k) => false;
-        public static bool GetKeyDown(string k) => false;
-        public static float GetAxis(string axis) => 0f;
-        public static float GetAxisRaw(string axis) => 0f;
-        public static bool GetButton(string b) => false;
-        public static bool GetButtonDown(string b) => false;
     }
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier => Environment.MachineName.GetHashCode().ToString("x8") + "-standin";
         public static string deviceModel => "StandIn";
-        public static string deviceName => Environment.MachineName;
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => 4096;
     }
 
     public static class PlayerPrefs
@@ -205,7 +147,6 @@ namespace UnityEngine
             ContractResolver = new UnityFields(), ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore, FloatFormatHandling = FloatFormatHandling.DefaultValue
         };
-        public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)
             => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));

@@ -20,8 +20,6 @@ namespace Zenject
         internal readonly HashSet<Type> DeclaredSignals = new HashSet<Type>();
 
         public Binding Bind<T>() => Bind(typeof(T));
-        public Binding Bind<T1, T2>() => Bind(typeof(T1), typeof(T2));
-        public Binding Bind<T1, T2, T3>() => Bind(typeof(T1), typeof(T2), typeof(T3));
         public Binding Bind(params Type[] contracts)
         {
             var b = new Binding(contracts);
@@ -33,14 +31,8 @@ namespace Zenject
             }
             return b;
         }
-        public Binding BindInterfacesTo<T>() => BindInterfacesTo(typeof(T));
-        public Binding BindInterfacesTo(Type t) => Bind(t.GetInterfaces()).To(t);
         public Binding BindInterfacesAndSelfTo<T>() => BindInterfacesAndSelfTo(typeof(T));
         public Binding BindInterfacesAndSelfTo(Type t) => Bind(t.GetInterfaces().Prepend(t).ToArray()).To(t);
-        public Binding Rebind<T>() { Unbind<T>(); return Bind<T>(); }
-        public bool Unbind<T>() => _bindings.Remove(typeof(T));
-        public bool HasBinding<T>() => HasBinding(typeof(T));
-        public bool HasBinding(Type t) => _bindings.TryGetValue(t, out var l) && l.Count > 0;
 
         public void DeclareSignal<T>() => DeclaredSignals.Add(typeof(T));
 
@@ -55,7 +47,6 @@ namespace Zenject
             o = null;
             return false;
         }
-        public List<T> ResolveAll<T>() => _bindings.TryGetValue(typeof(T), out var l) ? l.Select(b => (T)b.Get(this)).ToList() : new List<T>();
 
         // End of install: inject the FromInstance objects not yet injected, then create the NonLazy bindings.
         public void ResolveRoots()
@@ -75,7 +66,6 @@ namespace Zenject
             return o;
         }
 
-        public T Instantiate<T>(params object[] extraArgs) => (T)Instantiate(typeof(T), extraArgs);
         public object Instantiate(Type t, params object[] extraArgs)
         {
             var o = Construct(t, extraArgs);
@@ -97,15 +87,6 @@ namespace Zenject
             finally { _building.Remove(t); }
         }
 
-        public T InstantiateComponent<T>(GameObject go) where T : Component => (T)InstantiateComponent(typeof(T), go);
-        public Component InstantiateComponent(Type t, GameObject go)
-        {
-            var c = go.AddComponent(t);
-            Inject(c);
-            return c;
-        }
-        public T InstantiateComponentOnNewGameObject<T>() where T : Component => InstantiateComponent<T>(new GameObject(typeof(T).Name));
-
         // Like Zenject: the clone is made from a deactivated prefab so it is injected before Awake/OnEnable.
         public GameObject InstantiatePrefab(Object prefab, Transform parent = null)
         {
@@ -118,13 +99,6 @@ namespace Zenject
             InjectGameObject(clone);
             if (active) clone.SetActive(true);
             return clone;
-        }
-        public T InstantiatePrefabForComponent<T>(Object prefab, Transform parent = null)
-        {
-            var clone = InstantiatePrefab(prefab, parent);
-            var c = clone.GetComponentInChildren<T>(true);
-            if (c == null) throw new ZenjectException($"Prefab '{clone.name}' has no component '{typeof(T).FullName}'.");
-            return c;
         }
 
         public void InjectGameObject(GameObject go)
@@ -175,12 +149,11 @@ namespace Zenject
         }
     }
 
-    public enum BindScope { Transient, Cached, Single }
+    public enum BindScope { Transient, Single }
 
     // Fluent binding: To/From* choose how the object is made, As* how often, NonLazy when.
     public class Binding
     {
-        public readonly Type[] Contracts;
         public Type Concrete { get; private set; }
         public BindScope Scope { get; private set; } = BindScope.Transient;
         public bool IsNonLazy { get; private set; }
@@ -190,19 +163,13 @@ namespace Zenject
         bool _fromHierarchy, _made;
         object _cached;
 
-        public Binding(Type[] contracts) { Contracts = contracts; Concrete = contracts.FirstOrDefault(); }
+        public Binding(Type[] contracts) { Concrete = contracts.FirstOrDefault(); }
 
         public Binding To<T>() => To(typeof(T));
         public Binding To(Type t) { Concrete = t; return this; }
-        public Binding FromNew() => this;
         public Binding FromInstance(object instance) { HasInstance = true; Instance = instance; return this; }
-        public Binding FromMethod<T>(Func<DiContainer, T> method) { _method = c => method(c); return this; }
         public Binding FromComponentInHierarchy() { _fromHierarchy = true; return this; }
         public Binding AsSingle() { Scope = BindScope.Single; return this; }
-        public Binding AsCached() { Scope = BindScope.Cached; return this; }
-        public Binding AsTransient() { Scope = BindScope.Transient; return this; }
-        public Binding NonLazy() { IsNonLazy = true; return this; }
-        public Binding Lazy() { IsNonLazy = false; return this; }
 
         internal object Get(DiContainer c)
         {

@@ -11,8 +11,6 @@ namespace Zenject
 
         public SignalBus(DiContainer container) { _container = container; }
 
-        public bool IsSignalDeclared<T>() => _container.DeclaredSignals.Contains(typeof(T));
-
         List<(Delegate key, Action<object> call)> Subs(Type t)
         {
             if (!_container.DeclaredSignals.Contains(t)) throw new ZenjectException($"Signal '{t.FullName}' was not declared.");
@@ -20,11 +18,8 @@ namespace Zenject
             return l;
         }
 
-        public void Subscribe<T>(Action<T> callback) => Subs(typeof(T)).Add((callback, o => callback((T)o)));
         public void Subscribe<T>(Action callback) => Subs(typeof(T)).Add((callback, o => callback()));
-        public void Unsubscribe<T>(Action<T> callback) { if (!TryUnsubscribe<T>(callback)) throw new ZenjectException($"Not subscribed to '{typeof(T).FullName}'."); }
         public void Unsubscribe<T>(Action callback) { if (!TryUnsubscribe<T>(callback)) throw new ZenjectException($"Not subscribed to '{typeof(T).FullName}'."); }
-        public bool TryUnsubscribe<T>(Action<T> callback) => Remove(typeof(T), callback);
         public bool TryUnsubscribe<T>(Action callback) => Remove(typeof(T), callback);
 
         bool Remove(Type t, Delegate key)
@@ -36,12 +31,10 @@ namespace Zenject
             return true;
         }
 
-        public void Fire<T>() => Fire(Activator.CreateInstance<T>());
         public void Fire<T>(T signal)
         {
             foreach (var s in Subs(typeof(T)).ToArray()) s.call(signal);
         }
-        public void TryFire<T>() => TryFire(Activator.CreateInstance<T>());
         public void TryFire<T>(T signal) { if (_container.DeclaredSignals.Contains(typeof(T))) Fire(signal); }
     }
 

@@ -23,18 +23,6 @@ namespace com.telrovex.debug
                 _parameters[i.ToString()] = Parameters[i];
         }
 
-        // The command as a line that parses back to it: name, positional parameters, then key=value ones; parts
-        // with spaces are quoted.
-        public override string ToString()
-        {
-            var parts = new List<string> { Name };
-            parts.AddRange(Parameters);
-            foreach (var pair in _parameters)
-                if (!(int.TryParse(pair.Key, out var index) && index < Parameters.Length))
-                    parts.Add($"{pair.Key}={pair.Value}");
-            return string.Join(" ", parts.ConvertAll(p => p.Contains(' ') ? $"\"{p}\"" : p));
-        }
-
         public int GetInt(string key, int defaultValue = default)
         {
             // A missing key and an unparsable value both return the default and never throw.

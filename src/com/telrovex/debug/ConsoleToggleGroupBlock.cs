@@ -10,8 +10,6 @@ namespace com.telrovex.debug
     {
         private readonly List<ConsoleToggle> _toggles = new List<ConsoleToggle>();
 
-        public IReadOnlyList<ConsoleToggle> Toggles => _toggles;
-
         public ConsoleToggle Add(ConsoleToggle prefab, string label, string commandOn, string commandOff, bool isOn)
         {
             var toggle = ConsoleCellsFactory.Make(prefab, transform);
