@@ -1,5 +1,7 @@
 // The host's part of the start: builds the game scene in code, as the scene file and the Inspector
 // would, then installs the bindings and injects every component. Missing art is a blank placeholder.
+// Each job area fills its part of the scene in a file of its own (TruckersScene.<Area>.cs) through the
+// partial Build*/Fit*/Finish* steps below; an area without a file adds nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +11,7 @@ using UnityEngine.EventSystems;
 using Zenject;
 using Object = UnityEngine.Object;
 
-public sealed class TruckersScene
+public sealed partial class TruckersScene
 {
     // The scene's root objects and the components each one holds.
     static readonly (string name, Type[] components)[] Layout =
@@ -38,21 +40,11 @@ public sealed class TruckersScene
         var scene = new TruckersScene();
         var roots = new List<GameObject>();
         foreach (var (name, components) in Layout)
-        {
-            var path = name.Split('/');
-            var root = new GameObject(path[path.Length - 1]);
-            if (path.Length > 1)
-                root.transform.SetParent(roots.First(r => r.name == path[0]).transform, false);
-            else
-            {
-                root.SetActive(false);
-                roots.Add(root);
-            }
-            foreach (var type in components)
-                scene._scene[type] = root.AddComponent(type);
-        }
-        var car = scene.BuildCar(roots);
+            scene.Place(roots, name, components);
+        var car = scene.BuildCar(roots, "JEEP");
         scene._scene[typeof(CarControl)] = car;
+        scene.BuildDriving(roots); scene.BuildGarage(roots); scene.BuildCargo(roots); scene.BuildEconomy(roots); scene.BuildMap(roots);
+        scene.BuildTutorial(roots); scene.BuildShop(roots); scene.BuildServices(roots); scene.BuildSettings(roots);
         foreach (var root in roots)
             foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
                 scene.Wire(component, 0);
@@ -66,6 +58,8 @@ public sealed class TruckersScene
         var game = scene.Get<Game>();
         game.cars = new[] { car.gameObject };
         game.curCar = car.gameObject;
+        scene.FinishDriving(); scene.FinishGarage(); scene.FinishCargo(); scene.FinishEconomy(); scene.FinishMap();
+        scene.FinishTutorial(); scene.FinishShop(); scene.FinishServices(); scene.FinishSettings();
         var installer = scene.Get<TruckerInstaller>();
 
         scene.Container = new DiContainer();
@@ -80,10 +74,44 @@ public sealed class TruckersScene
         return scene;
     }
 
-    // The player's truck as its prefab holds it: the car, its four wheels on joints, body and state.
-    CarControl BuildCar(List<GameObject> roots)
+    // Each area's part of the scene: objects made before the Inspector's references are wired, and what is set after.
+    partial void BuildDriving(List<GameObject> roots); partial void FinishDriving();
+    partial void BuildGarage(List<GameObject> roots); partial void FinishGarage();
+    partial void BuildCargo(List<GameObject> roots); partial void FinishCargo();
+    partial void BuildEconomy(List<GameObject> roots); partial void FinishEconomy();
+    partial void BuildMap(List<GameObject> roots); partial void FinishMap();
+    partial void BuildTutorial(List<GameObject> roots); partial void FinishTutorial();
+    partial void BuildShop(List<GameObject> roots); partial void FinishShop();
+    partial void BuildServices(List<GameObject> roots); partial void FinishServices();
+    partial void BuildSettings(List<GameObject> roots); partial void FinishSettings();
+    // What each area adds to a car's prefab.
+    partial void FitDriving(GameObject car, CarControl control);
+    partial void FitGarage(GameObject car, CarControl control);
+    partial void FitSettings(GameObject car, CarControl control);
+
+    // An object at a path ("Canvas/Global Map"), made with its parents where they are missing, holding these
+    // components; each component is the scene's one of its type for Get and the wiring. A new root starts inactive.
+    GameObject Place(List<GameObject> roots, string path, params Type[] components)
     {
-        var go = new GameObject("JEEP");
+        var names = path.Split('/');
+        var go = roots.FirstOrDefault(r => r.name == names[0]);
+        if (go == null)
+        {
+            go = new GameObject(names[0]);
+            go.SetActive(false);
+            roots.Add(go);
+        }
+        foreach (var name in names.Skip(1))
+            go = go.transform.Find(name)?.gameObject ?? Child(go.transform, name).gameObject;
+        foreach (var type in components)
+            _scene[type] = go.GetComponent(type) ?? go.AddComponent(type);
+        return go;
+    }
+
+    // The player's truck as its prefab holds it: the car, its four wheels on joints, body and state.
+    CarControl BuildCar(List<GameObject> roots, string name)
+    {
+        var go = new GameObject(name);
         go.SetActive(false);
         roots.Add(go);
         go.AddComponent<Rigidbody2D>();
@@ -107,6 +135,7 @@ public sealed class TruckersScene
         var body = new GameObject("Body");
         body.transform.SetParent(go.transform, false);
         _scene[typeof(BodyControl)] = CarControl.bodyControl = body.AddComponent<BodyControl>();
+        FitDriving(go, car); FitGarage(go, car); FitSettings(go, car);
         return car;
     }
 
@@ -128,6 +157,8 @@ public sealed class TruckersScene
 
     object Placeholder(Type type, string name, Component owner, int depth)
     {
+        if (type == typeof(TextAsset))
+            return null; // the code loads its shipped data itself when the field is empty
         if (type == typeof(GameObject))
             return owner != null ? Child(owner, name).gameObject : null;
         if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)

@@ -1,45 +1,21 @@
-using System;
-using System.IO;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // J1-J3: the start, progress across a restart, coins and jump tokens, through the scene as the
 // example builds it.
-public class StartTests
+public class StartTests : SceneTest
 {
-    public StartTests()
-    {
-        var data = Path.Combine(Path.GetTempPath(), "truckers-tests", Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("TRUCKERS_DATA", data);
-        EngineLoop.ResetScene();
-    }
-
-    static Text Label(string name) => GameObject.Find("Canvas").transform.Find(name).GetComponent<Text>();
-
     [Fact]
     public void GameStartsAndPlayLeavesTheMenuWithoutErrors()
     {
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            var scene = TruckersScene.Build();
-            Program.Run("UI.Play");
-            Program.Run("wait 1");
-            Assert.False(scene.Get<Game>().MenuEnabled);
-            Assert.Same(scene.Get<CarControl>(), scene.Get<Game>().CurrentCar);
-            Assert.Contains("Canvas/moneyText: 0", Program.Run("screen"));
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+        var scene = TruckersScene.Build();
+        Play("UI.Play", "wait 1");
+        Assert.False(scene.Get<Game>().MenuEnabled);
+        Assert.Same(scene.Get<CarControl>(), scene.Get<Game>().CurrentCar);
+        Assert.Contains("Canvas/moneyText: 0", Play("screen"));
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -57,7 +33,7 @@ public class StartTests
         Assert.Equal(500, model.Coins);
         Assert.Equal(3, model.JumpTokens);
         Assert.True(model.IsPurchased("JEEP"));
-        Assert.Equal("500", Label("moneyText").text);
+        Assert.Equal("500", Label("Canvas/moneyText").text);
     }
 
     [Fact]
@@ -65,12 +41,12 @@ public class StartTests
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
-        var tokens = Label("jumpTokenText");
+        var tokens = Label("Canvas/jumpTokenText");
         Assert.False(tokens.gameObject.activeSelf);
 
         model.AddCoins(250);
         model.AddJumpTokens(2);
-        Assert.Equal("250", Label("moneyText").text);
+        Assert.Equal("250", Label("Canvas/moneyText").text);
         Assert.True(tokens.gameObject.activeSelf);
         Assert.Equal("2", tokens.text);
 
@@ -79,7 +55,7 @@ public class StartTests
         Assert.Equal(250, model.Coins);
         Assert.True(model.TryToWithdrawCoins(50));
         Assert.True(model.TryToWithdrawJumpTokens(2));
-        Assert.Equal("200", Label("moneyText").text);
+        Assert.Equal("200", Label("Canvas/moneyText").text);
         Assert.False(tokens.gameObject.activeSelf);
     }
 }
