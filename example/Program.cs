@@ -155,7 +155,7 @@ public static class Program
         return value != null;
     }
 
-    // The object at a path from the scene's root ("Canvas/Global Map"), or whose path ends with it; an active one first.
+    // The object at a path from the scene's root ("Game/Map/Global Map"), or whose path ends with it; an active one first.
     static GameObject Lookup(string path)
     {
         var all = Object.FindObjectsOfType<Transform>(true).Select(t => (t, p: Path(t))).ToList();

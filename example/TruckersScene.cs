@@ -23,7 +23,7 @@ public sealed partial class TruckersScene
         ("Game", new[] { typeof(Game), typeof(CargoControl), typeof(RacingControl), typeof(ADS) }),
         ("Main Camera", new[] { typeof(Camera), typeof(CamControl), typeof(MapZoom) }),
         ("Canvas", new[] { typeof(Canvas), typeof(UI) }),
-        ("Canvas/Global Map", new[] { typeof(GlobalMap) }),
+        ("Game/Map/Global Map", new[] { typeof(GlobalMap) }),
         ("WindowManager", new[] { typeof(WindowManager) }),
         ("EventSystem", new[] { typeof(EventSystem) }),
     };
@@ -89,7 +89,7 @@ public sealed partial class TruckersScene
     partial void FitGarage(GameObject car, CarControl control);
     partial void FitSettings(GameObject car, CarControl control);
 
-    // An object at a path ("Canvas/Global Map"), made with its parents where they are missing, holding these
+    // An object at a path ("Game/Map/Global Map"), made with its parents where they are missing, holding these
     // components; each component is the scene's one of its type for Get and the wiring. A new root starts inactive.
     GameObject Place(List<GameObject> roots, string path, params Type[] components)
     {

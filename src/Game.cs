@@ -169,8 +169,6 @@ public class Game : MonoBehaviour, IAllCarsProvider
 
 	private const string ADS_REMOVED_KEY = "AdsRemoved";
 
-	private string _curDot = "Garage";
-
 	private bool _inGarage;
 
 	public bool MenuEnabled { get; set; } = true;
@@ -296,14 +294,15 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	}
 
 	/// <summary>
-	/// Travels from the current dot to the named one; "Garage" ends in the garage.
+	/// Travels from the current dot (the world model's location) to the named one; "Garage" ends in the garage.
 	/// </summary>
 	public void JumpToDot(string dotName)
 	{
-		_stats.TravelStart(_curDot, dotName);
+		var from = _worldModel.CurWorldMapKey;
+		_stats.TravelStart(from, dotName);
 		SetPlace(dotName == "Garage");
-		_stats.TravelEnd(_curDot, dotName);
-		_curDot = dotName;
+		_worldModel.CurWorldMapKey = dotName;
+		_stats.TravelEnd(from, dotName);
 	}
 
 	public void Bonus(string dotName)
