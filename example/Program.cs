@@ -34,6 +34,7 @@ public static class Program
     //   set PATH VALUE                       types into the InputField, moves the Slider, sets the Toggle
     //   send PATH|* Message [ARG ...]         sends an engine message to the object's components (* to all)
     //   place PATH X Y [Z]                   puts the object at a position, as the physics would move it
+    //   touch [X Y DX DY ...]                holds fingers on the screen, each moved by DX DY a frame (none: lifts them)
     //   wait SECONDS                         advances the frame loop
     //   screen                               prints every active Text with its object path
     public static string Run(string line)
@@ -50,6 +51,7 @@ public static class Program
                 case "set": Set(Find(Arg(words, 1)), string.Join(" ", words.Skip(2))); break;
                 case "send": Send(words); break;
                 case "place": Find(Arg(words, 1)).transform.position = new Vector3(Number(words, 2), Number(words, 3), words.Count > 4 ? Number(words, 4) : 0f); break;
+                case "touch": Fingers(words); break;
                 default: Call(words); break;
             }
         }
@@ -194,6 +196,16 @@ public static class Program
         if (button != null) Invoke(button.onClick.Invoke);
         if (toggle != null) Invoke(() => toggle.isOn = !toggle.isOn);
         foreach (var click in clicks) Invoke(() => click.OnPointerClick(new PointerEventData()));
+    }
+
+    static void Fingers(List<string> words)
+    {
+        Input.touches.Clear();
+        for (int i = 1; i < words.Count; i += 4)
+        {
+            var delta = new Vector2(Number(words, i + 2), Number(words, i + 3));
+            Input.touches.Add(new Touch { position = new Vector2(Number(words, i), Number(words, i + 1)), deltaPosition = delta, phase = delta.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary });
+        }
     }
 
     // What the player enters: an InputField's text, a Slider's value, a Toggle's state; their events fire.

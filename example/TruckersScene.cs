@@ -21,7 +21,7 @@ public sealed partial class TruckersScene
             typeof(AudioManager), typeof(SubscriptionManager), typeof(Tutorial) }),
         ("DebugConsole", new[] { typeof(com.telrovex.debug.DebugConsole) }),
         ("Game", new[] { typeof(Game), typeof(CargoControl), typeof(RacingControl), typeof(ADS) }),
-        ("Main Camera", new[] { typeof(Camera), typeof(CamControl), typeof(MapZoom) }),
+        ("Main Camera", new[] { typeof(Camera), typeof(CamControl) }),
         ("Canvas", new[] { typeof(Canvas), typeof(UI) }),
         ("Game/Map/Global Map", new[] { typeof(GlobalMap) }),
         ("WindowManager", new[] { typeof(WindowManager) }),

@@ -34,6 +34,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
     [Inject] private IGlobalMessages _globalMessages;
     [Inject] private UI _ui;
     [Inject] private IAds _iAds;
+    [Inject] private IDebugConsole _console;
 
     [SerializeField] private TutorialGarageHelper _tutorialGarageHelper;
 
@@ -78,6 +79,12 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             item.GetComponent<Button>().onClick.AddListener(() => ShowMapByButton());
         _gameUi.GetComponent<Button>().onClick.AddListener(() => MapOpenAndClosed(false));
         _mapCurDot.GetComponent<Button>().onClick.AddListener(() => JumpToCurDot());
+        _globalMessages.OnMessage += OnGlobalMessage;
+        _console.OnCommand += OnConsoleCommand;
+        // The map starts at the player's location, on the saved route.
+        curDot = _worldModel.CurWorldMapKey;
+        _tempFullRoad = _worldModel.GetWorldProperty().GlobalMap.FullRoadName.Split('-');
+        _curRoadName = _tempFullRoad[0] + "-" + _tempFullRoad[1];
     }
 
     // Подъём автопилота
@@ -285,10 +292,11 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
 
                     roads.transform.Find(start + "-" + end).gameObject.SetActive(true);
                     trans.localPosition = roads.transform.Find(end).localPosition;
-                    transform.Find("CargoTransform").parent = trans;
-                    transform.Find("CargoTransform").localPosition = new Vector3(-0.2f, 0.06f, 0.2f);
-                    transform.Find("CargoTransform").localEulerAngles = new Vector3(33f, -12, 45f);
-                    transform.Find("CargoTransform").localScale = new Vector3(0.3f, 0.3f, 0.3f);
+                    var cargoTransform = GameObject.Find("CargoTransform").transform;
+                    cargoTransform.parent = trans;
+                    cargoTransform.localPosition = new Vector3(-0.2f, 0.06f, 0.2f);
+                    cargoTransform.localEulerAngles = new Vector3(33f, -12, 45f);
+                    cargoTransform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                     DirectRoadAnimEnabled(false);
                 }
             }
@@ -403,7 +411,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
 
             if (needSendStats)
                 _stats.PostEvent(TruckerStatKeys.MAP_OPENED, _worldModel.GetWorldProperty().GlobalMap.FullRoadName);
-            curDot = _worldModel.GetWorldProperty().GlobalMap.FullRoadName;
+            curDot = _worldModel.GetWorldProperty().GlobalMap.GetCurrentDot(_stats, _worldModel);
             gameObject.GetComponent<MapControll>().holder.transform.localPosition =
                 gameObject.GetComponent<MapControll>().holder.transform.localPosition + new Vector3(0, 0, -52f);
             DirectFactoryAnimEnabled(false);
@@ -741,7 +749,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                 case GlobalMessages.MAP:
                     var mapButtonObjs = new List<Button>();
                     foreach (var dot in roads.GetComponent<NameParts>().GetNames) {
-                        var dotInRoad = roads.transform.Find(dot).gameObject.GetComponentsInChildren<Button>();
+                        var dotInRoad = roads.transform.Find(dot).gameObject.GetComponentsInChildren<Button>(true);
                         if (dotInRoad != null) {
                             mapButtonObjs.Add(dotInRoad[0]);
                             dotInRoad[0].onClick.RemoveAllListeners();
@@ -851,8 +859,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                     _mainMenuUi.SetActive(false);
                     _gameUi.SetActive(true);
                     FindObjectOfType<MapControll>().canDrag = true;
-                    if (msg.Parameters.Length <= 0) return;
-                    if (msg.Parameters[0] == "tutorial")
+                    if (msg.Parameters.Length > 0 && msg.Parameters[0] == "tutorial")
                         _worldModel.GetWorldProperty().GlobalMap.UserOnRoad = 45;
     
                     Openmap(true);

@@ -26,9 +26,8 @@ public class MapZoom : MonoBehaviour, IMapZoom
 		{
 			Touch touch = Input.GetTouch(0);
 			Touch touch2 = Input.GetTouch(1);
-			// Scaling runs only while both touches report Stationary; moving fingers leave the
-			// scale unchanged.
-			if (touch.phase == TouchPhase.Stationary && touch2.phase == TouchPhase.Stationary)
+			// Scaling runs while both fingers move (a still finger has no delta to scale by).
+			if (touch.phase == TouchPhase.Moved && touch2.phase == TouchPhase.Moved)
 			{
 				// Scrolling is turned off during the pinch so the ScrollRect does not also drag
 				// the map; it is restored once all fingers lift.

@@ -1,16 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zenject;
 
 /// <summary>
 /// A race along the day's road: Racing while it runs; RacingEnd pays for the metres driven (times the
-/// multiplier) and keeps the best distance in PlayerPrefs.
+/// multiplier) into the balance and keeps the best distances in PlayerPrefs.
 /// </summary>
 public class RacingControl : MonoBehaviour, IRacingEnd
 {
-    public const string RECORD_KEY = "racing_record";
+    // The best distances in metres, best first, joined by ';'.
+    public const string TOP_SCORES_KEY = "racing_top_scores";
+    public const int TOP_SCORES_KEPT = 10;
 
     [Inject] private ITruckerStats _stats;
+    [Inject] private IWorldModel _worldModel;
 
     public GameObject racingEndPanel;
     public float moneyPerMeter = 0.5f;
@@ -20,7 +26,9 @@ public class RacingControl : MonoBehaviour, IRacingEnd
 
     public bool Racing { get; private set; }
 
-    public int Record => PlayerPrefs.GetInt(RECORD_KEY, 0);
+    public List<int> TopScores => PlayerPrefs.GetString(TOP_SCORES_KEY, "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+
+    public int Record => TopScores.FirstOrDefault();
 
     /// <summary>
     /// Metres driven from the start line in the race running now, or in the last one.
@@ -36,6 +44,8 @@ public class RacingControl : MonoBehaviour, IRacingEnd
         Racing = true;
         if (racingEndPanel != null)
             racingEndPanel.SetActive(false);
+        _stats.RacingStart();
+        _worldModel.SwitchState(GameState.Race);
     }
 
     public void RacingEnd(int moneyMultiplier)
@@ -46,11 +56,12 @@ public class RacingControl : MonoBehaviour, IRacingEnd
         Racing = false;
         var money = Mathf.RoundToInt(_lastMeters * moneyPerMeter) * moneyMultiplier;
         if (money > 0)
-            _stats.AddMoney(money);
-        if (_lastMeters > Record)
-            PlayerPrefs.SetInt(RECORD_KEY, _lastMeters);
+            _stats.Money += money;
+        if (_lastMeters > 0)
+            PlayerPrefs.SetString(TOP_SCORES_KEY, string.Join(";", TopScores.Append(_lastMeters).OrderByDescending(m => m).Take(TOP_SCORES_KEPT)));
         if (racingEndPanel != null)
             racingEndPanel.SetActive(true);
+        _worldModel.SwitchState(GameState.Travel);
     }
 
     /// <summary>

@@ -56,12 +56,39 @@ public class RacingPanelControl : MonoBehaviour
 	/// </summary>
 	private readonly string _racingMetersKey = AdMobAdManager.RACING_METERS_KEY + AnalyticsMaster.COUNT_METERS_POSTFIX;
 	
+	// The day of the last ticket spent: one ticket a day.
+	private const string TICKET_DAY_KEY = "racing_ticket_day";
+
+	private string Today => _worldModel.TimeForAllData(TimeType.Game).ToString("yyyy-MM-dd");
+
+	public bool HasTicket => PlayerPrefs.GetString(TICKET_DAY_KEY, "") != Today;
+
+	/// <summary>
+	/// Shows the best `top` distances and the record.
+	/// </summary>
 	public void GetTopScores(int top)
 	{
+		var scores = racingControl.TopScores;
+		for (var i = 0; i < topScores.Length; i++)
+		{
+			topScores[i].SetActive(i < top && i < scores.Count);
+			if (topScores[i].activeSelf)
+				topScores[i].GetComponent<Text>().text = $"{i + 1}. {scores[i]}";
+		}
+		record.text = racingControl.Record.ToString();
 	}
 
+	/// <summary>
+	/// The day's road: one of the racing roads by the date, with its icon; the ticket shows whether today's is left.
+	/// </summary>
 	public void GetTime()
 	{
+		var index = _worldModel.TimeForAllData(TimeType.Game).DayOfYear % racingRoads.Length;
+		curDayRoad = racingRoads[index].name;
+		for (var i = 0; i < racingIcons.Length; i++)
+			racingIcons[i].SetActive(i == index);
+		ticket.text = HasTicket ? "1" : "0";
+		startRacing.interactable = HasTicket;
 	}
 
 	/// <summary>
@@ -72,18 +99,34 @@ public class RacingPanelControl : MonoBehaviour
 		yield break;
 	}
 
+	/// <summary>
+	/// Starts the race on the day's road, spending the day's ticket when ticket is set (none left: no race).
+	/// </summary>
 	public void StartCurDayRoad(bool ticket)
 	{
+		GetTime();
+		if (ticket)
+		{
+			if (!HasTicket)
+				return;
+			PlayerPrefs.SetString(TICKET_DAY_KEY, Today);
+		}
+		globalMap.RacingActivate(System.Array.Find(racingRoads, road => road.name == curDayRoad));
+		racingControl.StartRacing();
+		GetTime();
 	}
 
 	/// <summary>
-	/// Starts a race, or ends the running one at the plain payout.
+	/// Starts a race on the day's road (the ad's way, no ticket), or ends the running one at the plain payout.
 	/// </summary>
 	public void StartStopButton()
 	{
 		if (racingControl.Racing)
+		{
 			racingControl.RacingEnd(1);
+			GetTopScores(topScores.Length);
+		}
 		else
-			racingControl.StartRacing();
+			StartCurDayRoad(false);
 	}
 }

@@ -13,18 +13,32 @@ public class UIMapButton : MonoBehaviour
 {
 	private void Awake()
 	{
+		_worldModel.OnStateChanged += OnWorldStateChanged;
+		_stats.OnEventFired += StatsOnEventFired;
+		GetComponent<Button>().onClick.AddListener(OnButtonClick);
 	}
 
+	// Hidden in a race, shown again when it ends.
 	private void OnWorldStateChanged(GameState state)
 	{
+		if (_skipNextStateChange)
+		{
+			_skipNextStateChange = false;
+			return;
+		}
+		gameObject.SetActive(state != GameState.Race);
 	}
 
+	// Hidden while the map is open, shown when it closes (not in a race).
 	private void StatsOnEventFired(string eventName, Dictionary<string, object> parameters)
 	{
+		if (eventName == TruckerStatKeys.MAP_OPENED || eventName == TruckerStatKeys.MAP_CLOSED)
+			gameObject.SetActive(eventName == TruckerStatKeys.MAP_CLOSED && !_racing.Racing);
 	}
 
 	private void OnButtonClick()
 	{
+		_map.Openmap(true);
 	}
 
 	[Inject]

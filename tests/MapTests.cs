@@ -1,25 +1,146 @@
+using com.dalrenia.utils;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // J19-J20: the global map, travel and racing, through the scene as the example builds it.
 public class MapTests : SceneTest
 {
+    static GameObject Map => Object.FindObjectOfType<GlobalMap>().map;
+
     [Fact]
-    public void TravelMovesTheOneLocationThatTheWorldModelKeeps()
+    public void TheMapChoosesARoadAndTheCarTravelsToItsDot()
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
+        var route = model.GetWorldProperty().GlobalMap;
         Assert.Equal("Garage", model.CurWorldMapKey);
-        Assert.Equal(5, model.WorldMaps.Count);
 
-        Play("UI.Play", "GlobalMap.JumpToDot Crane");
-        Assert.Equal("Crane", model.GetWorldLocationData().id);
-        Assert.Equal("Crane", model.CurCargoMapKey);
-        Assert.Contains("[stats] travel_end", Log);
+        Play("UI.Play", "press Canvas/MapButton");
+        Assert.True(Map.activeSelf);
+        Assert.False(scene.Get<CarControl>().enabled);
+        Assert.False(GameObject.Find("Canvas/MapButton"));
+
+        Play("GlobalMap.RoadControll Garage-Home", "GlobalMap.OpenRoad");
+        Assert.Equal("Garage-Home-Garage-Home", route.FullRoadName);
+        Assert.False(Map.activeSelf);
+        Assert.True(scene.Get<CarControl>().GetComponentInChildren<NavArrow>(true).gameObject.activeSelf);
+        Assert.True(GameObject.Find("Canvas/MapButton"));
+
+        Play("GlobalMap.JumpToDot Home");
+        Assert.Equal("Home", model.GetWorldLocationData().id);
+        Assert.Equal("Home", model.CurCargoMapKey);
+        Play("GlobalMap.Openmap true", "GlobalMap.OpenRoad");
+        Assert.Equal("Garage-Home-Home-Garage", route.FullRoadName);
+        Assert.DoesNotContain("Exception", Log);
         EngineLoop.ApplicationQuit();
 
         model = TruckersScene.Build().Container.Resolve<IWorldModel>();
-        Assert.Equal("Crane", model.CurWorldMapKey);
-        Assert.Contains("Garage-Crane", model.GetWorldProperty().GlobalMap.fullRoadNames["Garage"]);
+        Assert.Equal("Home", model.CurWorldMapKey);
+        Assert.Equal("Garage-Home-Home-Garage", model.GetWorldProperty().GlobalMap.FullRoadName);
+    }
+
+    [Fact]
+    public void AFactoryRoadEndsInTheFactoryAndTheGarageRoadInTheGarage()
+    {
+        var scene = TruckersScene.Build();
+        var model = scene.Container.Resolve<IWorldModel>();
+        Play("UI.Play", "GlobalMap.BuildRoad Garage-NewFactory1", "GlobalMap.OpenRoad");
+        Assert.Equal("NewFactory1", model.CurWorldMapKey);
+
+        Play("GlobalMap.Navigation Garage false", "wait 1", "GlobalMap.JumpToDot Garage");
+        Assert.Equal("Garage", model.CurWorldMapKey);
+        Assert.Contains("garage_enter", Log);
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
+    public void GlobalMessagesReachTheMap()
+    {
+        var scene = TruckersScene.Build();
+        var messages = scene.Container.Resolve<IGlobalMessages>();
+        var route = scene.Container.Resolve<IWorldModel>().GetWorldProperty().GlobalMap;
+        Play("UI.Play");
+
+        messages.SendMessage(GlobalMessages.ENABLE_MAP);
+        Assert.True(Map.activeSelf);
+        messages.SendMessage(GlobalMessages.DEBUG_RESPONSE);
+        Assert.False(Map.activeSelf);
+
+        messages.SendMessage(GlobalMessages.GOTO, "ADD_ROAD", "Garage-Home");
+        Assert.Equal("Garage-Home-Garage-Home", route.FullRoadName);
+        messages.SendMessage(GlobalMessages.CHECK_MAP_ROAD);
+        Assert.Equal("Garage-Crane-Garage-Crane", route.FullRoadName);
+
+        messages.SendMessage(GlobalMessages.MAP);
+        messages.SendMessage(GlobalMessages.ROAD_JUMP_TO_DOT, "1", "MAP");
+        Assert.False(scene.Get<GlobalMap>().roads.transform.Find("Garage-Home").GetComponent<Animator>().enabled);
+        string tracked = null;
+        scene.Get<TruckerStats>().OnEventFired += (name, values) => tracked ??= name == "global_map_session" ? (string)values["value"] : null;
+        messages.SendMessage(GlobalMessages.TRACK_GLOBAL_MAP, "StartGame");
+        Assert.Equal("open", tracked);
+
+        messages.SendMessage(GlobalMessages.GOTO, "GARAGE");
+        Assert.True(Map.activeSelf);
+        messages.SendMessage(GlobalMessages.GOTO, "OPEN");
+        Play("wait 1");
+        Assert.False(Map.activeSelf);
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
+    public void ArrowsAndDotsShowTheRoadsAndLandmarksOfTheWorldData()
+    {
+        TruckersScene.Build();
+        Play("UI.Play", "GlobalMap.MapControllArrow Roads/Garage-Crane",
+            "GlobalMap.MapControllDot Roads/Garage", "GlobalMap.MapControllDot Roads/Crane", "GlobalMap.MapControllDot Roads/NewFactory2");
+        int State(string arrow) => GameObject.Find("Game/Map/Global Map/Roads/" + arrow).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).nameHash;
+        Assert.Equal(Animator.StringToHash("ArrowDown"), State("Garage-Crane/Crane"));
+        Assert.Equal(Animator.StringToHash("ArrowUp"), State("Garage-Home/Home"));
+        float Alpha(string dot) => GameObject.Find("Game/Map/Global Map/Roads/" + dot).GetComponent<Image>().color.a;
+        Assert.Equal(255, Alpha("Garage"));
+        Assert.Equal(0, Alpha("Crane"));
+        Assert.Equal(128, Alpha("NewFactory2"));
+    }
+
+    [Fact]
+    public void PinchingZoomsTheMapUnlessTheZoomIsLocked()
+    {
+        var scene = TruckersScene.Build();
+        var zoom = scene.Get<MapZoom>();
+        Play("UI.Play", "GlobalMap.Openmap true", "touch 100 100 10 0 300 100 -10 0", "wait 0.5");
+        var scale = zoom.transform.localScale.x;
+        Assert.True(scale > 1.2f);
+
+        zoom.IsZoomLocked = true;
+        Play("wait 0.5");
+        Assert.Equal(scale, zoom.transform.localScale.x);
+        zoom.IsZoomLocked = false;
+        Play("touch 100 100 -100 0 300 100 100 0", "wait 1", "touch");
+        Assert.Equal(1f, zoom.transform.localScale.x);
+    }
+
+    [Fact]
+    public void ARaceOnTheDaysRoadPaysItsDistanceAndKeepsTheTopScores()
+    {
+        var scene = TruckersScene.Build();
+        var model = scene.Container.Resolve<IWorldModel>();
+        Play("UI.Play", "RacingPanelControl.GetTime", "press Canvas/RacingPanel/startRacing", "place JEEP 150 0");
+        Assert.True(scene.Get<RacingControl>().Racing);
+        Assert.False(GameObject.Find("Canvas/MapButton"));
+        Assert.Equal("0", Label("Canvas/RacingPanel/ticket").text);
+
+        Play("RacingPanelControl.StartStopButton");
+        Assert.Equal(75, model.Coins);
+        Assert.Equal("150", Label("Canvas/RacingPanel/record").text);
+        Assert.Equal("1. 150", Label("Canvas/RacingPanel/top1").text);
+        Assert.Contains("startRacing is not interactable", Play("press Canvas/RacingPanel/startRacing"));
+
+        Play("RacingPanelControl.StartStopButton", "place JEEP 190 0", "RacingPanelControl.StartStopButton");
+        Assert.Equal(95, model.Coins);
+        Assert.True(GameObject.Find("Canvas/MapButton"));
+        Play("RacingPanelControl.GetTopScores 2");
+        Assert.Equal("2. 40", Label("Canvas/RacingPanel/top2").text);
+        Assert.Equal(95, scene.Get<TruckerStats>().GetData(TruckerStats.MoneyEarned));
     }
 }

@@ -55,7 +55,7 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
     }
 
-    public enum TouchPhase { Stationary = 2 }
+    public enum TouchPhase { Moved = 1, Stationary = 2 }
     public struct Touch
     {
         public Vector2 position { get; set; }
