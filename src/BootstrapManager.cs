@@ -105,8 +105,7 @@ public class BootstrapManager : IBootstrapManager
 
     public ShopScheme GetShopScheme()
     {
-        // _deviceHash is set only by SetShopScheme. Before that runs, this reads the key with hash
-        // 0, and returns enum value 0 if nothing is stored.
-        return (ShopScheme) PlayerPrefs.GetInt(SCHEME_SHOP_KEY + _deviceHash);
+        // Read under the saved device hash, as SaveScheme wrote it; enum value 0 if nothing is stored.
+        return (ShopScheme) PlayerPrefs.GetInt(SCHEME_SHOP_KEY + PlayerPrefs.GetInt(DeviceDetector.DEVICE_HASH_KEY));
     }
 }

@@ -23,6 +23,11 @@ public partial class CamControl
         }
     }
 
+    private void Start()
+    {
+        this._console.OnCommand += this.OnConsoleCommand;
+    }
+
     /// <summary>
     /// Drops the parallax drift and takes the base position again from the followed target (the car, or the
     /// scroll object when nothing is followed).

@@ -235,6 +235,7 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	private void Start()
 	{
 		_abnTests.Init();
+		_console.OnCommand += _bootstrap.OnConsoleCommand;
 		_globalMap = FindObjectOfType<GlobalMap>();
 		_camControl = FindObjectOfType<CamControl>();
 		foreach (CarControl car in AllCarControls)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace com.telrovex.debug
 {
@@ -53,5 +54,10 @@ namespace com.telrovex.debug
             // A present but empty value is returned as is, not replaced by the default.
             return _parameters.ContainsKey(key) ? _parameters[key] : defaultValue;
         }
+
+        // The command's text as CommandParser reads it back: the name, named "key=value" and positional parameters, quoted.
+        public override string ToString() => string.Join(" ", new[] { Name }
+            .Concat(_parameters.Where(p => !int.TryParse(p.Key, out _)).Select(p => $"\"{p.Key}={p.Value}\""))
+            .Concat(Parameters.Select(p => $"\"{p}\"")));
     }
 }

@@ -18,6 +18,7 @@ namespace com.telrovex.debug
             if (_button == null) _button = gameObject.AddComponent<Button>();
 
             if (_label != null) _label.text = label;
+            name = command; // each cell is found by its command
             SetCommand(command);
 
             _button.onClick.AddListener(Click);

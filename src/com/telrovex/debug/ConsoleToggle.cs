@@ -29,6 +29,7 @@ namespace com.telrovex.debug
             if (_toggle == null) _toggle = gameObject.AddComponent<Toggle>();
 
             if (_label != null) _label.text = label;
+            name = commandOn; // each cell is found by its command
             _commandOn = commandOn;
             _commandOff = commandOff;
 
