@@ -76,6 +76,7 @@ public class ADS : MonoBehaviour
 
     private void OnUnityAdsWasCancelled()
     {
+        Debug.Log($"Ad for {AdsPlacementId} cancelled: no reward");
     }
 
     public void ShowAd(RewardedAdsPlacement placementId)

@@ -11,21 +11,35 @@ using Zenject;
 public class AppodealAdsManager : IAds, IRewardedVideoAdListener
 {
     [Inject] private IWindowManager _windowManager;
+    [Inject] private CrossThreadDispatcher _dispatcher;
 
     private Action _onFinished;
 
     private Action _onCancelled;
 
     private bool _isWaitingForRewardedCallback;
-    private System.Threading.Tasks.Task _WaitForRewardedCallbackTask;
 
+    // The SDK is set up once the game's services are injected: callbacks first, so the first load is reported.
+    [Inject]
+    public void Init()
+    {
+        Appodeal.setRewardedVideoCallbacks(this);
+        Appodeal.initialize(APP_KEY, Appodeal.REWARDED_VIDEO);
+    }
+
+    // The app's key of the ad network is not part of these scripts.
+    private const string APP_KEY = "";
+
+    // No video could be shown: the request is cancelled and the player is told why.
     private void ShowBadConnectionInfo()
     {
+        _windowManager.Show<BaseInfoWindow>("No video available. Check your internet connection.", false, true, 2f);
+        _onCancelled?.Invoke();
     }
 
     public void ShowInterstitial(Action onFinished, Action onCancelled)
     {
-        // When no video is loaded, the stored callbacks are kept and nothing is shown.
+        // When no video is loaded, nothing is shown and the request is cancelled.
         if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             _onFinished = onFinished;
@@ -34,6 +48,7 @@ public class AppodealAdsManager : IAds, IRewardedVideoAdListener
         }
         else
         {
+            _onCancelled = onCancelled;
             ShowBadConnectionInfo();
         }
     }
@@ -48,6 +63,7 @@ public class AppodealAdsManager : IAds, IRewardedVideoAdListener
         }
         else
         {
+            _onCancelled = onCancelled;
             ShowBadConnectionInfo();
         }
     }
@@ -102,14 +118,15 @@ public class AppodealAdsManager : IAds, IRewardedVideoAdListener
     public void onRewardedVideoFinished(double amount, string name)
     {
         _isWaitingForRewardedCallback = true;
-        _WaitForRewardedCallbackTask = WaitForRewardedCallback();
     }
 
     public void onRewardedVideoClosed(bool finished)
     {
         Debug.LogError("=onRewardedVideoClosed " + finished);
-        // Ends the polling loop started in onRewardedVideoFinished, which then invokes the reward.
+        // A video closed after it finished gives the reward, one closed before cancels; either runs on the main thread.
+        Action callback = _isWaitingForRewardedCallback ? _onFinished : _onCancelled;
         _isWaitingForRewardedCallback = false;
+        _dispatcher.CallInMainThread(() => InvokeCallback(callback));
     }
 
     public void onRewardedVideoExpired()
@@ -122,21 +139,13 @@ public class AppodealAdsManager : IAds, IRewardedVideoAdListener
         Debug.LogError("=onRewardedVideoClicked");
     }
 
-    /// <summary>
-    /// Polls every 50 ms until onRewardedVideoClosed clears the flag.
-    /// </summary>
-    private async System.Threading.Tasks.Task WaitForRewardedCallback()
+    private void InvokeCallback(Action callback)
     {
-        while (_isWaitingForRewardedCallback)
-        {
-            await System.Threading.Tasks.Task.Delay(50);
-        }
-
         try
         {
             // Any exception from the reward is logged and the loading screen is closed so the UI
             // does not stay blocked.
-            _onFinished();
+            callback?.Invoke();
         }
         catch (Exception exception)
         {

@@ -1,4 +1,5 @@
 using System.Collections;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -29,16 +30,27 @@ public class BaseInfoWindow : WindowBase {
 	private float _showTime;
 
         protected override void Init() {
+            base.Init();
+            _canvasGroup = GetComponent<CanvasGroup>();
         }
 
         public void PassParameters(string infoMsg, bool needLocalize = false, bool autoClose = true,
             float showTime = 0) {
+            infoMessage.text = needLocalize ? _localization.GetLocalization(infoMsg) : infoMsg;
+            _showTime = Mathf.Max(showTime, MINShowTime);
+            if (autoClose) StartCoroutine(RunShow());
             }
 
+        // The text stays for the show time, counted down in steps, then the window fades out and closes.
         private IEnumerator RunShow() {
-            return null;
+            while (_showTime > 0) {
+                yield return new WaitForSeconds(TimeStep);
+                _showTime -= TimeStep;
+            }
+            FadeOut();
         }
 
         private void FadeOut() {
+            _canvasGroup.DOFade(0, TimeFadeOut).OnComplete(Close);
         }
     }
