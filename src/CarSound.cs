@@ -1,21 +1,30 @@
 using UnityEngine;
+using Zenject;
 
 /// <summary>
 /// controller for sounds collection of truck
 /// </summary>
 public class CarSound : MonoBehaviour
 {
+    [Inject] private IAudioManager _audioManager;
+
+    private CarControl _car;
+
     /// <summary>
-    /// Empty body: nothing is set up on start.
+    /// The car whose engine this object sounds.
     /// </summary>
     private void Start()
     {
+        _car = GetComponentInParent<CarControl>();
     }
 
     /// <summary>
-    /// Empty body, so this component adds no per-frame cost or sound changes.
+    /// After the car has set its engine sound from its state this frame (pitch and volume from the
+    /// wheels' rpm), the engine volume setting scales that volume.
     /// </summary>
-    private void Update()
+    private void LateUpdate()
     {
+        if (_car != null && _car.engineSound != null)
+            _car.engineSound.volume *= _audioManager.EngineVolume;
     }
 }

@@ -27,29 +27,24 @@ public class CrossThreadDispatcher : MonoBehaviour
             return;
         }
 
+        List<Action> callbacks;
         lock (_callbacks)
+        {
+            // The queue is emptied before it runs, so an action queued by another runs on the next frame.
+            callbacks = new List<Action>(_callbacks);
+            _callbacks.Clear();
+        }
+
+        // Each callback runs in its own try block, so one throwing does not skip the rest.
+        callbacks.ForEach(action =>
         {
             try
             {
-                // Each callback runs in its own try block, so one throwing does not skip the rest;
-                // the queue is cleared in every case.
-                _callbacks.ForEach(action =>
-                {
-                    try
-                    {
-                        action?.Invoke();
-                    }
-                    catch (Exception e)
-                    {}
-                });
+                action?.Invoke();
             }
             catch (Exception e)
             {}
-            finally
-            {
-                _callbacks.Clear();
-            }
-        }
+        });
     }
 
     public void CallInMainThread(Action callback)

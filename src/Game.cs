@@ -252,6 +252,8 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	{
 		CurrentCar = car;
 		_ui.SetCar(car);
+		if (car != null && cameraCarControl != null)
+			cameraCarControl.SetCamFollow(car.gameObject, car.carState.camSize);
 		curCar = car != null ? car.gameObject : null;
 		curCarData = new CarData(car != null ? car.gameObject.name : "");
 	}
@@ -280,7 +282,10 @@ public class Game : MonoBehaviour, IAllCarsProvider
 			garage.SetActive(inGarage);
 		camEnabled = inGarage;
 		if (cameraCarControl != null)
+		{
 			cameraCarControl.camEnabled = !inGarage;
+			cameraCarControl.DriveDir(inGarage);
+		}
 		_ui.EnableGameUI(!inGarage);
 		if (inGarage && CurrentCar != null && currentGarage != null)
 			CurrentCar.transform.position = currentGarage.transform.position;

@@ -21,6 +21,8 @@ public class Language : MonoBehaviour
 
     private Text _text;
 
+    private string _key;
+
     private void UpdateValue()
     {
         // Skips the update when injection has not happened yet or the object has no Text
@@ -82,7 +84,8 @@ public class Language : MonoBehaviour
 
     private string Key
     {
-        get => _keyOverride;
+        // The override, else the text that the label held in the scene.
+        get => !string.IsNullOrEmpty(_keyOverride) ? _keyOverride : _key ??= Label != null ? Label.text : null;
     }
 
     private Text Label

@@ -88,14 +88,14 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
     }
 
     /// <summary>
-    /// Whatever langId is passed, the Russian table is loaded and Ru becomes the current language.
+    /// The table of the LanguageEnum value given ("Data/lang_" + its name, "en" for Us) is loaded, and that
+    /// language becomes the current one.
     /// </summary>
     public string Load(int langId)
     {
-        _langName = "ru";
+        _curLang = (LanguageEnum)langId;
+        _langName = _curLang == LanguageEnum.Us ? "en" : _curLang.ToString().ToLowerInvariant();
         _langId = langId;
-
-        _curLang = LanguageEnum.Ru;
 
         _langMap = new Dictionary<string, string>();
 
@@ -103,7 +103,7 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
 
         if (textAsset is null)
         {
-            Debug.Log("textAsset == null: Language lang_ru not found");
+            Debug.Log($"textAsset == null: Language lang_{_langName} not found");
         }
 
         var json = textAsset == null ? null : textAsset.text;
@@ -126,7 +126,6 @@ public class Localization : MonoBehaviour, ILocalizationProvider, ILocalizationL
             _langMap.Add(item["key"].stringValue, item["text"].stringValue);
         }
 
-        _curLang = LanguageEnum.Ru;
         _current = this;
 
         // Subscribers refresh their labels only after the whole table is built.

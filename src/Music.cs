@@ -4,8 +4,24 @@ using UnityEngine;
 
 public class Music : MonoBehaviour
 {
+    private int _current = -1;
+
+    private void Start()
+    {
+        StartNextMusic();
+    }
+
+    /// <summary>
+    /// Stops the track playing and plays the next one (after the last, the first again).
+    /// </summary>
     public void StartNextMusic()
     {
+        if (music == null || music.Length == 0) return;
+        StopAllCoroutines();
+        if (_current >= 0) music[_current].Stop();
+        _current = (_current + 1) % music.Length;
+        music[_current].Play();
+        StartCoroutine(StartNextMusic(music[_current].clip != null ? music[_current].clip.length : 0f));
     }
 
     /// <summary>
@@ -13,7 +29,8 @@ public class Music : MonoBehaviour
     /// </summary>
     private IEnumerator StartNextMusic(float length)
     {
-        yield break;
+        yield return new WaitForSeconds(length);
+        StartNextMusic();
     }
 
     public AudioSource[] music;

@@ -10,7 +10,7 @@ public static class SaveLoad
 
     public static void SetInt(string key, int value) => PlayerPrefs.SetInt(key, value);
 
-    public static float GetFloat(string key) => PlayerPrefs.GetFloat(key);
+    public static float GetFloat(string key, float defaultValue = 0f) => PlayerPrefs.GetFloat(key, defaultValue);
 
     public static void SetFloat(string key, float value) => PlayerPrefs.SetFloat(key, value);
 

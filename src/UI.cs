@@ -158,6 +158,8 @@ public partial class UI : MonoBehaviour
         _stats.SubscribePurchasedCar(OnCarPurchased);
         moneyText.text = _stats.Money.ToString();
         UpdateJumpTokenText();
+        GetSettingsSave();
+        StartCoroutine(FPS());
     }
 
     private void OnDestroy()
@@ -295,13 +297,11 @@ public partial class UI : MonoBehaviour
 
     public void GetSettingsSave()
     {
-        // The saved volumes are written straight back into the sliders. That assumes the stored
-        // number is on the slider's scale, while SetMusicVolume and SetEngineVolume store the
-        // divided value.
-        musicVolume.value = SaveLoad.GetFloat("MusicVolume");
-        engineVolume.value = SaveLoad.GetFloat("EngineVolume");
-        // Any frame rate other than exactly 30 selects the 60 toggle, including an unset rate.
-        if (Application.targetFrameRate == 30)
+        // The saved volumes (slider value / 200) go back on the sliders' scale; unsaved, the current volume.
+        musicVolume.value = SaveLoad.GetFloat("MusicVolume", _audioManager.MusicVolume) * 200;
+        engineVolume.value = SaveLoad.GetFloat("EngineVolume", _audioManager.EngineVolume) * 200;
+        // Any saved frame rate other than exactly 30 selects the 60 toggle, including an unset rate.
+        if (SaveLoad.GetInt("targetFPS") == 30)
             FPS30.isOn = true;
         else
             FPS60.isOn = true;

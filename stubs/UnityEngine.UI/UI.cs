@@ -88,5 +88,11 @@ namespace UnityEngine.UI
     public class CanvasScaler : UIBehaviour
     {
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
+
+        // Scale with screen size, matching the width: the canvas scales by the screen's width over the reference width.
+        private void Update()
+        {
+            if (GetComponent<Canvas>() is Canvas canvas) canvas.scaleFactor = Screen.width / referenceResolution.x;
+        }
     }
 }
