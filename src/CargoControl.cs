@@ -85,7 +85,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
 
     private const string FURNITURE_LEARNING_TUTOR = "furnitureLearningContinue";
     
-    private readonly string _kmSuffix;
+    private readonly string _kmSuffix = " km";
     
     private Factory factory;
     
@@ -166,20 +166,38 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     
     private Dictionary<string, GameObject> _nameToCargoMap;
     
-    private readonly string _taskUpdateTimeMonth;
+    private readonly string _taskUpdateTimeMonth = "TaskUpdateTimeMonth";
 
-    private readonly string _taskUpdateTimeYear;
+    private readonly string _taskUpdateTimeYear = "TaskUpdateTimeYear";
 
-    private readonly string _taskUpdateTime;
-    
+    private readonly string _taskUpdateTime = "TaskUpdateTime";
+
+    /// <summary>
+    /// The running task's reward (0: no task) and how many of its cargos are still to be delivered.
+    /// </summary>
+    private int _taskReward;
+
+    private int _taskLeft;
+
+    private Coroutine _taskUpdater;
     
     private void Awake() {
+        _nameToCargoMap = cargos.ToDictionary(c => c.name);
+        CargosInGame = new List<GameObject>();
+        _distanceData = GetComponent<DistanceData>();
     }
     
     public void GameStart() {
+        _console.OnCommand += OnConsoleCommand;
+        CheckFactoriesIndikator();
     }
     
+    /// <summary>
+    /// The console's "task N" gives task N.
+    /// </summary>
     private void OnConsoleCommand(CommandModel cmd) {
+        if (cmd.Name == "task")
+            CreateNewTask(cmd.GetInt("0"));
     }
 
     /// <summary>
@@ -187,7 +205,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// arrival, the dot passed last. The factory at the target dot becomes the one to jump to.
     /// </summary>
     public void AircraftPerception(string target, string fromDot, string passedDot = null) {
-        this.jumpFactory = this.factories?.FirstOrDefault(f => f != null && (f.ID == target || f.name == target));
+        this.jumpFactory = this.factories?.FirstOrDefault(f => f != null && (f.LocationID == target || f.ID == target || f.name == target));
     }
     
     /// <summary>
@@ -199,21 +217,78 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         return null;
     }
     
-    public int CargoCount {
-        get;
-    }
+    /// <summary>
+    /// The cargos in the game now.
+    /// </summary>
+    public int CargoCount => CargosInGame.Count;
     
+    /// <summary>
+    /// Each factory's map dot (mapDots by the same index) shows while a cargo in the game is one that
+    /// the factory takes: an import once built, a building resource before.
+    /// </summary>
     public void CheckFactoriesIndikator() {
+        for (int i = 0; i < factories.Length && i < mapDots.Length; i++) {
+            var taken = factories[i].IsBuilt ? factories[i].import : factories[i].buildingImport;
+            mapDots[i].SetActive(taken.Any(c => GetCargoInGameCount(c.name) > 0));
+        }
     }
     
+    /// <summary>
+    /// Shows the time left until the task updates (the end of the day it was given on, kept in
+    /// PlayerPrefs); then the task's cargos go and a new task may be taken.
+    /// </summary>
     private IEnumerator TaskUpdater() {
-        return null;
+        while (_taskReward > 0) {
+            var given = new DateTime(PlayerPrefs.GetInt(_taskUpdateTimeYear), PlayerPrefs.GetInt(_taskUpdateTimeMonth), PlayerPrefs.GetInt(_taskUpdateTime));
+            var left = given.AddDays(1) - _worldModel.TimeForAllData(TimeType.Game);
+            if (left <= TimeSpan.Zero) {
+                RemoveAllCargo();
+                break;
+            }
+            taskUpdateTimer.text = left.ToString(@"hh\:mm\:ss");
+            yield return new WaitForSeconds(1f);
+        }
+        taskUpdateTimer.text = string.Empty;
     }
     
+    /// <summary>
+    /// Gives task number taskCount in place of the running one: each cargo of the game comes as many
+    /// times as its CargoState.taskCargoCount names for the task, at the crane; the task pays
+    /// taskRewardCount of that number.
+    /// </summary>
     public void CreateNewTask(int taskCount) {
+        if (taskCount < 0 || taskCount >= taskRewardCount.Length)
+            return;
+        RemoveAllCargo();
+        foreach (var prefab in NameToCargoMap.Values) {
+            var counts = prefab.GetComponent<CargoState>()?.taskCargoCount;
+            for (int i = 0; counts != null && taskCount < counts.Length && i < counts[taskCount]; i++)
+                CurrentTask.Cargos.Add(SpawnCargo(prefab, crane.transform.position).GetComponent<CargoInGame>());
+        }
+        _taskReward = taskRewardCount[taskCount];
+        _taskLeft = CurrentTask.Cargos.Count;
+        var now = _worldModel.TimeForAllData(TimeType.Game);
+        PlayerPrefs.SetInt(_taskUpdateTime, now.Day);
+        PlayerPrefs.SetInt(_taskUpdateTimeMonth, now.Month);
+        PlayerPrefs.SetInt(_taskUpdateTimeYear, now.Year);
+        if (_taskUpdater != null)
+            StopCoroutine(_taskUpdater);
+        _taskUpdater = StartCoroutine(TaskUpdater());
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
     }
     
+    /// <summary>
+    /// Once every cargo of the task is delivered into a factory, pays the task's reward into the coins
+    /// and shows it on the first Text under rewards.
+    /// </summary>
     public void ClaimTaskReward(GameObject rewards) {
+        if (_taskReward == 0 || _taskLeft > 0)
+            return;
+        _worldModel.AddCoins(_taskReward);
+        rewards.SetActive(true);
+        rewards.GetComponentInChildren<Text>(true).text = "+" + _taskReward;
+        _taskReward = 0;
     }
     
     private IEnumerator MarketSell() {
@@ -224,40 +299,181 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         return null;
     }
     
+    /// <summary>
+    /// Leaves the factory for the garage.
+    /// </summary>
     public void EnterGarage() {
+        SetFactoryAfterOpenMap(null);
+        FindObjectOfType<Game>().JumpToDot("Garage");
     }
     
+    /// <summary>
+    /// Every cargo in the game goes, and with it the task.
+    /// </summary>
     public void RemoveAllCargo() {
+        foreach (var cargo in CargosInGame.ToArray())
+            RemoveCargo(cargo);
+        CurrentTask.DropAllCargo();
+        _taskReward = 0;
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
     }
     
+    /// <summary>
+    /// Leaves the current factory for the one picked on the map and opens it.
+    /// </summary>
     public void ExitToJumpFactory() {
+        if (jumpFactory == null)
+            return;
+        FindObjectOfType<Game>().JumpToDot(jumpFactory.LocationID);
+        OpenFactory(jumpFactory);
     }
 
+    /// <summary>
+    /// Jumps to the factory picked on the map for one jump token.
+    /// </summary>
     public void JumpToFactory() {
+        if (jumpFactory == null || !_worldModel.TryToWithdrawJumpTokens(1))
+            return;
+        jumpPanel.SetActive(false);
+        ExitToJumpFactory();
     }
     
+    /// <summary>
+    /// Shows the road's length from where the player is to the factory picked on the map (DistanceData
+    /// by dot names), on the jump panel.
+    /// </summary>
     public void RoadLengthCheck() {
+        var from = Array.IndexOf(_distanceData.names, _worldModel.CurWorldMapKey);
+        var to = Array.IndexOf(_distanceData.names, jumpFactory?.LocationID);
+        RoadCheckLength.text = (from < 0 || to < 0 ? 0 : _distanceData.distance[from, to]) + _kmSuffix;
+        jumpPanel.SetActive(true);
     }
     
+    /// <summary>
+    /// Drives to the factory picked on the map: no token is paid (the drive itself is not simulated).
+    /// </summary>
     public void StartRaceToFactory() {
+        jumpPanel.SetActive(false);
+        ExitToJumpFactory();
     }
     
+    /// <summary>
+    /// The export toggles (one per export cargo of the factory, the rest hidden) name each cargo
+    /// with how many the factory holds.
+    /// </summary>
     public void UpdateCargoNames(Factory factory) {
+        for (int i = 0; i < exportToggles.Length; i++) {
+            exportToggles[i].gameObject.SetActive(i < factory.export.Length);
+            if (i < factory.export.Length)
+                exportToggles[i].GetComponentInChildren<Text>(true).text = factory.export[i].name + " " + factory.GetCargoCount(factory.export[i].name);
+        }
     }
 
     public void ResetResourcesColor() {
+        foreach (var toggle in exportToggles)
+            toggle.GetComponentInChildren<Text>(true).color = Color.white;
     }
     
+    /// <summary>
+    /// A built factory works: while it holds all that its imports list, it uses them up and gives one
+    /// of each export.
+    /// </summary>
     private void UpdateFactoryImport() {
+        var factory = CurrentFactory;
+        if (factory == null || !factory.IsBuilt || factory.import.Length == 0)
+            return;
+        var needed = factory.GetImportResources();
+        while (needed.All(n => factory.GetCargoCount(n.Key) >= n.Value)) {
+            foreach (var n in needed)
+                factory.AddCargos(n.Key, -n.Value);
+            foreach (var cargo in factory.export)
+                factory.AddCargos(cargo.name, 1);
+        }
     }
     
+    /// <summary>
+    /// The player opens a factory: it becomes the current one and the last opened (kept in
+    /// FactoryPlayerPrefs), the game is in the factory, and what it needs for building is shown.
+    /// </summary>
     public void OpenFactory(Factory factory) {
+        SetFactoryAfterOpenMap(factory);
+        FactoryPlayerPrefs.LastOpenedFactoryID = factory.ID;
+        _worldModel.SwitchState(GameState.Factory);
+        ShowWarehouseFillingButton(factory.Capacity > 0);
+        if (!factory.IsBuilt)
+            foreach (var need in factory.GetBuildImportResources())
+                ShowResourcesForBuilding(need.Key, factory.GetCargoCount(need.Key), need.Value);
     }
 
+    /// <summary>
+    /// Builds the current factory once it holds all its building resources: they are used up, the
+    /// factory is kept built, and their prices (ImportBuildingPrices) are paid as the reward shown on reward.
+    /// </summary>
     public void BuildFactory(Text reward) {
+        var factory = CurrentFactory;
+        if (factory == null || factory.IsBuilt)
+            return;
+        var needed = factory.GetBuildImportResources();
+        if (needed.Any(n => factory.GetCargoCount(n.Key) < n.Value))
+            return;
+        foreach (var n in needed)
+            factory.AddCargos(n.Key, -n.Value);
+        factory.IsBuilt = true;
+        factory.StartGame();
+        var money = factory.ImportBuildingPrices.Sum(p => p.cargoPrice * needed[p.cargoName]);
+        _worldModel.AddCoins(money);
+        reward.text = money.ToString();
+        _stats.BuildingBuilt(factory.name, money);
+        FactoryBuilt(factory.ID);
+        CheckFactoriesIndikator();
     }
 
+    /// <summary>
+    /// A cargo comes into the current factory's import zone: the factory takes it when it is one of its
+    /// imports (or, before it is built, of its building resources), and the cargo leaves the game.
+    /// </summary>
     public void ImportCargo(Collider2D collision) {
+        var cargo = collision.GetComponentInParent<CargoInGame>();
+        var factory = CurrentFactory;
+        if (cargo == null || factory == null)
+            return;
+        var building = !factory.IsBuilt;
+        if (!(building ? factory.buildingImport : factory.import).Any(c => c.name == cargo.ID))
+            return;
+        factory.AddCargos(cargo.ID, 1);
+        if (CurrentTask.Cargos.Contains(cargo))
+            _taskLeft--;
+        RemoveCargo(cargo.gameObject);
+        if (building) {
+            BuildingCargoAssigned(factory.ID, cargo.ID, factory.GetCargoCount(cargo.ID));
+            ShowResourcesForBuilding(cargo.ID, factory.GetCargoCount(cargo.ID), factory.GetBuildImportResources()[cargo.ID]);
+        } else {
+            CargoImported(factory.ID, cargo.ID);
+            UpdateFactoryImport();
+        }
+        UpdateCargoNames(factory);
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
+    }
+
+    /// <summary>
+    /// A cargo of this name comes into the game at position, on the map.
+    /// </summary>
+    private GameObject SpawnCargo(GameObject prefab, Vector3 position) {
+        var cargo = Instantiate(prefab);
+        cargo.transform.position = position;
+        var inGame = cargo.GetComponent<CargoInGame>();
+        inGame.ID = prefab.name;
+        inGame.State = CargoStates.OnMap;
+        CargosInGame.Add(cargo);
+        return cargo;
+    }
+
+    private void RemoveCargo(GameObject cargo) {
+        CargosInGame.Remove(cargo);
+        CurrentTask.Cargos.Remove(cargo.GetComponent<CargoInGame>());
+        Destroy(cargo);
     }
 
     /// <summary>
@@ -265,7 +481,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// when none are assigned.
     /// </summary>
     public int GetAssignedResourcesCount(string cargoName) {
-        return 0;
+        return CurrentFactory == null || CurrentFactory.IsBuilt ? 0 : CurrentFactory.GetCargoCount(cargoName);
     }
     
     public void GetCurCarFuel() {
@@ -287,11 +503,52 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
 
     }
 
+    /// <summary>
+    /// The current factory gives one of each export whose toggle is on and that it holds; the cargo
+    /// comes out at the export factory that is active, on a conveyor carrier (IE) where that factory has one.
+    /// </summary>
     public void Export() {
-
+        var factory = CurrentFactory;
+        var line = exportFactoryObject.FirstOrDefault(o => o.activeSelf);
+        if (factory == null || line == null)
+            return;
+        for (int i = 0; i < exportToggles.Length && i < factory.export.Length; i++) {
+            var cargo = factory.export[i];
+            if (!exportToggles[i].isOn || factory.GetCargoCount(cargo.name) == 0)
+                continue;
+            factory.AddCargos(cargo.name, -1);
+            var spawned = SpawnCargo(cargo, line.transform.position);
+            var carrier = line.GetComponentInChildren<IE>(true);
+            if (carrier == null)
+                continue;
+            var ie = Instantiate(carrier.gameObject, line.transform, false).GetComponent<IE>();
+            ie.gameObject.SetActive(true);
+            ie.rezhim = IE.Rezhim.cargo;
+            ie.cargo = spawned;
+            spawned.GetComponent<CargoItem>().IE = true;
+        }
+        UpdateCargoNames(factory);
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
     }
     
+    /// <summary>
+    /// The exported cargos still in the game (not of the task) go back into the current factory.
+    /// </summary>
     public void ExportCargoBack() {
+        var factory = CurrentFactory;
+        if (factory == null)
+            return;
+        foreach (var cargo in CargosInGame.ToArray()) {
+            var inGame = cargo.GetComponent<CargoInGame>();
+            if (CurrentTask.Cargos.Contains(inGame) || factory.export.All(c => c.name != inGame.ID))
+                continue;
+            factory.AddCargos(inGame.ID, 1);
+            RemoveCargo(cargo);
+        }
+        UpdateCargoNames(factory);
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
     }
 
     public void StartCoroutineToggles() {
@@ -312,21 +569,65 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         }
     }
 
+    /// <summary>
+    /// While exporting, a toggle can be switched only when the factory holds its cargo; its name shows red
+    /// when it does not.
+    /// </summary>
     private IEnumerator ExportToggles() {
-        return null;
+        while (true) {
+            var factory = CurrentFactory;
+            for (int i = 0; i < exportToggles.Length; i++) {
+                var held = factory != null && i < factory.export.Length && factory.GetCargoCount(factory.export[i].name) > 0;
+                exportToggles[i].interactable = held;
+                exportToggles[i].GetComponentInChildren<Text>(true).color = held ? Color.white : Color.red;
+            }
+            yield return new WaitForSeconds(0.5f);
+        }
     }
     
+    /// <summary>
+    /// Shows the export factory of this kind (the others and the import ones hidden): cargo goes out.
+    /// </summary>
     public void ActivateExportFactory(ExportFactoryType exportFactoryType) {
-
+        foreach (var factoryObject in exportFactoryObject)
+            factoryObject.SetActive(factoryObject.GetComponent<ExportFactoryType>().exportFactoryType == exportFactoryType.exportFactoryType);
+        foreach (var factoryObject in importFactoryObject)
+            factoryObject.SetActive(false);
+        _shipment = ShipmentType.EXPORT;
+        IsExport = true;
+        StartCoroutineToggles();
     }
     
+    /// <summary>
+    /// Shows the import factory of this kind (the others and the export ones hidden): cargo comes in.
+    /// </summary>
     public void ActivateImportFactory(ImportFactoryType importFactoryType) {
+        foreach (var factoryObject in importFactoryObject)
+            factoryObject.SetActive(factoryObject.GetComponent<ImportFactoryType>().importFactoryType == importFactoryType.importFactoryType);
+        foreach (var factoryObject in exportFactoryObject)
+            factoryObject.SetActive(false);
+        _shipment = ShipmentType.IMPORT;
+        IsExport = false;
+        StopCoroutineToggles();
+        ResetResourcesColor();
     }
 
     public void ActivateImportHome() {
     }
     
+    /// <summary>
+    /// Makes factory the current one (null: none); the import and export factories of the one before close.
+    /// </summary>
     public void SetFactoryAfterOpenMap(Factory factory) {
+        foreach (var factoryObject in exportFactoryObject.Concat(importFactoryObject))
+            factoryObject.SetActive(false);
+        StopCoroutineToggles();
+        ResetResourcesColor();
+        _shipment = ShipmentType.NONE;
+        IsExport = false;
+        this.curFactory = factory == null ? null : new CurFactory { factory = factory, building = Array.IndexOf(factories, factory) };
+        if (factory != null)
+            UpdateCargoNames(factory);
     }
     
     /// <summary>
@@ -334,7 +635,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// name that is not present.
     /// </summary>
     private int GetCargoInGameCount(string cargoName) {
-        return 0;
+        return CargosInGame.Count(c => c.GetComponent<CargoInGame>().ID == cargoName);
     }
     
     public System.Collections.Generic.List<UnityEngine.GameObject> CargosInGame {
@@ -342,9 +643,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         set;
     }
     
-    public Dictionary<string, GameObject> NameToCargoMap {
-        get;
-    }
+    public Dictionary<string, GameObject> NameToCargoMap => _nameToCargoMap;
     
     public List<CargoState> CargosTrailerState =>
         FindObjectsOfType<BodyControl>(true).Where(b => !b.mainBodyControl && b.Cargos != null).SelectMany(b => b.Cargos).ToList();
@@ -389,9 +688,14 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     }
     
     public void ClearCargos() {
+        cargos = new GameObject[0];
+        _nameToCargoMap.Clear();
     }
     
     public void AppendCargos(GameObject[] cargosToAppend) {
+        cargos = cargos.Concat(cargosToAppend).ToArray();
+        foreach (var cargo in cargosToAppend)
+            _nameToCargoMap.Add(cargo.name, cargo);
     }
     
     private GameObject cargoExport;

@@ -75,67 +75,98 @@ public class Crane : MonoBehaviour
     private Collider2D[] temp;
 
     /// <summary>
-    /// Empty body: enabling the crane sets up no motors or listeners.
+    /// The crane takes the motors its joints have, and its activation button hides while it works.
     /// </summary>
     private void OnEnable()
     {
+        moveMotorLeftRight = crane1.motor;
+        moveMotorUpDown = crane2.motor;
+        rotateMotor = crane3.motor;
+        ActivateButton.SetActive(false);
     }
 
     /// <summary>
-    /// Empty body: disabling the crane does not stop running motors.
+    /// Stops the motors and shows the activation button again.
     /// </summary>
     private void OnDisable()
     {
+        CraneSlideLeftRightStop();
+        CraneSlideUpDownStop();
+        CraneRotateLeftRightStop();
+        ActivateButton.SetActive(true);
     }
 
     /// <summary>
-    /// Starts the X slide. leftRight picks the direction. The body is empty, so crane1 is not
-    /// driven.
+    /// Starts the X slide at moveSpeed; leftRight true moves right.
     /// </summary>
     public void CraneSlideLeftRight(bool leftRight)
     {
+        moveMotorLeftRight.motorSpeed = leftRight ? moveSpeed : -moveSpeed;
+        crane1.motor = moveMotorLeftRight;
     }
 
-    /// <summary>
-    /// Stops the X slide. Empty body.
-    /// </summary>
     public void CraneSlideLeftRightStop()
     {
+        moveMotorLeftRight.motorSpeed = 0f;
+        crane1.motor = moveMotorLeftRight;
     }
 
     /// <summary>
-    /// Starts the Y slide. UpDown picks the direction. Empty body, so crane2 is not driven.
+    /// Starts the Y slide at moveSpeed; UpDown true moves up.
     /// </summary>
     public void CraneSlideUpDown(bool UpDown)
     {
+        moveMotorUpDown.motorSpeed = UpDown ? moveSpeed : -moveSpeed;
+        crane2.motor = moveMotorUpDown;
     }
 
-    /// <summary>
-    /// Stops the Y slide. Empty body.
-    /// </summary>
     public void CraneSlideUpDownStop()
     {
+        moveMotorUpDown.motorSpeed = 0f;
+        crane2.motor = moveMotorUpDown;
     }
 
     /// <summary>
-    /// Starts the rotation on crane3. leftRight picks the direction. Empty body.
+    /// Starts the rotation on crane3 at rotateSpeed; leftRight true turns right.
     /// </summary>
     public void CraneRotateLeftRight(bool leftRight)
     {
+        rotateMotor.motorSpeed = leftRight ? rotateSpeed : -rotateSpeed;
+        crane3.motor = rotateMotor;
     }
 
-    /// <summary>
-    /// Stops the rotation. Empty body.
-    /// </summary>
     public void CraneRotateLeftRightStop()
     {
+        rotateMotor.motorSpeed = 0f;
+        crane3.motor = rotateMotor;
     }
 
     /// <summary>
-    /// open selects the open or closed state of the clamp sprites and cargo. The body is empty, so
-    /// no sprite, parent or collider changes.
+    /// Closing (open false) pins every cargo inside the clamp to cargoParent, picked; opening puts the
+    /// pinned cargo down where it is. The clamp sprites follow.
     /// </summary>
     public void Clamp(bool open)
     {
+        openClampSprite.SetActive(open);
+        closedClampSprite.SetActive(!open);
+        if (open)
+        {
+            foreach (var cargo in cargoParent.GetComponentsInChildren<CargoInGame>())
+            {
+                cargo.transform.SetParent(null, true);
+                cargo.State = CargoStates.OnMap;
+            }
+            return;
+        }
+        temp = new Collider2D[10];
+        var count = clamp.OverlapCollider(filter2D, temp);
+        for (var i = 0; i < count; i++)
+        {
+            var cargo = temp[i].GetComponentInParent<CargoInGame>();
+            if (cargo == null)
+                continue;
+            cargo.transform.SetParent(cargoParent.transform, true);
+            cargo.State = CargoStates.Picked;
+        }
     }
 }

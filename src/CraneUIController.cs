@@ -136,67 +136,92 @@ public class CraneUIController : MonoBehaviour
     /// <summary>
     /// click on Auto crane 'disabled' button
     /// </summary>
-    public void EnableAutoCraneControlButton()
-    {
-    }
+    public void EnableAutoCraneControlButton() => AutoCraneControlButton(true);
 
     /// <summary>
     /// click on Auto crane 'enabled' button
     /// </summary>
-    public void DisableAutoCraneControlButton()
-    {
-    }
+    public void DisableAutoCraneControlButton() => AutoCraneControlButton(false);
 
     /// <summary>
     /// click on import button to enable import crane
     /// </summary>
-    public void EnableCraneOreImportButton()
-    {
-    }
+    public void EnableCraneOreImportButton() => CraneOreImportButton(true);
 
     /// <summary>
-    /// Click on the pressed import button to turn the import crane off. Empty body, so
-    /// _craneOreEnabled is unchanged.
+    /// Click on the pressed import button to turn the import crane off.
     /// </summary>
-    public void DisableCraneOreImportButton()
-    {
-    }
+    public void DisableCraneOreImportButton() => CraneOreImportButton(false);
 
     /// <summary>
-    /// Click on the manual crane button to turn manual control on. Empty body, so _craneEnabled is
-    /// unchanged.
+    /// Click on the manual crane button to turn manual control on.
     /// </summary>
-    public void EnableCraneImportButton()
-    {
-    }
+    public void EnableCraneImportButton() => CraneImportButton(true);
 
     /// <summary>
-    /// Click on the pressed manual crane button to turn manual control off. Empty body.
+    /// Click on the pressed manual crane button to turn manual control off.
     /// </summary>
-    public void DisableCraneImportButton()
-    {
-    }
+    public void DisableCraneImportButton() => CraneImportButton(false);
 
     /// <summary>
-    /// Shared handler for both import buttons; isEnable gives the target state. Empty body, so
-    /// neither button's visibility changes.
+    /// Shared handler for both import buttons; isEnable gives the target state.
     /// </summary>
     private void CraneOreImportButton(bool isEnable)
     {
+        _craneOreEnabled = isEnable;
+        craneOreImport.SetActive(isEnable);
+        enableCraneOreImport.SetActive(!isEnable);
+        disableCraneOreImport.SetActive(isEnable);
+        SwitchControl(isEnable, oreCraneForCam, GameState.BoardingOre);
     }
 
     /// <summary>
-    /// Shared handler for both manual crane buttons; isEnable gives the target state. Empty body.
+    /// Shared handler for both manual crane buttons; isEnable gives the target state. The clamp starts open.
     /// </summary>
     private void CraneImportButton(bool isEnable)
     {
+        _craneEnabled = isEnable;
+        craneUI.SetActive(isEnable);
+        enableCraneControl.SetActive(!isEnable);
+        disableCraneControl.SetActive(isEnable);
+        openClamp.SetActive(isEnable);
+        closedClamp.SetActive(false);
+        SwitchControl(isEnable, craneForCam, GameState.BoardingCrane);
     }
 
     /// <summary>
-    /// Shared handler for both auto crane buttons; isEnable gives the target state. Empty body, so
-    /// _autoCraneEnabled stays false.
+    /// Shared handler for both auto crane buttons; isEnable gives the target state.
     /// </summary>
     private void AutoCraneControlButton(bool isEnable)
     {
+        _autoCraneEnabled = isEnable;
+        autoCraneUI.SetActive(isEnable);
+        enableAutoCraneControl.SetActive(!isEnable);
+        disableAutoCraneControl.SetActive(isEnable);
+        SwitchControl(isEnable, autoCraneForCam, GameState.BoardingCrane);
+    }
+
+    /// <summary>
+    /// Control goes to a crane (the game UI and max power button hide, the camera follows the crane's
+    /// view) or back to the car. Leaving a crane that the map's tutorial route led to returns to
+    /// ReturnDot.
+    /// </summary>
+    private void SwitchControl(bool isEnable, GameObject forCam, GameState state)
+    {
+        gameUI.SetActive(!isEnable);
+        maxPower.gameObject.SetActive(!isEnable);
+        camControl.SetCamFollow(isEnable ? forCam : game.curCar, FindObjectOfType<Cinemachine.CinemachineVirtualCamera>().m_Lens.OrthographicSize);
+        _worldModel.SwitchState(isEnable ? state : _worldModel.PreviousState);
+        if (isEnable)
+        {
+            _stats.SwitchToCrane();
+            return;
+        }
+        _stats.SwitchToCar();
+        if (!ContinueTutorial)
+            return;
+        ContinueTutorial = false;
+        if (!string.IsNullOrEmpty(ReturnDot))
+            game.JumpToDot(ReturnDot);
     }
 }

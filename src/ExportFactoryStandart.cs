@@ -15,13 +15,27 @@ public class ExportFactoryStandart : MonoBehaviour
     /// </summary>
     private IEnumerator chekLine;
 
-    private void OnEnable() { }
+    private void OnEnable()
+    {
+        chekLine = CheckLine();
+        StartCoroutine(chekLine);
+    }
 
-    private void OnDisable() { }
+    private void OnDisable() => StopCoroutine(chekLine);
 
+    /// <summary>
+    /// Every spawnSpeed seconds, while nothing lies on the line (this object's collider), the current
+    /// factory exports onto it.
+    /// </summary>
     private IEnumerator CheckLine()
     {
-        // Yields nothing, so the check ends on its first step.
-        yield break;
+        var line = GetComponent<Collider2D>();
+        while (true)
+        {
+            yield return new WaitForSeconds(spawnSpeed);
+            collider2D = new Collider2D[10];
+            if (line.OverlapCollider(filter2D, collider2D) == 0)
+                cargoControl.Export();
+        }
     }
 }

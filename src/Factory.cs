@@ -34,36 +34,78 @@ public class Factory : MonoBehaviour
     private string _factoryBuildKey;
 
     /// <summary>
-    /// Returns null, so any key built from it is null.
+    /// The PlayerPrefs key that IsBuilt is kept under; the cargo the factory holds is kept under it plus the cargo's name.
     /// </summary>
-    private string FactoryBuildKey => null;
-
-    public void StartGame() { }
-
-    private void OnEnable() { }
-
-    private void OnDisable() { }
-
-    public Dictionary<string, int> GetBuildImportResources() => null;
-
-    public Dictionary<string, int> GetImportResources() => null;
+    private string FactoryBuildKey => _factoryBuildKey ??= "FactoryBuild" + LocationID + "_" + ID;
 
     /// <summary>
-    /// Shared body of the two public getters; the flag picks build-time or running imports.
+    /// Fills the price lists once, then shows the factory built or waiting to be built.
     /// </summary>
-    private Dictionary<string, int> GetImportResourcesInternal(bool useBuildResources) => null;
+    public void StartGame()
+    {
+        if (!arePriceListsSet)
+        {
+            GetImportPrices(ImportPrices, import);
+            GetImportPrices(ImportBuildingPrices, buildingImport);
+            arePriceListsSet = true;
+        }
+        buildPanel.SetActive(!IsBuilt);
+        foreach (var component in buildingComponents)
+            component.SetActive(IsBuilt);
+        foreach (var button in _helpButtons)
+            button.SetActive(!IsBuilt);
+    }
+
+    private void OnEnable() => _console.OnCommand += OnConsoleCommand;
+
+    private void OnDisable() => _console.OnCommand -= OnConsoleCommand;
+
+    public Dictionary<string, int> GetBuildImportResources() => GetImportResourcesInternal(true);
+
+    public Dictionary<string, int> GetImportResources() => GetImportResourcesInternal(false);
 
     /// <summary>
-    /// Has no setter, so it stays false.
+    /// Shared body of the two public getters; the flag picks build-time or running imports. Each cargo name
+    /// maps to how many of it the list holds: what one round of work, or the building, takes.
     /// </summary>
-    public bool IsBuilt { get; }
+    private Dictionary<string, int> GetImportResourcesInternal(bool useBuildResources) =>
+        (useBuildResources ? buildingImport : import).GroupBy(c => c.name).ToDictionary(g => g.Key, g => g.Count());
 
-    private void OnConsoleCommand(CommandModel cmd) { }
+    /// <summary>
+    /// Kept in PlayerPrefs under FactoryBuildKey.
+    /// </summary>
+    public bool IsBuilt
+    {
+        get => PlayerPrefs.GetInt(FactoryBuildKey) == 1;
+        set => PlayerPrefs.SetInt(FactoryBuildKey, value ? 1 : 0);
+    }
 
-    public void AddCargos(string name, int quantity) { }
+    /// <summary>
+    /// The console's "factory_cargo ID NAME COUNT" adds cargo to the factory with that ID.
+    /// </summary>
+    private void OnConsoleCommand(CommandModel cmd)
+    {
+        if (cmd.Name == "factory_cargo" && cmd.GetString("0") == ID)
+            AddCargos(cmd.GetString("1"), cmd.GetInt("2"));
+    }
 
+    /// <summary>
+    /// How many of the named cargo the factory holds.
+    /// </summary>
+    public int GetCargoCount(string name) => PlayerPrefs.GetInt(FactoryBuildKey + "_" + name);
 
-    private void GetImportPrices(List<CargoImportPrice> importPriceList, GameObject[] importCargos) { }
+    public void AddCargos(string name, int quantity) =>
+        PlayerPrefs.SetInt(FactoryBuildKey + "_" + name, Mathf.Max(0, GetCargoCount(name) + quantity));
+
+    /// <summary>
+    /// One price a cargo name, from the cargo's CargoState.
+    /// </summary>
+    private void GetImportPrices(List<CargoImportPrice> importPriceList, GameObject[] importCargos)
+    {
+        foreach (var cargo in importCargos)
+            if (cargo.GetComponent<CargoState>() is CargoState state && importPriceList.All(p => p.cargoName != cargo.name))
+                importPriceList.Add(new CargoImportPrice { cargoName = cargo.name, cargoPrice = state.price });
+    }
 
     /// <summary>
     /// IDs the factory is found by: its own and its world location's (empty means any).

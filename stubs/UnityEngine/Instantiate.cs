@@ -103,7 +103,7 @@ namespace UnityEngine
 
         static bool Serializable(Type t)
         {
-            if (t.IsArray) return Serializable(t.GetElementType());
+            if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType || Custom(t);
         }

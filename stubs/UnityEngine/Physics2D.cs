@@ -22,9 +22,15 @@ namespace UnityEngine
         public Vector2 offset;
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
-        // Nothing is simulated, so overlaps find nothing.
-        public int OverlapCollider(ContactFilter2D filter, Collider2D[] results) => 0;
-        public int OverlapCollider(ContactFilter2D filter, List<Collider2D> results) { results.Clear(); return 0; }
+        // Nothing is simulated: an overlap finds the other active colliders whose bounds meet this one's where they were put.
+        public int OverlapCollider(ContactFilter2D filter, Collider2D[] results)
+        {
+            var found = Overlaps();
+            for (int i = 0; i < found.Count && i < results.Length; i++) results[i] = found[i];
+            return Math.Min(found.Count, results.Length);
+        }
+        public int OverlapCollider(ContactFilter2D filter, List<Collider2D> results) { results.Clear(); results.AddRange(Overlaps()); return results.Count; }
+        List<Collider2D> Overlaps() => new List<Collider2D>(Array.FindAll(FindObjectsOfType<Collider2D>(), c => c != this && c.enabled && bounds.Intersects(c.bounds)));
         public bool OverlapPoint(Vector2 point) => bounds.Contains(new Vector3(point.x, point.y, bounds.center.z));
     }
 
@@ -59,7 +65,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = -5;
-        // Nothing is simulated, so casts hit nothing and overlaps find nothing.
+        // Nothing is simulated, so casts hit nothing; overlaps compare where colliders were put.
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => default;
         public static int OverlapCollider(Collider2D collider, ContactFilter2D filter, List<Collider2D> results) => collider.OverlapCollider(filter, results);
     }
