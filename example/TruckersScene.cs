@@ -32,6 +32,9 @@ public sealed partial class TruckersScene
 
     readonly Dictionary<Type, Component> _scene = new Dictionary<Type, Component>();
 
+    // Roots that the scene file holds inactive (the cars and trailers not in use).
+    readonly HashSet<GameObject> _inactive = new HashSet<GameObject>();
+
     public T Get<T>() where T : Component => (T)_scene[typeof(T)];
 
     public static TruckersScene Build()
@@ -41,7 +44,7 @@ public sealed partial class TruckersScene
         var roots = new List<GameObject>();
         foreach (var (name, components) in Layout)
             scene.Place(roots, name, components);
-        var car = scene.BuildCar(roots, "JEEP");
+        var car = scene.BuildCar(roots, "Jeep");
         scene._scene[typeof(CarControl)] = car;
         scene.BuildDriving(roots); scene.BuildGarage(roots); scene.BuildCargo(roots); scene.BuildEconomy(roots); scene.BuildMap(roots);
         scene.BuildTutorial(roots); scene.BuildShop(roots); scene.BuildServices(roots); scene.BuildSettings(roots);
@@ -69,7 +72,7 @@ public sealed partial class TruckersScene
             scene.Container.InjectGameObject(root);
         scene.Container.ResolveRoots();
         foreach (var root in roots)
-            root.SetActive(true);
+            root.SetActive(!scene._inactive.Contains(root));
         EngineLoop.Tick(EngineLoop.FrameStep);
         return scene;
     }
@@ -118,7 +121,7 @@ public sealed partial class TruckersScene
         var car = go.AddComponent<CarControl>();
         car.wheelControl = go.AddComponent<WheelControl>();
         car.carState = go.AddComponent<CarState>();
-        _scene[typeof(Stats)] = go.AddComponent<Stats>();
+        _scene.TryAdd(typeof(Stats), go.AddComponent<Stats>()); // the first car's is the scene's
         car.wheelControl.wheelsJoints = new List<WheelJoint2D>();
         var driven = new List<WheelControl.MWheel>();
         for (int i = 0; i < 4; i++)
@@ -134,7 +137,8 @@ public sealed partial class TruckersScene
         car.wheelControl.mWheels = driven.ToArray();
         var body = new GameObject("Body");
         body.transform.SetParent(go.transform, false);
-        _scene[typeof(BodyControl)] = CarControl.bodyControl = body.AddComponent<BodyControl>();
+        var bodyControl = body.AddComponent<BodyControl>();
+        if (_scene.TryAdd(typeof(BodyControl), bodyControl)) CarControl.bodyControl = bodyControl;
         FitDriving(go, car); FitGarage(go, car); FitSettings(go, car);
         return car;
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Switches off this object's children that carry a tag (the parts of the trailer being replaced).
+/// Switches off the objects that carry a tag (the trailer being replaced, tagged by its type).
 /// </summary>
 public class EnableObjectsWithTag : MonoBehaviour
 {
@@ -9,10 +9,7 @@ public class EnableObjectsWithTag : MonoBehaviour
 
     public void EnableObjectsWithTagMethod(string tagName)
     {
-        foreach (Transform child in GetComponentsInChildren<Transform>(true))
-        {
-            if (child != transform && child.CompareTag(tagName))
-                child.gameObject.SetActive(false);
-        }
+        foreach (GameObject tagged in GameObject.FindGameObjectsWithTag(tagName))
+            tagged.SetActive(false);
     }
 }

@@ -1,0 +1,86 @@
+// The garage's part of the scene: every car that the code names (Game.cars, the carPlayer_* fields,
+// SwitchCar's names), the trailers, and what each car prefab holds for paint, disks, tires and trailers.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public sealed partial class TruckersScene
+{
+    // carPlayer_<field>: the car's object name, as SwitchCar names it (the first is the scene's car, built by Build).
+    static readonly (string field, string name)[] Cars =
+    {
+        ("JEEP", "Jeep"), ("URAL", "URAL"), ("AVANTO", "Avanto"), ("DAF", "DAF"), ("KAMAZ", "Kamaz"), ("KAMAZ_new", "Kamaz_new"),
+        ("KAMAZ_EVRO3", "Kamaz_EVRO3"), ("CRUISER", "Cruiser"), ("PICKUP", "PickUp"), ("NIVA", "Niva"), ("JEEP_NEW", "Jeep_new"),
+        ("JEEP_W", "JEEP_W"), ("JEEP_WRANGLER_2020", "JEEP_WRANGLER_2020"), ("LAND_CRUISER", "LAND_CRUISER"), ("PATRIOT", "PATRIOT"),
+        ("VOLVO_FH", "VOLVO_FH"), ("VOLVO_VNL", "Volvo_VNL"), ("HILUX", "HILUX"), ("UAZ_469", "UAZ469"), ("TOYOTA_RAV4", "RAV4"),
+        ("GAZ66", "GAZ66"), ("GAZON", "Gazon"),
+    };
+
+    // The trailer types (params1.prefabType); each trailer is named and tagged by its type.
+    static readonly string[] Trailers =
+        { "TrailerOpen", "TrailerRef", "TrailerColor", "TrailerVoice", "TrailerZerno", "TrailerPipes", "TrailerTube", "TrailerHorse", "TrailerPallets" };
+
+    readonly List<CarControl> _cars = new List<CarControl>();
+
+    partial void BuildGarage(List<GameObject> roots)
+    {
+        var game = Get<Game>();
+        var trailers = new List<GameObject>();
+        foreach (var name in Trailers)
+        {
+            var trailer = new GameObject(name) { tag = name };
+            trailer.SetActive(false);
+            roots.Add(trailer);
+            trailer.AddComponent<Rigidbody2D>();
+            trailer.AddComponent<Trailer>().trailerName = name;
+            trailer.AddComponent<TrailerState>();
+            trailer.AddComponent<BodyControllForTrailer>();
+            typeof(Game).GetField("t" + name.Substring(1))?.SetValue(game, trailer);
+            trailers.Add(trailer);
+        }
+        _inactive.UnionWith(trailers.Skip(1));
+
+        _cars.Add(Get<CarControl>());
+        foreach (var (_, name) in Cars.Skip(1))
+        {
+            var car = BuildCar(roots, name);
+            _inactive.Add(car.gameObject);
+            _cars.Add(car);
+        }
+        for (int i = 0; i < Cars.Length; i++)
+        {
+            SetField(game, "carPlayer_" + Cars[i].field, _cars[i]);
+            _cars[i].GetComponent<ConnectorPointWheel>().connectorBody = trailers[0].GetComponent<Rigidbody2D>();
+        }
+    }
+
+    partial void FinishGarage()
+    {
+        Get<Game>().cars = _cars.Select(c => c.gameObject).ToArray();
+    }
+
+    // A car prefab's garage parts: the painted body, the three disk models on each wheel, the tire
+    // selector, and the hitch with the trailer type it pulls.
+    partial void FitGarage(GameObject car, CarControl control)
+    {
+        control.params1.prefabType = Trailers[0];
+        control.PriceOfTrailer = 10000;
+        control.PriceOfTrailerCurrent = 5000;
+        car.AddComponent<CarColor>().spriteColor = new[] { car.AddComponent<SpriteRenderer>() };
+        car.AddComponent<SelectTire>();
+        car.AddComponent<EnableObjectsWithTag>();
+        car.AddComponent<ConnectorPointWheel>();
+        control.bodyWheels = Enumerable.Range(0, 4).Select(i => car.transform.Find("Wheel" + i).GetComponent<Wheel>()).ToArray();
+        control.fourthWheelModels = control.bodyWheels.Select(w => new CarControl.WheelModels
+        {
+            diskModel = Child(w, "Disk").gameObject,
+            DiskPolishingModel = Child(w, "DiskPolishing").gameObject,
+            DiskTwoColorModel = Child(w, "DiskTwoColor").gameObject,
+        }).ToArray();
+        foreach (var models in control.fourthWheelModels)
+        {
+            models.DiskPolishingModel.SetActive(false);
+            models.DiskTwoColorModel.SetActive(false);
+        }
+    }
+}
