@@ -130,7 +130,7 @@ public class SettingsTests : SceneTest
             var cam = scene.Get<CamControl>();
             Play("UI.Play", "UI.EnterGarage");
             Assert.True(cam.allBacks[1].gameObject.activeSelf && !cam.allBacks[2].gameObject.activeSelf);
-            Play("UI.exitGarage", "place JEEP 2 0", "wait 0.1");
+            Play("UI.exitGarage", "place Jeep 2 0", "wait 0.1");
             Assert.True(cam.allBacks[2].gameObject.activeSelf && !cam.allBacks[1].gameObject.activeSelf);
             Assert.Equal(2f, cam.transformObj.position.x, 3);
 
