@@ -25,6 +25,8 @@ public class ADS : MonoBehaviour
 
     [Inject] private ITruckerStats _stats;
 
+    [Inject] private UI _ui;
+
     public void StartGame()
     {
         gameLoadImg.gameObject.SetActive(true);
@@ -42,12 +44,15 @@ public class ADS : MonoBehaviour
         {
             case RewardedAdsPlacement.FuelButton:
                 _stats.ChangeFuelViaAds();
+                _ui.ByFuel();
                 break;
             case RewardedAdsPlacement.EngineRepairButton:
                 _stats.EngineRepairAd();
+                _ui.CurrentCarControl.MotorRepaire();
                 break;
             case RewardedAdsPlacement.EngineRepairButtonGarage:
                 _stats.EngineRepairAdGarage();
+                _ui.CurrentCarControl.MotorRepaire();
                 break;
             case RewardedAdsPlacement.BonusButton:
                 // Applies the bonus to the button picked by NotClickButton.
@@ -62,12 +67,15 @@ public class ADS : MonoBehaviour
             // All three gas-station placements give the same fuel reward as the main fuel button.
             case RewardedAdsPlacement.FuelGasStation0:
                 _stats.ChangeFuelViaAds();
+                _ui.ByFuel();
                 break;
             case RewardedAdsPlacement.FuelGasStation1:
                 _stats.ChangeFuelViaAds();
+                _ui.ByFuel();
                 break;
             case RewardedAdsPlacement.FuelGasStation2:
                 _stats.ChangeFuelViaAds();
+                _ui.ByFuel();
                 break;
             default:
                 break;

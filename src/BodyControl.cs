@@ -122,7 +122,7 @@ public class BodyControl : MonoBehaviour
 
     /// <summary>
     /// Detaches every listed cargo, gives its rigidbody the passed constraints, then empties the
-    /// list. The mass is recomputed to 0, but overMass is not reset.
+    /// list. The mass is recomputed to 0.
     /// </summary>
     public void StaticCargo(RigidbodyConstraints2D rigidbodyConstraints2D)
     {
@@ -155,6 +155,7 @@ public class BodyControl : MonoBehaviour
             Destroy(cargosGameObjects[i]);
         }
 
+        cargosGameObjects.Clear();
         _cargos.Clear();
     }
 
@@ -210,8 +211,8 @@ public class BodyControl : MonoBehaviour
 
     /// <summary>
     /// Sums the weight of live cargo that is marked taken. With clear set to true the sum is 0.
-    /// overMass is only ever set here, never cleared: 60 of 50 sets it, and a later 20 leaves it
-    /// set.
+    /// overMass is set from maxMass on: 60 of 50 sets it, a later 20 clears it. The main body shows
+    /// the mass, the limit and the over-mass in the UI.
     /// </summary>
     public void CargoMassUpdate(bool clear)
     {
@@ -241,24 +242,31 @@ public class BodyControl : MonoBehaviour
             }
 
         this.curMass = totalMass;
-        if (totalMass >= maxMass)
-            overMass = true;
+        overMass = totalMass >= maxMass;
+        if (mainBodyControl)
+        {
+            _ui.SetCurMass();
+            _ui.maxMass.text = maxMass.ToString();
+            _ui.overMassOn.SetActive(overMass);
+            _ui.overMassOff.SetActive(!overMass);
+        }
     }
     public void BodyUpAndDown(bool Up)
     {             
         if (Up)
         {
             // Raising the body also drives the door open at a higher speed. Lowering reverses only
-            // the body motor and leaves the door motor as it is.
-            body.motor = new JointMotor2D { motorSpeed = 1.5f, maxMotorTorque = 1000000 };
+            // the body motor and stops driving the door. An over-mass load lifts with overMassTorque.
+            body.motor = new JointMotor2D { motorSpeed = 1.5f, maxMotorTorque = overMass ? overMassTorque : standardMassTorque };
             bodyDor.motor = new JointMotor2D { motorSpeed = 7f, maxMotorTorque = 1000000 };
             bodyDorUseMotor = true;
         }
         else
         {
-            body.motor = new JointMotor2D { motorSpeed = -1 * 1.5f, maxMotorTorque = 1000000 };
+            body.motor = new JointMotor2D { motorSpeed = -1 * 1.5f, maxMotorTorque = overMass ? overMassTorque : standardMassTorque };
             bodyDorUseMotor = false;
         }
+        bodyDor.useMotor = bodyDorUseMotor;
     }
     void OnEnable()
     {
@@ -435,6 +443,7 @@ public class BodyControl : MonoBehaviour
                             if(triggerForCargoParent)
                                 triggerForCargoParent.gameObject.SetActive(true);
                             this._cargos.Add(cargoState);
+                            this.cargosGameObjects.Add(cargoStateObject);
                                 
                             if(mainBodyControl && cargoState != null){
                                 while (cargoState.inWater) 

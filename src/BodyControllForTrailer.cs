@@ -19,6 +19,7 @@ public class BodyControllForTrailer : MonoBehaviour
 
     public void Start()
     {
+        trailerState = GetComponent<TrailerState>();
     }
     public void StaticCargo(RigidbodyConstraints2D rigidbodyConstraints2D)
     {
@@ -63,6 +64,7 @@ public class BodyControllForTrailer : MonoBehaviour
                 cargoStateObject.transform.position = triggerForCargoParent.transform.position + new Vector3(triggerForCargoParent.offset.x, triggerForCargoParent.offset.y, 0);
                 
                 cargoStateObject.isTaken = true;
+                CargoParentUpdate();
             }
         }
     } 
@@ -86,8 +88,13 @@ public class BodyControllForTrailer : MonoBehaviour
         this.UI.UpdateTrailerSlider(this.curMass);
         this.OverMass();
     }
+    /// <summary>
+    /// The trailer's wheels hold with the standard torque, or the over-mass one past the trailer's mass limit.
+    /// </summary>
     public void OverMass()
     {
-        this.jointMotor.maxMotorTorque = this.standardMassTorque;
+        this.jointMotor.maxMotorTorque = this.curMass > this.trailerState.maxMass ? this.overMassTorque : this.standardMassTorque;
+        foreach (WheelJoint2D wheel in GetComponentsInChildren<WheelJoint2D>())
+            wheel.motor = this.jointMotor;
     }
 }

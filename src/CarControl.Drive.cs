@@ -50,6 +50,8 @@ public partial class CarControl
     [Inject]
     private ITruckerStats _stats;
 
+    private const string FUEL_KEY = "_fuel";
+
     public CarState state;
 
     public WheelModification wheelModification;
@@ -133,13 +135,18 @@ public partial class CarControl
         this.state = this.curFuel > 0f && !this.isMotorBroken ? CarState.Alive : CarState.Dead;
     }
 
+    /// <summary>
+    /// The motor runs again, cold; the panels that show a broken motor are repainted.
+    /// </summary>
     public void MotorRepaire()
     {
         this.isMotorBroken = false;
+        this._ui.heat = 0f;
         if (this.fire)
             this.fire.gameObject.SetActive(false);
         if (this.curFuel > 0f)
             this.state = CarState.Alive;
+        this._subscriptionManager.Trigger(Evt.REPAINT_ADAPTABLES);
     }
 
     public void WheelDriveFull()

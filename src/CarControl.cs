@@ -87,12 +87,30 @@ public partial class CarControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The wheels, the tank (the car's volume, a tenth more for each fuel upgrade level) with the fuel left at
+    /// the last quit, and the first gear, as the gear slider starts. The current car takes its body for the UI
+    /// and starts taking cargo on.
+    /// </summary>
     public void StartGame()
     {
+        this.wheelControl.StartGame();
+        this.carState.fuelLvl = new CarData(base.name).FuelLvl;
+        this.fuelTankVolume = this.carState.maxFuel * (1f + this.carState.fuelLvl * 0.1f);
+        this.curFuel = PlayerPrefs.GetFloat(base.name + FUEL_KEY, this.carState.fuelStandart);
+        this.state = this.curFuel > 0f ? CarState.Alive : CarState.Dead;
+        this.GearSwitch(1);
+        if (this._ui.CurrentCarControl == this)
+        {
+            CarControl.bodyControl = base.GetComponentInChildren<BodyControl>(true);
+            this._ui.SetBodyControls(CarControl.bodyControl);
+            this.SetCurDrive(true);
+        }
     }
 
     private void OnApplicationQuit()
     {
+        PlayerPrefs.SetFloat(base.name + FUEL_KEY, this.curFuel);
     }
 
     public Dictionary<string, int> GetCargoList()
@@ -288,8 +306,10 @@ public partial class CarControl : MonoBehaviour
         // outside.
         this.curSpeed = (Vector2.Distance(this.oldPos, this.newPos) * 2500f - this.curSpeed) / 60f + this.curSpeed;
         this.oldPos = this.newPos;
-        // curDrive holds -1, 0 or 1, and it is passed straight in as the power.
-        this.Drive(this.curDrive);
+        // The pedal: UI's full-power button while the car is in play and alive, as power in UI's drive
+        // direction.
+        this.pressWay = this._ui.play && this.state == CarState.Alive ? this._ui.maxPowerUi : 0f;
+        this.Drive(this.pressWay * this.maxBoost * this._ui.powerDrive);
         this.SetParticleDirection();
         this.EngineSound();
     }
@@ -329,8 +349,9 @@ public partial class CarControl : MonoBehaviour
     public string GearSwitch(int gear)
     {
         string phrase = string.Empty;
-        // Gears outside 0 to 3 change nothing here but still trigger a repaint and return an empty
-        // phrase.
+        // The gear is kept: Drive applies it each frame. Gears outside 0 to 3 (7 is the automatic one)
+        // change nothing here, so AutoDrive's settings stand; they still trigger a repaint.
+        this.curGear = gear;
         switch (gear)
         {
             case 0:

@@ -268,19 +268,45 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         return 0;
     }
     
+    /// <summary>
+    /// Fills the current car's tank, which also hides the refuel panel.
+    /// </summary>
     public void GetCurCarFuel() {
+        FindObjectOfType<UI>().ByFuel();
     }
 
+    /// <summary>
+    /// Fuel for a rewarded ad: the fuel button's reward fills the tank.
+    /// </summary>
     public void AdsFuel() {
-
+        FindObjectOfType<ADS>().ShowAd(RewardedAdsPlacement.FuelButton);
     }
 
+    /// <summary>
+    /// A full tank for the base fuel price in coins; short of coins, the coin offer opens and buys it after.
+    /// </summary>
     public void ByFuel(GameObject byButton) {
-
+        int price = LocalConfig.Load().bestawesomegame.BASE_FUEL_COINS_PRICE_JSON;
+        if (_worldModel.TryToWithdrawCoins(price))
+            this.GetCurCarFuel();
+        else
+            _promoManager.TryToWithdrawCoins(price, () => this.ByFuel(byButton), ResourceWithdrawPlace.BuyGas);
     }
 
+    /// <summary>
+    /// A gas station's tank, bought as ByFuel buys it: the station's level becomes this button's, and
+    /// the buttons up to it hide.
+    /// </summary>
     public void ByFuelGas(GameObject byButton) {
-
+        int price = LocalConfig.Load().bestawesomegame.BASE_FUEL_COINS_PRICE_JSON;
+        if (!_worldModel.TryToWithdrawCoins(price)) {
+            _promoManager.TryToWithdrawCoins(price, () => this.ByFuelGas(byButton), ResourceWithdrawPlace.BuyGas);
+            return;
+        }
+        this.GetCurCarFuel();
+        GasStation station = byButton.GetComponentInParent<GasStation>();
+        VarInfo.varinfo.gasTankLevel = Array.IndexOf(station.gasButtons, byButton);
+        station.GasSet(VarInfo.varinfo.gasTankLevel);
     }
 
     public void CheckExportComponents(GameObject cargoExport) {

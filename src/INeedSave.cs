@@ -15,6 +15,15 @@ public interface INeedSave
     }
 
     /// <summary>
+    /// Runs every handler: the game is being saved.
+    /// </summary>
+    public static void Save()
+    {
+        foreach (Action handler in _handlers.ToArray())
+            handler();
+    }
+
+    /// <summary>
     /// Runs the handler one last time, then takes it off the list.
     /// </summary>
     public static void AddToSaveForceBeforeRemoveHandler(Action handler)

@@ -65,7 +65,7 @@ public interface IWorldModel
   string CurCargoMapKey { get; }
 
   /// <summary>
-  /// CurCargoMapKey as it was at the last save.
+  /// CurCargoMapKey as it was at the last save in this session.
   /// </summary>
   string LastCargoMapKey { get; }
 

@@ -112,7 +112,7 @@ public partial class UI : MonoBehaviour
     private Game _game;
     private string wv;
     private float speed;
-    int powerDrive;
+    public int powerDrive;
     bool AutoOrManual;
     public bool play = false;
     public string LastSelectedObtainedCarID { get; private set; }
@@ -220,6 +220,7 @@ public partial class UI : MonoBehaviour
 
     private void Update()
     {
+        SetRpmAndSpeed();
         // The heat loop is never started in the Menu scene. This check runs on every frame.
         if (SceneManager.GetActiveScene().name == "Menu")
             return;
@@ -252,6 +253,7 @@ public partial class UI : MonoBehaviour
             wheelDampingRatioSlider.value = curCarControl.wheelDampingRatioESPS / 5;
             FwheelSusLevelSlider.value = curCarControl.FwheelSusLevel;
         }
+        curCarControl.wheelControl.SetWheelsSuspensions(curCarControl.wheelDampingRatioESPS, curCarControl.wheelFreqESPS, curCarControl.BwheelSusLevel, curCarControl.FwheelSusLevel);
     }
 
     private void Exit()
@@ -530,13 +532,17 @@ public partial class UI : MonoBehaviour
         }
 
         // The display shows the car's own mass plus the cargo. For example, 9000 + 28000 = 37000.
-        // curCarControl must be set before any call, including the one made from SetBodyControls.
+        // The main body's carried cargo adds its weight. curCarControl must be set before any call,
+        // including the one made from SetBodyControls.
+        if (bodyControlMain != null)
+            tempCurMass += bodyControlMain.curMass;
         curMass.text = (curCarControl.carMass + tempCurMass).ToString();
     }
 
     public void ByFuel()
     {
         curCarControl.Fuel(true);
+        FuelPanel.SetActive(false);
 
     }
 
@@ -588,9 +594,22 @@ public partial class UI : MonoBehaviour
 
     private IEnumerator HeatControl()
     {
-        // This loop only waits three seconds and then schedules itself again. It keeps
-        // heatControlCoroutine non-null for Update.
+        // Every three seconds the motor heats by a tenth while the pedal is down and cools by a tenth
+        // otherwise (not with the heat cheat on); the lamp lights from 0.8, and at full heat the motor
+        // breaks. The loop schedules itself again, which keeps heatControlCoroutine non-null for Update.
         yield return new WaitForSeconds(3f);
+        if (curCarControl && !curCarControl.heatControlCheat)
+        {
+            heat = Mathf.Clamp01(heat + (curCarControl.pressWay > 0f ? 0.1f : -0.1f));
+            heatLamp.enabled = heat >= 0.8f;
+            if (heat >= 1f && !curCarControl.isMotorBroken)
+            {
+                curCarControl.isMotorBroken = true;
+                curCarControl.state = CarControl.CarState.Dead;
+                motorBrokenPanel.SetActive(true);
+                _subscriptionManager.Trigger(Evt.REPAINT_ADAPTABLES);
+            }
+        }
 
         heatControlCoroutine = StartCoroutine(HeatControl());
     }
@@ -616,9 +635,9 @@ public partial class UI : MonoBehaviour
         // The short delay lets fuel values settle before the panel decides whether to show.
         yield return new WaitForSeconds(0.2f);
 
-        // The refuel panel is shown only when the estimated fuel rate reaches the tank volume, and
-        // hidden otherwise.
-        FuelPanel.SetActive(curCarControl.estimateFuelRate >= curCarControl.fuelTankVolume);
+        // The refuel panel is shown once the fuel left is no more than the estimated fuel rate (a dry
+        // tank), and hidden otherwise.
+        FuelPanel.SetActive(curCarControl.estimateFuelRate >= curCarControl.CurFuel);
 
     }
 
@@ -721,8 +740,8 @@ public partial class UI : MonoBehaviour
             fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
             // The label is (speed - 0.01) * 300, truncated. A ratio of 0.5 reads 147, and a ratio
-            // of 0 reads 0 because truncation goes toward zero.
-            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
+            // of 0.01 or less reads 0.
+            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)(Mathf.Max(0f, speed - 0.01f) * 300)).ToString();
             // Below a quarter tank the panel check is scheduled. It only starts while the panel is
             // hidden.
             if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
@@ -739,7 +758,7 @@ public partial class UI : MonoBehaviour
             tahometrArrow.eulerAngles = new Vector3(0, 180, Mathf.Lerp(-50, 165, (Mathf.Round(((curCarControl.pressWay < 0.01f ? 0 : curCarControl.curRpm / 1200) - 0.20f) * 100)) / 100));
             fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
-            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
+            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)(Mathf.Max(0f, speed - 0.01f) * 300)).ToString();
             if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
                 StartCoroutine(Fuel());
         }
@@ -1044,6 +1063,7 @@ public partial class UI : MonoBehaviour
         curCarControl.wheelDampingRatioESPS = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "wheelDampingRatioESPS");
         curCarControl.FwheelSusLevel = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "FwheelSusLevel");
         curCarControl.currentStablByGears = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "currentStablByGears");
+        SetWheelSimulate();
     }
 
     public void SetSusSettings()
@@ -1064,6 +1084,7 @@ public partial class UI : MonoBehaviour
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "wheelDampingRatioESPS", curCarControl.wheelDampingRatioESPS);
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "FwheelSusLevel", curCarControl.FwheelSusLevel);
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "currentStablByGears", curCarControl.currentStablByGears);
+        SetWheelSimulate();
     }
 
     public void SetStandartSusSettings()
@@ -1084,6 +1105,7 @@ public partial class UI : MonoBehaviour
         curCarControl.wheelDampingRatioESPS = 4;
         curCarControl.FwheelSusLevel = 0.8f;
         curCarControl.currentStablByGears = 800;
+        SetWheelSimulate();
     }
 
     public void EnterAndExitColorMenu(bool enterOrExit)
@@ -1638,21 +1660,21 @@ public partial class UI : MonoBehaviour
 
     public void SwitchWheelDriveFull(bool active)
     {
-        if (!_worldModel.IsPurchased(("").ToLower() + "_wheel_drive"))
+        if (!_worldModel.IsPurchased(_stats.GetName().ToLower() + "_wheel_drive"))
         {
-            _worldModel.SetPurchased(("").ToLower() + "_wheel_drive");
+            _worldModel.SetPurchased(_stats.GetName().ToLower() + "_wheel_drive");
             curCarControl.wheelModification = CarControl.WheelModification.Parket;
 
             curCarControl.WheelDriveFull();
             curCarControl.WheelDriveFwd();
 
 
-            SaveLoad.SetInt(gameObject.GetComponent<Stats>().GetName() + "wheelDrive", SaveLoad.GetInt(gameObject.GetComponent<Stats>().GetName() + "wheelDrive") + 1);
+            SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "wheelDrive", SaveLoad.GetInt(curCarControl.GetComponent<Stats>().GetName() + "wheelDrive") + 1);
         }
 
         // The toggle applies only to cars already in Parket or On mode. On means full drive, and
         // Parket means front drive.
-        if (curCarControl.wheelModification == CarControl.WheelModification.Parket)
+        if (curCarControl.wheelModification != CarControl.WheelModification.Off)
         {
             if (active)
             {

@@ -11,55 +11,97 @@ using Zenject;
 /// </summary>
 public class UIMotorRepairment : MonoBehaviour
 {
+	// A repair's price in coins, and how long the garage takes over one.
+	private const int REPAIR_PRICE = 100;
+	private const int REPAIR_SECONDS = 60;
+
+	/// <summary>
+	/// A broken motor shows the repair panels, hides the upgrades and locks Play.
+	/// </summary>
 	private bool IsMotorBroken
 	{
 		set
 		{
+			_roadMotorBrokenPanel.SetActive(value);
+			_garageMotorBrokenPanel.SetActive(value);
+			_upgradeButtons.SetActive(!value);
+			_buttonPlay.interactable = !value;
 		}
 	}
 
 	private void Awake()
 	{
+		_subscriptionManager.Triggered += OnRepaint;
 	}
 
 	private void Start()
 	{
+		CheckIfMotorIsBroken();
 	}
 
 	private void OnDestroy()
 	{
+		_subscriptionManager.Triggered -= OnRepaint;
+	}
+
+	// The car's state changed (a gear, a break, a repair): the panels follow the current car.
+	private void OnRepaint(Evt evt)
+	{
+		OnCarChange();
 	}
 
 	public void OnCarChange()
 	{
+		CheckIfMotorIsBroken();
 	}
 
 	public void OnRepairByMoney()
 	{
+		if (_worldModel.TryToWithdrawCoins(REPAIR_PRICE))
+			MotorRepair();
+		else
+			_promoManager.TryToWithdrawCoins(REPAIR_PRICE, OnRepairByMoney, ResourceWithdrawPlace.RepairCar);
 	}
 
 	public void OnRepairInGarage()
 	{
+		if (motorRepairTimerCoroutine == null)
+			motorRepairTimerCoroutine = StartCoroutine(MotorRepairTimer(DateTime.Now.AddSeconds(REPAIR_SECONDS)));
 	}
 
 	public void OnRepairByAds()
 	{
+		_ads.EarnReward((RewardedAdsSource.UI, RewardedAdsPlacement.AdsEngineRepair), () =>
+		{
+			_stats.EngineRepairAd();
+			MotorRepair();
+		});
 	}
 
 	private void MotorRepair()
 	{
+		_carsProvider.CurrentCar.MotorRepaire();
 	}
 
 	private void CheckIfMotorIsBroken()
 	{
+		IsMotorBroken = _carsProvider.CurrentCar != null && _carsProvider.CurrentCar.isMotorBroken;
 	}
 
 	/// <summary>
-	/// Coroutine that counts down until the given repair time.
+	/// Coroutine that counts down until the given repair time, a second a step of the game's clock,
+	/// showing the time left; then the motor is repaired.
 	/// </summary>
 	private IEnumerator MotorRepairTimer(DateTime repairAtTimer)
 	{
-		return null;
+		for (TimeSpan left = repairAtTimer - DateTime.Now; left > TimeSpan.Zero; left -= TimeSpan.FromSeconds(1))
+		{
+			motorRepairTimer.text = left.ToString(@"mm\:ss");
+			yield return new WaitForSeconds(1f);
+		}
+		motorRepairTimer.text = string.Empty;
+		motorRepairTimerCoroutine = null;
+		MotorRepair();
 	}
 
 	[Inject]

@@ -15,5 +15,6 @@ public class VarInfo
     public int gasTankLevel
     {
         get => PlayerPrefs.GetInt(GAS_TANK_LEVEL_KEY, -1);
+        set => PlayerPrefs.SetInt(GAS_TANK_LEVEL_KEY, value);
     }
 }

@@ -70,70 +70,19 @@ public class WheelControl : MonoBehaviour
 
     }
     /// <summary>
-    /// JointMotor2D and JointSuspension2D are structs copied on assignment, so changes reach the
-    /// joints only when reassigned here each frame. Torque is curEngineTorque only when x scale is
-    /// exactly 1, otherwise 1000.
+    /// Each frame the driven wheels (all with full wheel drive, else joint 0) turn at the power CarControl
+    /// set, held to the gear's speed, with the power's ceiling as torque, held to the tyre's torque (1000
+    /// while the car is mirrored). The suspension stays as SetWheelsSuspensions set it.
     /// </summary>
     void Update()
-{
-    if (gameObject.transform.localScale.x == 1)
     {
-        motor.maxMotorTorque = SelectTire.curEngineTorque;
-
-        for (int i = 0; i < 2; i++)
-        {
-            // Missing joints only log, so fewer than four joints does not stop the loop.
-            try
-            {
-                wheelsJoints[i].motor = motor;
-                wheelsJoints[i].suspension = suspension;
-                // This sets both driven joints to use the motor every frame, so a single-axle
-                // choice made in SetWheelMotor lasts only until the next Update.
-                wheelsJoints[i].useMotor = true;
-            }
-            catch { Debug.Log("JointsError"); }
-
-        }
-        for (int i = 2; i < 4; i++)
-        {
-            try
-            {
-                wheelsJoints[i].suspension = suspension;
-            }
-            catch { Debug.Log("SuspensionError"); }
-        }
+        CarState state = GetComponent<CarState>();
+        float tyreTorque = gameObject.transform.localScale.x == 1 ? SelectTire.curEngineTorque : 1000;
+        SetWheelMotor(state != null && state.fullWheelDrive ? 2 : 0, Mathf.Clamp(minPower, -speedRot, speedRot), Mathf.Min(Mathf.Abs(maxPower), tyreTorque));
     }
-    else
-    {
-        motor.maxMotorTorque = 1000;
-
-        for (int i = 0; i < 2; i++)
-        {
-            try
-            {
-                wheelsJoints[i].motor = motor;
-                wheelsJoints[i].suspension = suspension;
-                wheelsJoints[i].useMotor = true;
-            }
-            catch { Debug.Log("JointsError"); }
-        }
-        for (int i = 2; i < 4; i++)
-        {
-            try
-            {
-                wheelsJoints[i].suspension = suspension;
-            }
-            catch { Debug.Log("SuspensionError"); }
-        }
-    }
-}
-
-        
 
     public void SetWheelsSuspensions(float wheelDamping, float wheelFreguency , float bWheelSusLevel, float fWheelSusLevel) 
     {
-        // The field keeps the last angle assigned, fWheelSusLevel, and Update copies that angle to
-        // all four joints.
         suspension = new JointSuspension2D();
         suspension.dampingRatio = wheelDamping; //(150.0f/fSprungMass)/(2.0f*Mathf.Sqrt((fSprungMass*fTireStiffness)/fSprungMass))
         suspension.frequency = wheelFreguency; //sqrt(fTireStiffness/fSprungMass)/2*3.1416
@@ -150,14 +99,13 @@ public class WheelControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// 0 drives joint 0 only and 1 drives joint 1 only. Any other value sets the motor on both
-    /// without touching useMotor. The torque of 100 is replaced in Update.
+    /// 0 drives joint 0 only and 1 drives joint 1 only. Any other value drives both.
     /// </summary>
     public void SetWheelMotor(int wheelDrive, float speed, float torque)
     {
         motor = new JointMotor2D();
         motor.motorSpeed = speed;
-        motor.maxMotorTorque = 100;
+        motor.maxMotorTorque = torque;
         switch (wheelDrive)
         {
             case 0:
@@ -172,7 +120,9 @@ public class WheelControl : MonoBehaviour
                 break;
             default:
                 wheelsJoints[0].motor = motor;
-                wheelsJoints[1].motor = motor;         
+                wheelsJoints[1].motor = motor;
+                wheelsJoints[0].useMotor = true;
+                wheelsJoints[1].useMotor = true;
                 break;
         }
     }

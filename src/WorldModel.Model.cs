@@ -30,7 +30,8 @@ public partial class WorldModel
     // The world location (map dot) the player is at.
     public string CurWorldMapKey { get; set; }
 
-    // The cargo map key when the model was last saved.
+    // The cargo map key when the model was last saved in this session: a new session has none, so each
+    // body restores the load saved for its map.
     public string LastCargoMapKey { get; private set; }
 
     public bool NeedShowPushWindow { get; set; } = true;
@@ -120,7 +121,6 @@ public partial class WorldModel
         c.isFirstSession = IsFirstSession;
         c.needShowPushWindow = NeedShowPushWindow;
         c.curWorldMapKey = CurWorldMapKey;
-        c.lastCargoMapKey = LastCargoMapKey;
         c.worldMaps = WorldMaps.Values.ToList();
         c.purchased = new List<string>(_purchased);
         c.worldProperty = _worldProperty;
@@ -136,7 +136,6 @@ public partial class WorldModel
         IsFirstSession = c.isFirstSession;
         NeedShowPushWindow = c.needShowPushWindow;
         CurWorldMapKey = c.curWorldMapKey;
-        LastCargoMapKey = c.lastCargoMapKey;
         WorldMaps.Clear();
         foreach (var location in c.worldMaps ?? new List<WorldLocationData>())
             WorldMaps[location.id] = location;

@@ -114,6 +114,7 @@ public partial class WorldModel : IWorldModel
 	public void SaveModel()
 	{
 		UnityEngine.Debug.Log("Save Map");
+		INeedSave.Save();
 		// The tutorial completion check runs in the save callback, only after the JSON save task
 		// finishes.
 		this._saveSystem.SaveJsonToSystem<WorldModelConfiguration>(new WorldModelConfiguration(this), (Task r) => this.CheckTutorialComplete(), true);

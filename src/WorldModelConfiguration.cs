@@ -12,7 +12,6 @@ public class WorldModelConfiguration
     public bool isFirstSession;
     public bool needShowPushWindow = true;
     public string curWorldMapKey;
-    public string lastCargoMapKey;
     public List<WorldLocationData> worldMaps = new List<WorldLocationData>();
     public List<string> purchased = new List<string>();
     public WorldProperty worldProperty = new WorldProperty();

@@ -13,9 +13,9 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
+        EngineLoop.ResetScene(); // the last test's scene ends (and saves) in its own data folder
         var data = Path.Combine(Path.GetTempPath(), "truckers-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("TRUCKERS_DATA", data);
-        EngineLoop.ResetScene();
         Console.SetOut(_log);
     }
 

@@ -16,6 +16,7 @@ namespace UnityEngine
     public class HingeJoint2D : AnchoredJoint2D
     {
         public JointMotor2D motor;
+        public bool useMotor;
     }
 
     public class SliderJoint2D : AnchoredJoint2D
