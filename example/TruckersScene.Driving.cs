@@ -1,6 +1,7 @@
 // The Driving part of the scene: what each car's prefab holds for driving (its numbers, engine sound, the
 // wheel the rev counter reads, the dump body with its joint, door joint, lights and cargo area), the
-// dashboard's speed text, the gear slider's event, the motor repair panel, a gas station and a loose cargo.
+// dashboard's speed text, the gear slider's event, the motor repair panel, a gas station and a loose cargo;
+// each trailer's mass limit, torques and the cargo place's own sprite (which its mass count leaves out).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -63,5 +64,13 @@ public sealed partial class TruckersScene
         SetField(repair, "_roadMotorBrokenPanel", ui.motorBrokenPanel);
         SetField(repair, "_upgradeButtons", ui.upgradeButtons);
         SetField(repair, "motorRepairTimer", ui.motorRepairTimer);
+        ui.trailerSlider.maxValue = 100;
+        foreach (var trailer in Object.FindObjectsOfType<BodyControllForTrailer>(true))
+        {
+            trailer.GetComponent<TrailerState>().maxMass = 30;
+            trailer.standardMassTorque = 1000;
+            trailer.overMassTorque = 5000;
+            Child(trailer.triggerForCargoParent, "sprite");
+        }
     }
 }

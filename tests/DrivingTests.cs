@@ -17,7 +17,7 @@ public class DrivingTests : SceneTest
         Build();
         Play("UI.Play", "UI.PowerButton true", "UI.MaxPower true", "wait 0.5");
         Assert.Equal(800f, Joint(0).motor.motorSpeed);
-        Play("set gearSlider 2", "wait 0.5", "place JEEP 5 0", "wait 0.5");
+        Play("set gearSlider 2", "wait 0.5", "place Jeep 5 0", "wait 0.5");
         Assert.Equal(3, Car.curGear);
         Assert.Equal("3", Label("Canvas/gearText").text);
         Assert.True(Joint(0).useMotor);
@@ -70,7 +70,7 @@ public class DrivingTests : SceneTest
     [Fact]
     public void TankGrowsWithItsUpgradeAndRefillsByAdOrAtTheGasStation()
     {
-        PlayerPrefs.SetInt("JEEPFuelLvl", 2);
+        PlayerPrefs.SetInt("JeepFuelLvl", 2);
         Build();
         Assert.Equal(120f, Car.fuelTankVolume, 3);
         Car.CurFuel = 1f;
@@ -134,13 +134,13 @@ public class DrivingTests : SceneTest
         Build();
         var ui = _scene.Get<UI>();
         var body = _scene.Get<BodyControl>();
-        Play("UI.Play", "send JEEP/Body OnTriggerEnter2D JEEP/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5");
+        Play("UI.Play", "send Jeep/Body OnTriggerEnter2D Jeep/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5");
         Assert.Equal(600, body.curMass);
         Assert.Equal("3600", Label("Canvas/curMass").text);
         Assert.Equal("1000", Label("Canvas/maxMass").text);
         Assert.False(ui.overMassOn.activeSelf);
 
-        Play("UI.BodyUp true", "JEEP/Body:BodyControl.LightOnOff");
+        Play("UI.BodyUp true", "Jeep/Body:BodyControl.LightOnOff");
         Assert.Equal(1.5f, body.body.motor.motorSpeed);
         Assert.Equal(1000000f, body.body.motor.maxMotorTorque);
         Assert.True(body.bodyDor.useMotor);
@@ -151,13 +151,28 @@ public class DrivingTests : SceneTest
     }
 
     [Fact]
+    public void CargoEnteringATrailerMovesIntoItAndSetsItsSliderAndTorque()
+    {
+        Build();
+        var trailer = GameObject.Find("TrailerOpen").GetComponent<BodyControllForTrailer>();
+        var cargo = GameObject.Find("Cargo/resource_1");
+        Play("send TrailerOpen OnTriggerEnter2D Cargo/resource_1");
+        Assert.Same(trailer.triggerForCargoParent.transform, cargo.transform.parent);
+        Assert.Equal(10f, _scene.Get<UI>().trailerSlider.value);
+        Assert.Equal(1000f, trailer.jointMotor.maxMotorTorque);
+        trailer.GetComponent<TrailerState>().maxMass = 5;
+        Play("TrailerOpen:BodyControllForTrailer.CargoParentUpdate");
+        Assert.Equal(5000f, trailer.jointMotor.maxMotorTorque);
+    }
+
+    [Fact]
     public void OverMassShowsAndClearsWithTheLoad()
     {
         Build();
         var ui = _scene.Get<UI>();
         var body = _scene.Get<BodyControl>();
         GameObject.Find("Cargo/resource_1").GetComponent<CargoState>().weight = 1200;
-        Play("UI.Play", "send JEEP/Body OnTriggerEnter2D JEEP/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5", "UI.BodyUp true");
+        Play("UI.Play", "send Jeep/Body OnTriggerEnter2D Jeep/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5", "UI.BodyUp true");
         Assert.True(ui.overMassOn.activeSelf);
         Assert.Equal(200000f, body.body.motor.maxMotorTorque);
         body.StaticCargo(RigidbodyConstraints2D.None);
@@ -170,7 +185,7 @@ public class DrivingTests : SceneTest
     public void LoadIsKeptForTheMapAndRestoredAfterARestart()
     {
         Build();
-        Play("UI.Play", "send JEEP/Body OnTriggerEnter2D JEEP/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5");
+        Play("UI.Play", "send Jeep/Body OnTriggerEnter2D Jeep/Body/cargoArea", "place Cargo/resource_1 0 0", "wait 0.5");
         EngineLoop.ApplicationQuit();
         Assert.Equal("resource_1:600;resource_1;", PlayerPrefs.GetString("cargos_for_scene_Garage"));
 
@@ -190,11 +205,11 @@ public class DrivingTests : SceneTest
         Assert.Equal(4f, Joint(0).suspension.frequency);
         Assert.Equal(0.8f, Joint(3).suspension.angle);
         Assert.Equal(0.8f, _scene.Get<UI>().BwheelSusLevelSlider.value);
-        Assert.Equal(4f, PlayerPrefs.GetFloat("JEEPwheelDampingRatioESPS"));
+        Assert.Equal(4f, PlayerPrefs.GetFloat("JeepwheelDampingRatioESPS"));
 
         Play("UI.SwitchWheelDriveFull true", "wait 0.1");
         Assert.True(Model.IsPurchased("jeep_wheel_drive"));
-        Assert.Equal(1, PlayerPrefs.GetInt("JEEPwheelDrive"));
+        Assert.Equal(1, PlayerPrefs.GetInt("JeepwheelDrive"));
         Assert.True(Joint(1).useMotor);
         Play("UI.SwitchWheelDriveFull false", "wait 0.1");
         Assert.False(Joint(1).useMotor);
