@@ -16,6 +16,7 @@ public class BackgroundGetHelper : MonoBehaviour
     {
         // The last instance to start takes over the static delegate.
         ToggleBackground = (a, b) => BackgroundAction(a, b);
+        ButtonGetHelper.CloseHelp = BackgroundClose;
     }
 
     private void BackgroundAction(bool turnOn, Vector3 position = new Vector3())

@@ -16,7 +16,7 @@ public class ButtonGetHelper : MonoBehaviour
     
     private List<Text> _textObjects;
     private IEnumerator _buttonGetHelpCoroutine;
-    private int _timerSeconds;
+    [SerializeField] private int _timerSeconds = 3;
     private Vector2 _buttonCoordinates;
 
     public void OnHelpClick()
@@ -30,8 +30,6 @@ public class ButtonGetHelper : MonoBehaviour
     private IEnumerator KeepWindowAndRollingBack()
     {
         ApplyChanges();
-        // _timerSeconds is never assigned here, so the wait lasts 0 seconds unless it is set
-        // elsewhere.
         yield return new WaitForSeconds(_timerSeconds);
         RollingBackChanges();
     }
@@ -39,6 +37,7 @@ public class ButtonGetHelper : MonoBehaviour
     private void ApplyChanges()
     {
         gameObject.transform.position = _buttonCoordinates;
+        BackgroundGetHelper.ToggleBackground(true, _buttonCoordinates);
 
         gameObject.GetComponent<Button>()
             .GetComponent<Image>()

@@ -84,6 +84,20 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     private const string FURNITURE_TUTOR = "furnitureLearning";
 
     private const string FURNITURE_LEARNING_TUTOR = "furnitureLearningContinue";
+
+    private void OnEnable() => GlobalMap.TryToStartGlobalMapTutorial += StartFurnitureTutorial;
+
+    private void OnDisable() => GlobalMap.TryToStartGlobalMapTutorial -= StartFurnitureTutorial;
+
+    // The map's tutorial route starts the furniture lessons, at the dot the map stands on.
+    private void StartFurnitureTutorial() {
+        var map = FindObjectOfType<GlobalMap>();
+        var route = _worldModel.GetWorldProperty().Tutorial.GlobalMapTutorial;
+        if (route == "TUTOR_FURNITURE_LEARNING")
+            _tutorial.StartSegment(FURNITURE_TUTOR, map.curDot, map);
+        else if (route == "TUTOR_FURNITURE_LEARNING_CONTINUE")
+            _tutorial.StartSegment(FURNITURE_LEARNING_TUTOR, map.curDot, map);
+    }
     
     private readonly string _kmSuffix;
     

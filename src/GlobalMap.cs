@@ -78,6 +78,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             item.GetComponent<Button>().onClick.AddListener(() => ShowMapByButton());
         _gameUi.GetComponent<Button>().onClick.AddListener(() => MapOpenAndClosed(false));
         _mapCurDot.GetComponent<Button>().onClick.AddListener(() => JumpToCurDot());
+        TryToStartTutorial();
     }
 
     // Подъём автопилота
@@ -520,6 +521,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             _stats.PostEvent(TruckerStatKeys.MAP_CLOSED, _worldModel.GetWorldProperty().GlobalMap.FullRoadName);
 
             _tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
+            TryToStartTutorial();
             {
                 if (GameObject.FindWithTag("Player") == null)
                     if (!randomRoad.GetComponent<Animator>().enabled)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using com.dalrenia.utils;
+using com.telrovex.debug;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,15 +19,40 @@ public class Nika : MonoBehaviour
 
     private void Start()
     {
-        
+        _tutorial.StepChanged += ShowStep;
+        _tutorial.OnCommand += SendCommand;
+        _tutorial.OnDecision += SendCommand;
+        _localization.OnLocaleChanged += OnLocaleChanged;
+        nextButton.onClick.AddListener(() => Next(curName));
+        ShowStep();
     }
 
     private void StartGame()
     {
     }
 
+    // Shows the running step (its text, its options or the next button), or hides the guide when none runs.
+    private void ShowStep()
+    {
+        var step = _tutorial.CurrentStep;
+        end = step == null;
+        nika.SetActive(!end);
+        if (end)
+            return;
+        curName = _tutorial.LastShownSegment;
+        nika.GetComponent<NikaView>().Show(step.Value, _tutorial.ChooseOption);
+        nextButton.gameObject.SetActive(!step.Value.waitForAction && (step.Value.options ?? new TutorialStepOption[0]).Length == 0);
+    }
+
     private void OnLocaleChanged()
     {
+        ShowStep();
+    }
+
+    // The tutorial's commands and the player's decisions go to the game's messages (the map, the crane).
+    private void SendCommand(CommandModel command)
+    {
+        _globalMessages.SendMessage(command.Name, command.Parameters);
     }
 
     private void SetNikaImage()
@@ -36,8 +63,15 @@ public class Nika : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// The next button, and a lesson's start: moves the running lesson name on a step, else starts that lesson.
+    /// </summary>
     public void Next(string name)
     {
+        if (_tutorial.IsActive && name == curName)
+            _tutorial.NextStep();
+        else
+            _tutorial.StartSegment(name);
     }
 
     private void SendTutorStepStats()
@@ -58,6 +92,9 @@ public class Nika : MonoBehaviour
 
     [Inject]
     private ILocalizationProvider _localization;
+
+    [Inject]
+    private IGlobalMessages _globalMessages;
 
     /// <summary>
     /// Private but serialized, so it is assigned in the Inspector rather than from code.

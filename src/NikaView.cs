@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -33,6 +34,25 @@ public class NikaView : MonoBehaviour
 	private ILocalizationProvider _localization;
 
 	private Vector4 _defaultCloudVector;
+
+	/// <summary>
+	/// Shows a step: its text, and one button per option (choose gets the option's index); the other buttons hide.
+	/// </summary>
+	public void Show(TutorialStep step, Action<int> choose)
+	{
+		_label.text = _localization.GetLocalization(step.textKey);
+		var options = step.options ?? new TutorialStepOption[0];
+		for (var i = 0; i < _buttons.Length; i++)
+		{
+			var index = i;
+			_buttons[i].gameObject.SetActive(i < options.Length);
+			_buttons[i].onClick.RemoveAllListeners();
+			if (i >= options.Length)
+				continue;
+			_buttons[i].GetComponentInChildren<Text>().text = _localization.GetLocalization(options[i].optionLocalizationKey);
+			_buttons[i].onClick.AddListener(() => choose(index));
+		}
+	}
 
 	private readonly Color errorIconCloudColor;
 }

@@ -41,6 +41,8 @@ public class Tutorial : MonoBehaviour, ITutorial, ITutorialSelectableReceiver
     public event Action<CommandModel> OnDecision;
     public event Action<CommandModel> OnCommand;
     public event Action<string> OnSegmentCompleted;
+    // A step was entered, or the running segment ended; the guide shows CurrentStep.
+    public event Action StepChanged;
 
     private readonly Dictionary<string, TutorialSelectableItem> _selectables = new Dictionary<string, TutorialSelectableItem>();
     private Config _loaded;
@@ -54,7 +56,10 @@ public class Tutorial : MonoBehaviour, ITutorial, ITutorialSelectableReceiver
 
     public bool IsActive => _segment != null;
 
-    public string LastShownSegment => PlayerPrefs.GetString(LAST_SHOWN_KEY, string.Empty);
+    // The running segment (a custom step too), else the last one shown.
+    public string LastShownSegment => _segment ?? PlayerPrefs.GetString(LAST_SHOWN_KEY, string.Empty);
+
+    public TutorialStep? CurrentStep => IsActive ? _steps[_stepIndex] : (TutorialStep?)null;
 
     private Config Loaded
     {
@@ -120,6 +125,7 @@ public class Tutorial : MonoBehaviour, ITutorial, ITutorialSelectableReceiver
         }
         _stepIndex = index;
         Select(_steps[index].target);
+        StepChanged?.Invoke();
         if (!string.IsNullOrEmpty(_steps[index].enterAction))
             OnCommand?.Invoke(Parse(_steps[index].enterAction));
     }
@@ -213,6 +219,7 @@ public class Tutorial : MonoBehaviour, ITutorial, ITutorialSelectableReceiver
             _steps = null;
             _map = null;
             _moves++;
+            StepChanged?.Invoke();
         }
         if (segmentName == CUSTOM_SEGMENT)
             return;

@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Scene-wide tutorial settings for the help overlay; coordinatesOfHiddenObject is where help buttons rest when hidden.
@@ -13,6 +15,13 @@ public class TutorialManager : MonoBehaviour
     {
         if (Instance == null)
             Instance = this;
+    }
+
+    // Each help button shows where it stands, with its texts, when help is asked for.
+    private void Start()
+    {
+        foreach (var helper in FindObjectsOfType<ButtonGetHelper>())
+            helper.Setup(helper.GetComponentsInChildren<Text>().ToList(), helper.transform.position);
     }
 
     private void OnDestroy()

@@ -76,7 +76,9 @@ public class UIFirstTravelHideElement : MonoBehaviour
 		this.HidingAction(GameState.Paused != state);
 	}
 
+	// Shows or hides the element; the cheat keeps it shown.
 	protected virtual void HidingAction(bool show)
 	{
+		base.gameObject.SetActive(show || this._forceShowByCheat);
 	}
 }
