@@ -8,7 +8,7 @@ using Xunit;
 // first-travel hiding, through the scene as the example builds it.
 public class TutorialTests : SceneTest
 {
-    const string Dialog = "Canvas/Global Map/Nika/nika";
+    const string Dialog = "/Nika/nika";
 
     static string Text(ILocalizationProvider l, string key) => l.GetLocalization(key);
 
@@ -128,7 +128,7 @@ public class TutorialTests : SceneTest
     }
 
     [Fact]
-    public void FirstTravelElementsHideWhilePausedAndTheGearHintHidesOnceMoved()
+    public void FirstTravelElementsHideWhilePausedUnlessTheConsoleShowsThemAndTheGearHintHidesOnceMoved()
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
@@ -136,6 +136,11 @@ public class TutorialTests : SceneTest
         var gear = scene.Get<UI>().gearSlider;
         Play("wait 1");
         model.SwitchState(GameState.Paused);
+        Assert.False(mapButton.activeSelf);
+        Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2",
+            "wait 0.1", "press uimap");
+        Assert.True(mapButton.activeSelf);
+        Play("press uimap");
         Assert.False(mapButton.activeSelf);
         model.SwitchState(GameState.Travel);
         Assert.True(mapButton.activeSelf);
