@@ -17,7 +17,7 @@ public class TutorialTests : SceneTest
     {
         var scene = TruckersScene.Build();
         var l = scene.Container.Resolve<ILocalizationProvider>();
-        Play("UI.Play", "wait 1", "send NikaTrigger OnTriggerEnter2D JEEP/Wheel0");
+        Play("UI.Play", "wait 1", "send NikaTrigger OnTriggerEnter2D Jeep/Wheel0");
         Assert.Contains($"{Dialog}/text: {Text(l, "tutorial.drive.0")}", Play("screen"));
         Assert.NotEqual("tutorial.drive.0", Text(l, "tutorial.drive.0"));
         Assert.True(GameObject.Find("Canvas/gearSlider/highlight").activeSelf);
@@ -30,7 +30,7 @@ public class TutorialTests : SceneTest
         EngineLoop.ApplicationQuit();
 
         TruckersScene.Build();
-        Play("wait 1", "send NikaTrigger OnTriggerEnter2D JEEP/Wheel0");
+        Play("wait 1", "send NikaTrigger OnTriggerEnter2D Jeep/Wheel0");
         Assert.DoesNotContain($"{Dialog}/text", Play("screen"));
         Assert.DoesNotContain("Exception", Log);
     }
