@@ -85,6 +85,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
         curDot = _worldModel.CurWorldMapKey;
         _tempFullRoad = _worldModel.GetWorldProperty().GlobalMap.FullRoadName.Split('-');
         _curRoadName = _tempFullRoad[0] + "-" + _tempFullRoad[1];
+        TryToStartTutorial();
     }
 
     // Подъём автопилота
@@ -528,6 +529,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             _stats.PostEvent(TruckerStatKeys.MAP_CLOSED, _worldModel.GetWorldProperty().GlobalMap.FullRoadName);
 
             _tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
+            TryToStartTutorial();
             {
                 if (GameObject.FindWithTag("Player") == null)
                     if (!randomRoad.GetComponent<Animator>().enabled)
