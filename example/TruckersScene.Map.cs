@@ -16,7 +16,7 @@ public sealed partial class TruckersScene
         Place(roots, "Game/Map/Global Map", typeof(MapControll));
         Place(roots, "Main Camera", typeof(BoxCollider));
         globalMap.map = Make(globalMap.transform, "map", typeof(RectTransform));
-        Place(roots, "Game/Map/Global Map/map", typeof(MapZoom));
+        Place(roots, "Game/Map/Global Map/map", typeof(MapZoom)).SetActive(false);
         Make(globalMap.transform, "CargoTransform");
         // The map's own buttons stand outside the map's dots (every button beside Global Map is a dot's arrow).
         foreach (var field in new[] { "_gameUi", "_mapCurDot" })

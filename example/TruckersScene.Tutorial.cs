@@ -10,7 +10,7 @@ public sealed partial class TruckersScene
 {
     partial void BuildTutorial(List<GameObject> roots)
     {
-        var nika = Child(Get<GlobalMap>(), "Nika").gameObject.AddComponent<Nika>();
+        var nika = Child(Child(Get<GlobalMap>(), "NikaHolder"), "Nika").gameObject.AddComponent<Nika>(); // the map moves her holder
         _scene[typeof(Nika)] = nika;
         nika.nika = Child(nika, "nika").gameObject;
         nika.nika.SetActive(false);

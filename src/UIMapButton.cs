@@ -18,7 +18,7 @@ public class UIMapButton : MonoBehaviour
 		GetComponent<Button>().onClick.AddListener(OnButtonClick);
 	}
 
-	// Hidden in a race, shown again when it ends.
+	// Not pressable while a race runs.
 	private void OnWorldStateChanged(GameState state)
 	{
 		if (_skipNextStateChange)
@@ -26,14 +26,14 @@ public class UIMapButton : MonoBehaviour
 			_skipNextStateChange = false;
 			return;
 		}
-		gameObject.SetActive(state != GameState.Race);
+		GetComponent<Button>().interactable = !_racing.Racing;
 	}
 
-	// Hidden while the map is open, shown when it closes (not in a race).
+	// Hidden while the map is open, shown when it closes.
 	private void StatsOnEventFired(string eventName, Dictionary<string, object> parameters)
 	{
 		if (eventName == TruckerStatKeys.MAP_OPENED || eventName == TruckerStatKeys.MAP_CLOSED)
-			gameObject.SetActive(eventName == TruckerStatKeys.MAP_CLOSED && !_racing.Racing);
+			gameObject.SetActive(eventName == TruckerStatKeys.MAP_CLOSED);
 	}
 
 	private void OnButtonClick()

@@ -1,3 +1,4 @@
+using System.Linq;
 using com.dalrenia.utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,7 +63,8 @@ public class MapTests : SceneTest
         var route = scene.Container.Resolve<IWorldModel>().GetWorldProperty().GlobalMap;
         Play("UI.Play");
 
-        messages.SendMessage(GlobalMessages.ENABLE_MAP);
+        Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2",
+            "wait 0.1", "press \"_buttonGroupPrefab(Clone)/map\"");
         Assert.True(Map.activeSelf);
         messages.SendMessage(GlobalMessages.DEBUG_RESPONSE);
         Assert.False(Map.activeSelf);
@@ -125,9 +127,9 @@ public class MapTests : SceneTest
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
-        Play("UI.Play", "RacingPanelControl.GetTime", "press Canvas/RacingPanel/startRacing", "place JEEP 150 0");
+        Play("UI.Play", "RacingPanelControl.GetTime", "press Canvas/RacingPanel/startRacing", "place Jeep 150 0");
         Assert.True(scene.Get<RacingControl>().Racing);
-        Assert.False(GameObject.Find("Canvas/MapButton"));
+        Assert.Contains("MapButton is not interactable", Play("press Canvas/MapButton"));
         Assert.Equal("0", Label("Canvas/RacingPanel/ticket").text);
 
         Play("RacingPanelControl.StartStopButton");
@@ -136,11 +138,47 @@ public class MapTests : SceneTest
         Assert.Equal("1. 150", Label("Canvas/RacingPanel/top1").text);
         Assert.Contains("startRacing is not interactable", Play("press Canvas/RacingPanel/startRacing"));
 
-        Play("RacingPanelControl.StartStopButton", "place JEEP 190 0", "RacingPanelControl.StartStopButton");
+        Play("RacingPanelControl.StartStopButton", "place Jeep 190 0", "RacingPanelControl.StartStopButton");
         Assert.Equal(95, model.Coins);
-        Assert.True(GameObject.Find("Canvas/MapButton"));
-        Play("RacingPanelControl.GetTopScores 2");
+        Play("press Canvas/MapButton", "RacingPanelControl.GetTopScores 2");
+        Assert.True(Map.activeSelf);
         Assert.Equal("2. 40", Label("Canvas/RacingPanel/top2").text);
         Assert.Equal(95, scene.Get<TruckerStats>().GetData(TruckerStats.MoneyEarned));
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
+    public void TheRacingAdsStartARaceAndLeaveIt()
+    {
+        var scene = TruckersScene.Build();
+        var racing = scene.Get<RacingControl>();
+        Play("UI.Play", "ADS.ShowAd RacingButton", "wait 1");
+        Assert.True(racing.Racing);
+        Play("place Jeep -30 0", "RacingPanelControl.StartStopButton");
+        Assert.Equal(0, scene.Container.Resolve<IWorldModel>().Coins);
+        Assert.Equal("0", Label("Canvas/RacingPanel/record").text);
+        Assert.True(racing.racingEndPanel.activeSelf);
+
+        Play("ADS.ShowAd RacingEndButton", "wait 1");
+        Assert.False(racing.racingEndPanel.activeSelf);
+        Assert.Contains("LoadScene", Log);
+    }
+
+    [Fact]
+    public void TheDaysTicketIsSpentOnceAndTheTopScoresKeepTheBest()
+    {
+        var scene = TruckersScene.Build();
+        var racing = scene.Get<RacingControl>();
+        Play("UI.Play", "RacingPanelControl.StartCurDayRoad true", "RacingPanelControl.StartStopButton", "RacingPanelControl.StartCurDayRoad true");
+        Assert.False(racing.Racing);
+        for (int meters = 1; meters <= RacingControl.TOP_SCORES_KEPT + 2; meters++)
+        {
+            Play("place Jeep 0 0", "RacingPanelControl.StartStopButton", $"place Jeep {meters * 10} 0");
+            racing.RacingEnd(2);
+        }
+        Assert.Equal(RacingControl.TOP_SCORES_KEPT, racing.TopScores.Count);
+        Assert.Equal(120, racing.Record);
+        Assert.Equal(30, racing.TopScores.Last());
+        Assert.Equal(Enumerable.Range(1, 12).Sum() * 10, scene.Container.Resolve<IWorldModel>().Coins);
     }
 }
