@@ -69,8 +69,16 @@ public class BonusPanel : MonoBehaviour {
         return bonusButton.Length - 1;
     }
 
+    /// <summary>
+    /// Shows the reward on offer, the next bonus button's; the BonusButton ad sets that bonus, which doubles the claim.
+    /// Dismissing closes the panel.
+    /// </summary>
     public void OpenBonusPanel()
     {
+        ButtonAction = () => gameObject.SetActive(false);
+        ClaimBonus();
+        curRewardMoney = _bonusRewards[NotClickButton()];
+        _bonusText.text = string.Format("{0}", Locale.GetLocaleStringByType(WordKey.KEY_MUSIC_BUTTON_MONEY)) + curRewardMoney;
     }
 
     public void ResetReward()
@@ -109,6 +117,9 @@ public class BonusPanel : MonoBehaviour {
         EventManager.CompleteLevelUpdatePlayerInfo();
 
         _stats.Apply( new[] { new MoneyEarnedStatsChange( moneyRewarded ) } );
+
+        // Paid once: the reward is cleared as the panel closes.
+        OnDismissBonusClick();
     }
 
     public void OnDismissBonusClick()

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using com.telrovex.debug;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,18 +45,25 @@ public class DailyBonus : MonoBehaviour
     /// </summary>
     private int curReward;
 
-    /// <summary>
-    /// Empty body: game is not assigned here and stays null.
-    /// </summary>
+    // The last day paid (its index in allDay) and its date, kept between starts.
+    private const string DAY_KEY = "DailyBonus.Day";
+    private const string DATE_KEY = "DailyBonus.Date";
+
     private void Awake()
     {
+        game = FindObjectOfType<Game>();
     }
 
     /// <summary>
-    /// Entry point for showing the daily bonus when a game starts. Empty body.
+    /// Entry point for showing the daily bonus when a game starts: the panel opens when a day's reward is due.
     /// </summary>
     public void StartGame()
     {
+        CheckTime();
+        if (curReward > 0)
+        {
+            OpenDailyBonusPanel();
+        }
     }
 
     /// <summary>
@@ -65,31 +74,54 @@ public class DailyBonus : MonoBehaviour
     }
 
     /// <summary>
-    /// Compares login time to decide the current day. Empty body, so curDay and curReward stay
-    /// zero.
+    /// Compares the last paid date with today: nothing is due on the same date; the next day follows on the next
+    /// date, and the first day again after the last one or after a missed date. The reward is shown on its slot.
     /// </summary>
     public void CheckTime()
     {
+        curReward = 0;
+        var today = DateTime.Now.Date;
+        var last = DateTime.TryParse(PlayerPrefs.GetString(DATE_KEY), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
+        if (last == today)
+        {
+            return;
+        }
+        curDay = last == today.AddDays(-1) ? (PlayerPrefs.GetInt(DAY_KEY) + 1) % allDay.Length : 0;
+        curReward = int.Parse(allDay[curDay].GetComponentInChildren<Text>(true).text);
     }
 
-    /// <summary>
-    /// Empty body: dailyPanel is not shown.
-    /// </summary>
     public void OpenDailyBonusPanel()
     {
+        StartDay();
+        dailyPanel.SetActive(true);
     }
 
     /// <summary>
-    /// Grants curReward. Empty body, so nothing is paid out.
+    /// Grants curReward once, saves the day as paid and closes the panel; the notifications then announce the next.
     /// </summary>
     public void GetReward()
     {
+        if (curReward == 0)
+        {
+            return;
+        }
+        _stats.Money += curReward;
+        _stats.GetDailyBonus(curDay + 1, curReward);
+        PlayerPrefs.SetInt(DAY_KEY, curDay);
+        PlayerPrefs.SetString(DATE_KEY, DateTime.Now.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+        curReward = 0;
+        dailyPanel.SetActive(false);
+        FindObjectOfType<NotificationsManager>()?.AskInDailyRewards();
     }
 
     /// <summary>
-    /// Empty body: the day slots are not tinted with the disabled color.
+    /// Tints every day slot but the current one with the disabled color.
     /// </summary>
     public void StartDay()
     {
+        for (int i = 0; i < allDay.Length; i++)
+        {
+            allDay[i].GetComponent<Image>().color = i == curDay ? Color.white : disabled;
+        }
     }
 }

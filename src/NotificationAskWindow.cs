@@ -86,6 +86,10 @@ public class NotificationAskWindow : MonoBehaviour
             triggerIntervalInSeconds = 86400 * 15,
             triggerTime = DateTime.Now
         });
+        #else
+        // Android: the answer is kept and the reward channel registered.
+        NotificationsManager.NotificationSaveAnswer();
+        NotificationsManager.NotificationsSendAuth();
         #endif
     }
 

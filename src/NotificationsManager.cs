@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using Unity.Notifications.Android;
 using UnityEngine;
 using Zenject;
@@ -53,6 +54,22 @@ public class NotificationsManager : MonoBehaviour
         Other = 1
     }
 
+    private void Awake()
+    {
+        // The static entry points reach this manager; the console's commands reach it too.
+        SendPushForReward = SendPushReward;
+        NotificationAskWindowShow = ShowNotificationAskWindow;
+        NotificationsSendAuth = RequestAuth;
+        NotificationSaveAnswer = SaveRegisterNotifications;
+        _console.OnCommand += OnConsoleCommand;
+    }
+
+    private void OnDestroy()
+    {
+        _console.OnCommand -= OnConsoleCommand;
+        AndroidNotificationCenter.OnNotificationReceived -= receivedCallback;
+    }
+
     private void Start()
     {
         if (_stats.CurrentDay < 69)
@@ -96,6 +113,13 @@ public class NotificationsManager : MonoBehaviour
     {
         SetWaitingPushReward(true);
         SetPushIDWaiting(0);
+
+        // The next reward is announced by a push (times in seconds); a player not asked yet is asked for notifications.
+        if (_worldModel.NeedShowPushWindow)
+        {
+            ShowNotificationAskWindow();
+        }
+        SendPushReward(normalIOSTimeIntervalForPushReward, normalIOSTimeIntervalForPushReward);
     }
 
     private void ShowNotificationAskWindow()
@@ -227,7 +251,7 @@ public class NotificationsManager : MonoBehaviour
 
         Debug.LogError(Title + "->: " + Text);
 
-        if (Title == _pushDataRewards)
+        if (IsRewardPush(Title))
         {
             HandlePushData(PushData.Rewards);
         }
@@ -259,7 +283,14 @@ public class NotificationsManager : MonoBehaviour
 
         Debug.LogError("{@}Notification Center Title: " + title);
 
-        HandleAndroidPushByType(notification.Title == _pushDataRewards ? PushData.Rewards : PushData.Other);
+        HandleAndroidPushByType(IsRewardPush(notification.Title) ? PushData.Rewards : PushData.Other);
+    }
+
+    // A reward push is known by the title that BuildRewardPushAndroid gives it, in each of its forms.
+    private bool IsRewardPush(string title)
+    {
+        return title == _localization.GetLocalization("s_push-1-title") || title == _localization.GetLocalization("s_push-1-title-EN")
+            || title == _localization.GetLocalization("s_push-1-title-TH");
     }
 
     private void HandleAndroidPushByType(PushData pushData)
@@ -282,7 +313,8 @@ public class NotificationsManager : MonoBehaviour
             case "npush":
                 Debug.LogError(_console.GetActualLog());
 
-                var info = _console.GetActualLog().Split(':')[1];
+                // The text after the log's first colon; none when the log has no colon.
+                var info = _console.GetActualLog().Split(':').ElementAtOrDefault(1);
 
                 AndroidNotificationIntentData data = AndroidNotificationCenter.GetLastNotificationIntent();
                 if (data != null)

@@ -17,7 +17,7 @@ public partial class PrivacyWindow : MonoBehaviour
         if (hasAccept == false)
         {
             _privacyWindow.SetActive(true);
-            Time.timeScale = 0;
+            _pause.On();
         }
     }
 

@@ -13,6 +13,7 @@ public class ReviewPanel : MonoBehaviour
 
 	public void Show()
 	{
+		gameObject.SetActive(true);
 	}
 
 	[SerializeField]
@@ -38,9 +39,22 @@ public class ReviewPanel : MonoBehaviour
 
 	[SerializeField]
 	private RateAppWindow _nativeRateWindow;
+
+	// Stars from which the store's in-app review is asked for.
+	private const int HIGH_RATING = 4;
 	
+	// Each opening starts with no star chosen; the close button leaves with the analytics.
 	private void OnEnable()
 	{
+		SetStars(0);
+		closeButton.onClick.RemoveListener(CloseReviewWithAnalytics);
+		closeButton.onClick.AddListener(CloseReviewWithAnalytics);
+	}
+
+	private void SetStars(int count)
+	{
+		for (int i = 0; i < reviewStarImages.Length; i++)
+			reviewStarImages[i].sprite = i < count ? reviewStarOnSprite : reviewStarOffSprite;
 	}
 
 	/// <summary>
@@ -48,18 +62,26 @@ public class ReviewPanel : MonoBehaviour
 	/// </summary>
 	public void OnButtonReviewStarClick(int count)
 	{
-
+		SetStars(count);
+		StartCoroutine(SendReview(count));
 	}
 
 	/// <summary>
-	/// Coroutine; it runs only when started through StartCoroutine on an active object.
+	/// Coroutine; it runs only when started through StartCoroutine on an active object. The rating is sent once the
+	/// stars were seen; a high one asks the store for the in-app review.
 	/// </summary>
 	private IEnumerator SendReview(int count)
 	{
-		yield break;
+		yield return new WaitForSecondsRealtime(0.5f);
+		_stats.TrackEvent("review_sent", new Dictionary<string, object> { { "stars", count } });
+		if (count >= HIGH_RATING)
+			_nativeRateWindow.ShowInAppReview();
+		CloseReviewWithAnalytics();
 	}
 
 	private void CloseReviewWithAnalytics()
 	{
+		_stats.TrackEvent("review_closed");
+		gameObject.SetActive(false);
 	}
 }

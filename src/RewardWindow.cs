@@ -16,6 +16,10 @@ public class RewardWindow : WindowBase, IWindow
 	[SerializeField]
 	private Text textCountJumpTokens;
 
+	// The divider between the two counts (art); a caller may hide it by its name.
+	[SerializeField]
+	private GameObject split;
+
 	private readonly int _countCoinsReward;
 
 	private readonly int _countJumpTokensReward;
@@ -39,8 +43,19 @@ public class RewardWindow : WindowBase, IWindow
 
 	private Reward GetReward()
 	{
-		// Fixed grant: 300 coins and 5 jump tokens each time.
-		return new Reward(300, 5);
+		// Nothing until PassParameters gives the rewards.
+		return new Reward(_countCoinsReward, _countJumpTokensReward);
+	}
+
+	/// <summary>
+	/// What Game.ShowRewardWindow passes: the rewards that OnButtonGet pays, a handler for the close, and the
+	/// reward's source (the caller styles the window by it).
+	/// </summary>
+	public void PassParameters(RewardsController rewards, System.Action onClose, RewardSource source)
+	{
+		SetupWindow(new Reward(rewards.Coins, rewards.JumpTokens));
+		if (onClose != null)
+			OnClose += onClose;
 	}
 
 	private void SetupWindow(Reward reward)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using com.telrovex;
+using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Zenject;
@@ -43,6 +44,7 @@ public class TruckerStats : MonoBehaviour, ITruckerStats
 
     [Inject] private IWorldModel _worldModel;
     [InjectOptional] private IAllCarsProvider _cars;
+    [Inject] private IYandexAppMetrica _appMetrica;
 
     // Distance price that one standard sale pays off (see UI.Sale).
     [SerializeField] private float _distancePrice = 100f;
@@ -272,6 +274,11 @@ public class TruckerStats : MonoBehaviour, ITruckerStats
         parameters ??= new Dictionary<string, object>();
         if (trackerMask != TrackerType.None)
             Debug.Log($"[stats] {eventName} {string.Join(", ", parameters.Select(p => $"{p.Key}={p.Value}"))}");
+        // The trackers that the mask names get the event with its parameters.
+        if ((trackerMask & TrackerType.AppMetricaTracker) != 0)
+            _appMetrica.ReportEvent(eventName, parameters);
+        if ((trackerMask & TrackerType.FirebaseTracker) != 0)
+            FirebaseAnalytics.LogEvent(eventName, parameters.Select(p => new Parameter(p.Key, p.Value?.ToString() ?? string.Empty)).ToArray());
         OnEventFired?.Invoke(eventName, parameters);
     }
 

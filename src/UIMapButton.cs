@@ -13,18 +13,29 @@ public class UIMapButton : MonoBehaviour
 {
 	private void Awake()
 	{
+		_stats.OnEventFired += StatsOnEventFired;
+		GetComponent<Button>().onClick.AddListener(OnButtonClick);
+	}
+
+	private void OnDestroy()
+	{
+		_stats.OnEventFired -= StatsOnEventFired;
 	}
 
 	private void OnWorldStateChanged(GameState state)
 	{
 	}
 
+	// The map hides this button when it opens; it comes back when the map is closed.
 	private void StatsOnEventFired(string eventName, Dictionary<string, object> parameters)
 	{
+		if (eventName == TruckerStatKeys.MAP_CLOSED)
+			gameObject.SetActive(true);
 	}
 
 	private void OnButtonClick()
 	{
+		_map.MapOpenAndClosed(true);
 	}
 
 	[Inject]

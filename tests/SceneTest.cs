@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Each test starts with its own data folder (PlayerPrefs and saves) and a fresh engine; Play runs input
+// Each test starts with its own data folder (PlayerPrefs and saves, the privacy accepted) and a fresh engine; Play runs input
 // lines as the example reads them, and Log holds what the game printed.
 public abstract class SceneTest : IDisposable
 {
@@ -16,6 +16,8 @@ public abstract class SceneTest : IDisposable
         var data = Path.Combine(Path.GetTempPath(), "truckers-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("TRUCKERS_DATA", data);
         EngineLoop.ResetScene();
+        // A player past the first start's privacy window, which pauses the game until accepted.
+        PlayerPrefs.SetInt("privace", 1);
         Console.SetOut(_log);
     }
 

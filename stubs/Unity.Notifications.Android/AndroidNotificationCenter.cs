@@ -1,4 +1,5 @@
-// Stand-in for Unity's Android notifications package (no device here): channels and scheduled notifications kept in lists.
+// Stand-in for Unity's Android notifications package (no device here): channels and scheduled notifications kept in lists;
+// NotificationShade plays the device's shade that the player opens a notification from.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +27,10 @@ namespace Unity.Notifications.Android
 
     public class AndroidNotificationIntentData
     {
+        public int Id { get; }
+        public string Channel { get; }
         public AndroidNotification Notification { get; }
+        public AndroidNotificationIntentData(int id, string channel, AndroidNotification notification) { Id = id; Channel = channel; Notification = notification; }
     }
 
     public static class AndroidNotificationCenter
@@ -39,6 +43,7 @@ namespace Unity.Notifications.Android
         public static readonly List<AndroidNotificationIntentData> Displayed = new List<AndroidNotificationIntentData>();
         // The notification the app was opened from; set by whoever plays the player's tap.
         public static AndroidNotificationIntentData LastIntent { get; set; }
+        private static int _nextId = 1;
 
         public static void RegisterNotificationChannel(AndroidNotificationChannel channel)
         {
@@ -48,8 +53,42 @@ namespace Unity.Notifications.Android
 
         public static void DeleteNotificationChannel(string channelId) => Channels.RemoveAll(c => c.Id == channelId);
 
+        public static int SendNotification(AndroidNotification notification, string channelId)
+        {
+            var data = new AndroidNotificationIntentData(_nextId++, channelId, notification);
+            Scheduled.Add(data);
+            return data.Id;
+        }
+
+        // Fires a scheduled notification while the app runs, as the device would at its FireTime.
+        public static void Deliver(int id)
+        {
+            var data = Scheduled.Find(d => d.Id == id);
+            if (data == null) return;
+            Scheduled.Remove(data);
+            Displayed.Add(data);
+            OnNotificationReceived?.Invoke(data);
+        }
+
         public static void CancelAllDisplayedNotifications() => Displayed.Clear();
         public static void CancelAllNotifications() { Scheduled.Clear(); Displayed.Clear(); }
         public static AndroidNotificationIntentData GetLastNotificationIntent() => LastIntent;
+    }
+
+    // The device's notification shade, played from the input: Open fires the newest scheduled notification and the
+    // player taps it, so the running app hears it and was opened from it (its last intent).
+    public class NotificationShade : UnityEngine.MonoBehaviour
+    {
+        public void Open()
+        {
+            var data = AndroidNotificationCenter.Scheduled.Count > 0 ? AndroidNotificationCenter.Scheduled[^1] : null;
+            if (data == null)
+            {
+                UnityEngine.Debug.Log("Notification shade: no notification");
+                return;
+            }
+            AndroidNotificationCenter.LastIntent = data;
+            AndroidNotificationCenter.Deliver(data.Id);
+        }
     }
 }
