@@ -13,9 +13,9 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
+        EngineLoop.ResetScene(); // the last test's scene ends (and saves) in its own data folder
         var data = Path.Combine(Path.GetTempPath(), "truckers-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("TRUCKERS_DATA", data);
-        EngineLoop.ResetScene();
         // A player past the first start's privacy window, which pauses the game until accepted.
         PlayerPrefs.SetInt("privace", 1);
         Console.SetOut(_log);
