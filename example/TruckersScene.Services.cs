@@ -1,5 +1,5 @@
 // The Services part of the scene: daily bonus, bonus panel, notifications (with the device's shade), Play Games,
-// the review panel, the privacy window with the game's pause, and the map button.
+// the review panel, the privacy window (pausing through the settings' GamePause), and the map button.
 using System.Collections.Generic;
 using System.Linq;
 using Unity.Notifications.Android;
@@ -20,7 +20,6 @@ public sealed partial class TruckersScene
         Place(roots, "Canvas/RateAppWindow", typeof(RateAppWindow));
         Place(roots, "Canvas/ReviewPanel", typeof(ReviewPanel));
         Place(roots, "Canvas/PrivacyWindow", typeof(PrivacyWindow));
-        Place(roots, "Game", typeof(GamePause));
     }
 
     // A window's prefab as the Inspector holds it, with blank placeholders for its art.
