@@ -56,7 +56,7 @@ public sealed partial class TruckersScene
             target.AddComponent<TutorialSelectableItem>().highlight = highlight;
         }
 
-        Get<GlobalMap>().openMapButton.AddComponent<UIFirstTravelHideElement>();
+        ui.speedometrEven.AddComponent<UIFirstTravelHideElement>();
         var gear = ui.gearSlider.gameObject.AddComponent<UIGearSliderFirstTravelHiding>();
         SetField(gear, "bg", Child(gear, "bg"));
         SetField(gear, "bgMask", Child(gear, "bgMask").gameObject.AddComponent<Image>().transform);

@@ -132,18 +132,18 @@ public class TutorialTests : SceneTest
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
-        var mapButton = scene.Get<GlobalMap>().openMapButton;
+        var speedometer = scene.Get<UI>().speedometrEven;
         var gear = scene.Get<UI>().gearSlider;
         Play("wait 1");
         model.SwitchState(GameState.Paused);
-        Assert.False(mapButton.activeSelf);
+        Assert.False(speedometer.activeSelf);
         Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2",
             "wait 0.1", "press uimap");
-        Assert.True(mapButton.activeSelf);
+        Assert.True(speedometer.activeSelf);
         Play("press uimap");
-        Assert.False(mapButton.activeSelf);
+        Assert.False(speedometer.activeSelf);
         model.SwitchState(GameState.Travel);
-        Assert.True(mapButton.activeSelf);
+        Assert.True(speedometer.activeSelf);
         Assert.True(gear.transform.Find("bg").gameObject.activeSelf);
         Play("set Canvas/gearSlider 2");
         Assert.False(gear.transform.Find("bg").gameObject.activeSelf);
