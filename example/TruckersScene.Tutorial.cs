@@ -1,5 +1,5 @@
 // The tutorial's part of the scene: the guide Nika with her dialog (NikaView) on the map's object, the road
-// trigger that starts the driving lesson, the items that steps point at, the first-travel hiding elements, the
+// triggers that start the driving and map lessons, the items that steps point at, the first-travel hiding elements, the
 // help button and overlay, and TutorialManager.
 using System.Collections.Generic;
 using System.Linq;
@@ -26,9 +26,13 @@ public sealed partial class TruckersScene
             return button;
         }).ToArray());
 
-        var trigger = Place(roots, "NikaTrigger", typeof(NikaTrigger));
-        trigger.AddComponent<BoxCollider2D>();
-        trigger.GetComponent<NikaTrigger>().LearnName = "driveLearning";
+        // Along the first road: the driving lesson, then the map lesson.
+        foreach (var (path, lesson) in new[] { ("NikaTrigger", "driveLearning"), ("NikaTriggerMap", "mapLearning") })
+        {
+            var trigger = Place(roots, path, typeof(NikaTrigger));
+            trigger.AddComponent<BoxCollider2D>();
+            trigger.GetComponent<NikaTrigger>().LearnName = lesson;
+        }
 
         // What TryToStartTutorial looks at: the map's drag control and the message arrow.
         if (Get<GlobalMap>().GetComponent<MapControll>() == null)

@@ -79,10 +79,10 @@ public class TutorialTests : SceneTest
         var tutorial = scene.Get<Tutorial>();
         var sent = new List<string>();
         scene.Container.Resolve<IGlobalMessages>().OnMessage += m => sent.Add(m.Name + " " + string.Join(" ", m.Parameters));
-        Play("wait 1", "Nika.Next mapLearning");
+        Play("wait 1", "send NikaTriggerMap OnTriggerEnter2D Jeep/Wheel0");
         Assert.False(tutorial.IsActive);
         tutorial.SkipSegment("driveLearning");
-        Play("Nika.Next mapLearning");
+        Play("send NikaTriggerMap OnTriggerEnter2D Jeep/Wheel0");
         Assert.Equal(new[] { "ENABLE_MAP tutorial" }, sent);
         Assert.False(tutorial.StartSegment("startCarHud"));
         Play("Nika.Next mapLearning", "Nika.Next mapLearning");
@@ -90,6 +90,7 @@ public class TutorialTests : SceneTest
         Assert.False(scene.Get<Nika>().nextButton.gameObject.activeSelf);
         tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
         Assert.Equal("tutorial.map.2", tutorial.CurrentStep.Value.textKey);
+        Assert.Equal("TUTORIAL_LEARNING_FURNITURE ", sent[1]);
         Play("Nika.Next mapLearning");
         Assert.True(tutorial.IsSegmentCompleted("mapLearning"));
         Assert.False(tutorial.StartSegment("mapLearning"));
