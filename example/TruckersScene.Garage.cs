@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public sealed partial class TruckersScene
 {
@@ -22,6 +23,9 @@ public sealed partial class TruckersScene
 
     readonly List<CarControl> _cars = new List<CarControl>();
 
+    // The tires on sale in the wheel menu: id, price, ads to watch instead.
+    static readonly (string id, int price, int ads)[] Tires = { ("Standard", 0, 0), ("Mud", 3000, 1), ("Winter", 5000, 2) };
+
     partial void BuildGarage(List<GameObject> roots)
     {
         var game = Get<Game>();
@@ -40,6 +44,55 @@ public sealed partial class TruckersScene
         }
         _inactive.UnionWith(trailers.Skip(1));
 
+        game.colorPrice = 1500;
+        game.wheelOrDiskPrice = 50000;
+        var ui = Get<UI>();
+        // The upgrade panel: per upgrade a level text and a price button showing its price.
+        ui.upgradeButtons = Place(roots, "Canvas/upgradeButtons");
+        ui.LvlTexts = new Text[9];
+        ui.LvlPriceButtons = new Button[9];
+        for (int i = 0; i < 9; i++)
+        {
+            ui.LvlTexts[i] = Child(ui.upgradeButtons.transform, (Game.Upgrade.upgradeSpeed + i).ToString()).gameObject.AddComponent<Text>();
+            ui.LvlPriceButtons[i] = Child(ui.LvlTexts[i], "price").gameObject.AddComponent<Button>();
+            Child(ui.LvlPriceButtons[i], "Text").gameObject.AddComponent<Text>();
+        }
+        // The trailer buttons show the next trailer's price on their label.
+        ui.trailerSelectButton = Place(roots, "Canvas/trailerSelectButton/price/Text").transform.parent.parent.gameObject;
+        ui.trailerByButton = Place(roots, "Canvas/trailerByButton/price/Text").transform.parent.parent.gameObject;
+        foreach (var button in new[] { ui.trailerSelectButton, ui.trailerByButton })
+            button.transform.Find("price/Text").gameObject.AddComponent<Text>();
+        foreach (DiskModel.Kind kind in System.Enum.GetValues(typeof(DiskModel.Kind)))
+            Place(roots, "Canvas/diskMenu/" + kind).AddComponent<DiskModel>().kind = kind;
+        foreach (var name in Trailers)
+        {
+            var stats = Place(roots, "Canvas/trailerStats/" + name);
+            stats.AddComponent<Text>().text = name;
+            stats.SetActive(false);
+            SetField(game, "t" + name.Substring(1) + "Stats", stats);
+        }
+
+        // The wheel menu in the garage's home menu: the tires, the preview wheels and the tire purchase panel.
+        Place(roots, "Canvas/HomeMenu", typeof(HomeMenuController));
+        var menu = Place(roots, "Canvas/HomeMenu/WheelMenu", typeof(WheelMenu)).GetComponent<WheelMenu>();
+        var tireList = Child(menu, "Tires");
+        var tires = Tires.Select(t =>
+        {
+            var tire = Child(tireList, t.id).gameObject.AddComponent<TireFrictions>();
+            (tire.tireFrictions, tire.price, tire.tireAdCost) = t;
+            return tire;
+        }).ToList();
+        Child(Child(menu, "Wheels"), "Wheel").gameObject.AddComponent<Wheel>();
+        menu.tireByConfirmPanel = Child(menu, "tireByConfirmPanel");
+        Child(menu.tireByConfirmPanel, "Shower").gameObject.AddComponent<SpriteRenderer>();
+        foreach (var text in new[] { "MoneyCost", "AdCost", "PopupText" })
+            Child(menu.tireByConfirmPanel, text).gameObject.AddComponent<Text>();
+        var ok = Child(menu.tireByConfirmPanel, "Ok");
+        ok.gameObject.AddComponent<Button>();
+        ok.gameObject.AddComponent<AudioUIButton>();
+        Child(Child(ok, "Mask"), "Text").gameObject.AddComponent<Text>();
+        menu.tireByConfirmPanel.gameObject.SetActive(false);
+
         _cars.Add(Get<CarControl>());
         foreach (var (_, name) in Cars.Skip(1))
         {
@@ -51,6 +104,7 @@ public sealed partial class TruckersScene
         {
             SetField(game, "carPlayer_" + Cars[i].field, _cars[i]);
             _cars[i].GetComponent<ConnectorPointWheel>().connectorBody = trailers[0].GetComponent<Rigidbody2D>();
+            _cars[i].GetComponent<SelectTire>().curTireToChoose = tires[0];
         }
     }
 

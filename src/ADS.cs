@@ -69,6 +69,9 @@ public class ADS : MonoBehaviour
             case RewardedAdsPlacement.FuelGasStation2:
                 _stats.ChangeFuelViaAds();
                 break;
+            case RewardedAdsPlacement.AdsGarageCustomize:
+                FindObjectOfType<UI>().ByDiskForADS();
+                break;
             default:
                 break;
         }

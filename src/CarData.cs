@@ -1,14 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Upgrade levels, money and colour of one car; the levels and money are kept in PlayerPrefs
-/// under the car's name, so each change is saved at once.
+/// Upgrade levels, money and colour of one car, kept in PlayerPrefs under the car's name, so each
+/// change is saved at once.
 /// </summary>
 public class CarData
 {
     public string CarName { get; }
 
-    public Color Color { get; set; } = Color.white;
+    // The paint, saved by UI.ByColor under the car's name.
+    public Color Color { get => SaveLoad.GetColor(CarName + "Color", Color.white); set => SaveLoad.SetColor(CarName + "Color", value); }
 
     public CarData(string carName)
     {
@@ -29,4 +30,7 @@ public class CarData
     public int SuspensionTravelLvl { get => Get("SuspensionTravelLvl"); set => Set("SuspensionTravelLvl", value); }
     public int FuelLvl { get => Get("FuelLvl"); set => Set("FuelLvl", value); }
     public int Money { get => Get("Money"); set => Set("Money", value); }
+
+    // The level of one of the nine upgrades (upgradeSpeed .. upgradeFuel).
+    public int Lvl(Game.Upgrade upgrade) => Get(upgrade.ToString().Substring("upgrade".Length) + "Lvl");
 }

@@ -22,5 +22,14 @@ public static class SaveLoad
         PlayerPrefs.SetString(key, string.Format(CultureInfo.InvariantCulture, "{0};{1};{2};{3}", color.r, color.g, color.b, color.a));
     }
 
+    public static Color GetColor(string key, Color defaultColor)
+    {
+        string[] parts = PlayerPrefs.GetString(key, "").Split(';');
+        if (parts.Length != 4)
+            return defaultColor;
+        float Part(int i) => float.Parse(parts[i], CultureInfo.InvariantCulture);
+        return new Color(Part(0), Part(1), Part(2), Part(3));
+    }
+
     public static void SetMultyString(string key, string value) => PlayerPrefs.SetString(key, value);
 }

@@ -15,17 +15,28 @@ public class SelectTire : MonoBehaviour
     public TireFrictions curTireToChoose;
 
     /// <summary>
-    /// Fits the chosen tyre: saves its name and puts its sprite on the wheels.
+    /// The tyre fitted before comes back at the car's start.
+    /// </summary>
+    private void Start()
+    {
+        string saved = PlayerPrefs.GetString(CUR_TIRE_KEY, "");
+        foreach (TireFrictions tire in FindObjectsOfType<TireFrictions>(true))
+            if (tire.tireFrictions == saved)
+            {
+                curTireToChoose = tire;
+                TireApply();
+            }
+    }
+
+    /// <summary>
+    /// Fits the chosen tyre: saves its name and puts its sprite on this car's wheels.
     /// </summary>
     public void TireApply()
     {
         if (!curTireToChoose)
             return;
         PlayerPrefs.SetString(CUR_TIRE_KEY, curTireToChoose.tireFrictions);
-        GameObject wheels = GameObject.Find("Wheels");
-        if (!wheels)
-            return;
-        foreach (Wheel wheel in wheels.GetComponentsInChildren<Wheel>())
+        foreach (Wheel wheel in GetComponentsInChildren<Wheel>(true))
             wheel.SetWheelAndDiskSprite(true, curTireToChoose.tireSprite);
     }
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A car's own numbers: its money, tyre state and upgrade levels, and estimates made from them.
-/// Each upgrade level adds 10% to what it improves.
+/// Each upgrade level adds 10% to what it improves: speed the top speed, engine power the boost,
+/// fuel the tank.
 /// </summary>
 public class Stats : MonoBehaviour
 {
@@ -11,6 +12,8 @@ public class Stats : MonoBehaviour
     public int money;
     public WheelStats currentWheelStats = new WheelStats();
     private int _enginePowerLvl;
+    private int _baseMaxSpeed = -1;
+    private float _baseMaxBoost;
 
     /// <summary>
     /// The car's name, the prefix of its saved keys.
@@ -22,9 +25,47 @@ public class Stats : MonoBehaviour
         money += amount;
     }
 
+    /// <summary>
+    /// What the garage saved for this car comes back at its start: upgrades, paint, the bought disk
+    /// on show, the next trailer's price.
+    /// </summary>
+    private void Start()
+    {
+        CarControl car = GetComponent<CarControl>();
+        CarData data = new CarData(GetName());
+        SetCarUpgrades(data);
+        GetComponent<Renderer>().material.color = data.Color;
+        GetComponent<CarColor>().SwitchColor(data.Color);
+        int disk = SaveLoad.GetInt(GetName() + "Disk");
+        if (SaveLoad.GetInt(GetName() + new[] { "Disc", "DiskPolish", "DiskTwoColor" }[disk]) == 1)
+            foreach (CarControl.WheelModels models in car.fourthWheelModels)
+            {
+                models.diskModel.SetActive(disk == (int)DiskModel.Kind.DiskModel);
+                models.DiskPolishingModel.SetActive(disk == (int)DiskModel.Kind.DiskPolishing);
+                models.DiskTwoColorModel.SetActive(disk == (int)DiskModel.Kind.DiskTwoColor);
+            }
+        if (PlayerPrefs.HasKey(GetName() + "moneyTrailer"))
+            car.PriceOfTrailerCurrent = SaveLoad.GetInt(GetName() + "moneyTrailer");
+    }
+
+    /// <summary>
+    /// Applies the levels to the car, over the values it was built with.
+    /// </summary>
     public void SetCarUpgrades(CarData data)
     {
+        CarControl car = GetComponent<CarControl>();
+        if (_baseMaxSpeed < 0)
+        {
+            _baseMaxSpeed = car.carState.maxSpeed;
+            _baseMaxBoost = car.maxBoost;
+        }
         _enginePowerLvl = data.EnginePowerLvl;
+        car.carState.speedLvl = data.SpeedLvl;
+        car.carState.torqueLvl = data.EnginePowerLvl;
+        car.carState.fuelLvl = data.FuelLvl;
+        car.carState.maxSpeed = Mathf.RoundToInt(_baseMaxSpeed * (1f + data.SpeedLvl * LEVEL_BONUS));
+        car.maxBoost = _baseMaxBoost * (1f + data.EnginePowerLvl * LEVEL_BONUS);
+        car.fuelTankVolume = car.carState.maxFuel * (1f + data.FuelLvl * LEVEL_BONUS);
     }
 
     /// <summary>
@@ -32,7 +73,7 @@ public class Stats : MonoBehaviour
     /// </summary>
     public float GetEstimateCurAccel(CarControl car)
     {
-        return car.maxBoost * (1f + _enginePowerLvl * LEVEL_BONUS) / Mathf.Max(1f, car.carMass);
+        return car.maxBoost / Mathf.Max(1f, car.carMass);
     }
 
     /// <summary>

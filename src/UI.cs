@@ -139,6 +139,8 @@ public partial class UI : MonoBehaviour
         // Play runs. Every member below that reads _game depends on Play having been called first.
         _game = GameObject.FindObjectOfType<Game>();
         _game.MenuEnabled = false;
+        if (PlayerPrefs.HasKey("choosenCar"))
+            SwitchCar(PlayerPrefs.GetString("choosenCar"));
 
         // Zero means the comeback timer has never been started. Only the first Play stamps it, and
         // later calls leave the stored time alone.
@@ -158,6 +160,13 @@ public partial class UI : MonoBehaviour
         _stats.SubscribePurchasedCar(OnCarPurchased);
         moneyText.text = _stats.Money.ToString();
         UpdateJumpTokenText();
+        // Each price button buys its upgrade (upgradeSpeed first) at the price of the car's level.
+        for (int em = 0; em < LvlPriceButtons.Length; em++)
+        {
+            Game.Upgrade upgrade = Game.Upgrade.upgradeSpeed + em;
+            LvlPriceButtons[em].onClick.AddListener(() => ByUpgrade(upgrade, upgrade.GetUpgradePrice(_game.curCarData.Lvl(upgrade))));
+        }
+        BuyDiskForADS.onClick.AddListener(() => FindObjectOfType<ADS>().ShowAd(RewardedAdsPlacement.AdsGarageCustomize));
     }
 
     private void OnDestroy()
@@ -172,6 +181,12 @@ public partial class UI : MonoBehaviour
     private void OnCarPurchased(string carID)
     {
         LastSelectedObtainedCarID = carID;
+        // The car on show was bought: it becomes the current one.
+        if (_browsedCar != null && _browsedCar.name == carID)
+        {
+            ActivateCar(_browsedCar, true);
+            SwitchUIWhenCarBought();
+        }
     }
 
     private void OnGlobalMessage(CommandModel command)
@@ -996,14 +1011,11 @@ public partial class UI : MonoBehaviour
         curCarControl.GetComponent<Stats>().SetCarUpgrades(_game.curCarData);
         curCarControl.estimateCurAccel = curCarControl.GetComponent<Stats>().GetEstimateCurAccel(curCarControl);
         curCarControl.estimateFuelRate = curCarControl.GetComponent<Stats>().GetEstimateFuelRate(curCarControl);
+        GetCurCarUpgradeLvls();
     }
 
     public void GetCurCarUpgradeLvls()
     {
-        // SetUpgradeButtonSettings runs before the labels below are rewritten. Its "MAX" test
-        // therefore sees the labels from the previous car or purchase.
-        SetUpgradeButtonSettings();
-
         LvlTexts[0].text = _game.curCarData.SpeedLvl.ToString();
         LvlTexts[1].text = _game.curCarData.EnginePowerLvl.ToString();
         LvlTexts[2].text = _game.curCarData.PickLvl.ToString();
@@ -1013,6 +1025,15 @@ public partial class UI : MonoBehaviour
         LvlTexts[6].text = _game.curCarData.DampingLvl.ToString();
         LvlTexts[7].text = _game.curCarData.SuspensionTravelLvl.ToString();
         LvlTexts[8].text = _game.curCarData.FuelLvl.ToString();
+        // A level at the cap shows "MAX" (10, 15 with a subscription), which SetUpgradeButtonSettings reads.
+        int tempMaxUpgradeLvl = _subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MAX_CAR_UPGRADES : DEFAULT_MAX_CAR_UPGRADES;
+        for (int em = 0; em < 9; em++)
+        {
+            LvlPriceButtons[em].interactable = _game.curCarData.Lvl(Game.Upgrade.upgradeSpeed + em) < tempMaxUpgradeLvl;
+            if (!LvlPriceButtons[em].interactable)
+                LvlTexts[em].text = "MAX";
+        }
+        SetUpgradeButtonSettings();
 
         // The purchase key is the lowercased car name plus "_wheel_drive". The two buttons are
         // always set to opposite states.
@@ -1090,20 +1111,22 @@ public partial class UI : MonoBehaviour
     {
         menuButtons.SetActive(!enterOrExit);
         colorPriceText.enabled = enterOrExit;
+        colorPriceText.text = _game.colorPrice + "$";
     }
 
     public void ByColor()
     {
-        // The paint costs 1500. The color is saved and applied before the charge, and only when
-        // the balance covers it.
-        if (_stats.Money >= 1500)
+        // The paint costs Game.colorPrice. The color is saved and applied before the charge, and only
+        // when the balance covers it.
+        if (_stats.Money >= _game.colorPrice)
         {
             SaveLoad.SetColor(_stats.GetName() + "Color", new Color(colorR.value, colorG.value, colorB.value));
             _game.curCarData.Color = new Color(colorR.value, colorG.value, colorB.value);
             // Renderer.material returns a per-renderer instance, so the paint affects only this
             // car.
             curCarControl.GetComponent<Renderer>().material.color = new Color(colorR.value, colorG.value, colorB.value);
-            curCarControl.Money(-1500);
+            curCarControl.GetComponent<CarColor>().SwitchColor(_game.curCarData.Color);
+            curCarControl.Money(-_game.colorPrice);
         }
     }
 
@@ -1111,12 +1134,14 @@ public partial class UI : MonoBehaviour
     {
         // This is a preview only. It recolors the car without saving or charging.
         curCarControl.GetComponent<Renderer>().material.color = new Color(colorR.value, colorG.value, colorB.value);
+        curCarControl.GetComponent<CarColor>().SwitchColor(new Color(colorR.value, colorG.value, colorB.value));
     }
 
     public void EnterAndExitWheelAndDiskMenu(bool enterAndExit) //вход и выход в/из меню смены колёсных дисков и шин
     {
         menuButtons.SetActive(!enterAndExit);
         BuyDiskForADS.gameObject.SetActive(enterAndExit);
+        wheelAndDiskByButton.SetActive(SaveLoad.GetInt(_stats.GetName() + "Tyre") == 0);
     }
 
     /// <summary>
@@ -1155,38 +1180,51 @@ public partial class UI : MonoBehaviour
             }
             em++;
         }
+        // The disk on show is the car's; it is put back at the next start once that kind is bought.
+        SaveLoad.SetInt(_stats.GetName() + "Disk", (int)model.kind);
     }
 
     public void ByWheelAndDisk()
     {
-        // One payment of 50000 unlocks all three disk kinds and the tyre together.
-        if (_stats.Money >= 50000)
+        // One payment of Game.wheelOrDiskPrice unlocks all three disk kinds and the tyre together.
+        if (_stats.Money >= _game.wheelOrDiskPrice)
         {
             SaveLoad.SetInt(_stats.GetName() + "Disc", 1);
             SaveLoad.SetInt(_stats.GetName() + "DiskPolish", 1);
             SaveLoad.SetInt(_stats.GetName() + "DiskTwoColor", 1);
             SaveLoad.SetInt(_stats.GetName() + "Tyre", 1);
-            curCarControl.Money(-50000);
+            curCarControl.Money(-_game.wheelOrDiskPrice);
             wheelAndDiskByButton.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// The reward of the disk ad (BuyDiskForADS): the three disk kinds for the current car.
+    /// </summary>
+    public void ByDiskForADS()
+    {
+        SaveLoad.SetInt(_stats.GetName() + "Disc", 1);
+        SaveLoad.SetInt(_stats.GetName() + "DiskPolish", 1);
+        SaveLoad.SetInt(_stats.GetName() + "DiskTwoColor", 1);
     }
 
     public void ByCarAndTrailer(bool carOrTrailer)
     {
         if (carOrTrailer) //для тачки
         {
-            // The car price is a fixed amount, checked against the global stats.
+            // The car price is a fixed amount, checked against the global stats. The car bought is
+            // the one on show.
             if (_stats.Money >= 1082928)
             {
+                GameObject car = ShownCar;
                 curCarControl.Money(-1082928);
-                _worldModel.SetPurchased(curCarControl.gameObject.name);
+                _worldModel.SetPurchased(car.name);
+                _stats.BuyCar(car.name, 1082928, _stats.Money);
             }
         }
         else //для прицепа
         {
-            // The trailer price is checked against the car's own Stats money, not the injected
-            // stats.
-            if (curCarControl.GetComponent<Stats>().money >= curCarControl.PriceOfTrailerCurrent)
+            if (_stats.Money >= curCarControl.PriceOfTrailerCurrent)
             {
                 curCarControl.Money(-curCarControl.PriceOfTrailerCurrent);
                 // After a purchase the next price falls back to PriceOfTrailer. Both buttons and
@@ -1196,6 +1234,9 @@ public partial class UI : MonoBehaviour
                 trailerByButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
                 _worldModel.SetPurchased(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject.name);
                 SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "moneyTrailer", curCarControl.PriceOfTrailerCurrent);
+                // The hitched trailer, bought, is shown.
+                ActivateTrailer(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject, true);
+                SwitchUIWhenTrailerBought();
             }
         }
     }
@@ -1205,26 +1246,7 @@ public partial class UI : MonoBehaviour
     /// </summary>
     public void ByCarAndTrailerConfirm(bool carOrTrailer)
     {
-        if (carOrTrailer)//для тачки
-        {
-            if (_stats.Money >= 1082928)
-            {
-                curCarControl.Money(-1082928);
-                _worldModel.SetPurchased(curCarControl.gameObject.name);
-            }
-        }
-        else//для прицепа
-        {
-            if (curCarControl.GetComponent<Stats>().money >= curCarControl.PriceOfTrailerCurrent)
-            {
-                curCarControl.Money(-curCarControl.PriceOfTrailerCurrent);
-                curCarControl.PriceOfTrailerCurrent = curCarControl.PriceOfTrailer;
-                trailerSelectButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
-                trailerByButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
-                _worldModel.SetPurchased(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject.name);
-                SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "moneyTrailer", curCarControl.PriceOfTrailerCurrent);
-            }
-        }
+        ByCarAndTrailer(carOrTrailer);
     }
 
     public void SetCar(CarControl carControl)
@@ -1260,13 +1282,26 @@ public partial class UI : MonoBehaviour
         thisCarDescription.SetActive(false);
     }
 
+    // An unbought car on show while browsing in the garage; the current car stays the one driven.
+    private GameObject _browsedCar;
+
+    private GameObject ShownCar => _browsedCar != null ? _browsedCar : curCarControl.gameObject;
+
+    // The car shown before a switch is hidden once another one is on show.
+    private void HideIfSwitched(GameObject shown)
+    {
+        if (ShownCar != shown)
+            shown.SetActive(false);
+    }
+
     public void SwitchCar(bool fwd)
     {
+        GameObject shown = ShownCar;
         if (fwd)
         {
-            // The cycle is keyed by the GameObject name. "Kamaz" and "KAMAZ" are separate cases,
-            // and a name not listed activates nothing.
-            switch (curCarControl.gameObject.name) //Выбираем, какая станет почти текущая машина
+            // The cycle is keyed by the name of the car on show. "Kamaz" and "KAMAZ" are separate
+            // cases, and a name not listed activates nothing.
+            switch (shown.name) //Выбираем, какая станет почти текущая машина
             {
                 case "Jeep":
                     ActivateCar(_game.carPlayer_LAND_CRUISER.gameObject, true);
@@ -1321,13 +1356,11 @@ public partial class UI : MonoBehaviour
                     break;
                 default: break;
             }
-            // The current car is hidden even when the next one is not bought and only its buy
-            // button is shown.
-            curCarControl.gameObject.SetActive(false);
+            HideIfSwitched(shown);
         }
         else
         {
-            switch (curCarControl.gameObject.name) //Выбираем, какая станет почти текущая машина
+            switch (shown.name) //Выбираем, какая станет почти текущая машина
             {
                 case "Jeep":
                     ActivateCar(_game.carPlayer_GAZON.gameObject, _worldModel.IsPurchased(_game.carPlayer_GAZON.name));
@@ -1382,14 +1415,14 @@ public partial class UI : MonoBehaviour
                     break;
                 default: break;
             }
-            curCarControl.gameObject.SetActive(false);
+            HideIfSwitched(shown);
         }
     }
 
     public void SwitchCar(string carName)//переключает текущую машину на машину с названием carName
     {
-        // The target is chosen by the passed name. Some names map to a different car than their
-        // own, and an unknown name activates nothing.
+        // The target is chosen by the passed name; an unknown name activates nothing.
+        GameObject shown = ShownCar;
         switch (carName) //выбор, какая станет текущей машиной
         {
             case "Jeep":
@@ -1426,29 +1459,32 @@ public partial class UI : MonoBehaviour
                 ActivateCar(_game.carPlayer_NIVA.gameObject, true);
                 break;
             case "Jeep_new":
-                ActivateCar(_game.carPlayer_JEEP_WRANGLER_2020.gameObject, _worldModel.IsPurchased(_game.carPlayer_JEEP_WRANGLER_2020.name));
-                break;
-            case "Volvo_VNL":
                 ActivateCar(_game.carPlayer_JEEP_NEW.gameObject, _worldModel.IsPurchased(_game.carPlayer_JEEP_NEW.name));
                 break;
+            case "Volvo_VNL":
+                ActivateCar(_game.carPlayer_VOLVO_VNL.gameObject, _worldModel.IsPurchased(_game.carPlayer_VOLVO_VNL.name));
+                break;
             case "UAZ469":
-                ActivateCar(_game.carPlayer_VOLVO_FH.gameObject, _worldModel.IsPurchased(_game.carPlayer_VOLVO_FH.name));
+                ActivateCar(_game.carPlayer_UAZ_469.gameObject, _worldModel.IsPurchased(_game.carPlayer_UAZ_469.name));
                 break;
             case "RAV4":
-                ActivateCar(_game.carPlayer_UAZ_469.gameObject, _worldModel.IsPurchased(_game.carPlayer_UAZ_469.name));
+                ActivateCar(_game.carPlayer_TOYOTA_RAV4.gameObject, _worldModel.IsPurchased(_game.carPlayer_TOYOTA_RAV4.name));
                 break;
             default: break;
         }
 
-        curCarControl.gameObject.SetActive(false);
+        HideIfSwitched(shown);
         // The requested name is saved even if that car was not bought or not found.
         SaveLoad.SetMultyString("choosenCar", carName);
     }
 
     void ActivateCar(GameObject car, bool isBought)//выбор новой текущей машины и действия с UI, когда она активна
     {
-        // Only a bought car is shown. Other cars are then disabled, with null passed as the
-        // exception.
+        // A bought car becomes the current one; other cars are then disabled, with null passed as
+        // the exception. An unbought one is only on show, with its buy button.
+        if (_browsedCar != null && _browsedCar != car)
+            _browsedCar.SetActive(false);
+        _browsedCar = null;
         if (isBought)
         {
             car.SetActive(isBought);
@@ -1457,6 +1493,8 @@ public partial class UI : MonoBehaviour
         }
         else
         {
+            car.SetActive(true);
+            _browsedCar = car;
             ShowCarBuyButton();
         }
     }
@@ -1543,6 +1581,12 @@ public partial class UI : MonoBehaviour
             curCarControl.GetComponent<EnableObjectsWithTag>().enabled = true;
             curCarControl.GetComponent<EnableObjectsWithTag>().EnableObjectsWithTagMethod(curCarControl.GetComponent<EnableObjectsWithTag>().tagNameForDisabling);
         }
+        // The car takes the trailer switched to: its type, and the hitch that a purchase reads.
+        if (_switchedTrailer != null)
+        {
+            curCarControl.params1.prefabType = _switchedTrailer.name;
+            curCarControl.GetComponent<ConnectorPointWheel>().connectorBody = _switchedTrailer.GetComponent<Rigidbody2D>();
+        }
     }
 
     public void SelectTrailer()
@@ -1581,8 +1625,12 @@ public partial class UI : MonoBehaviour
         }
     }
 
+    // The trailer that ActivateTrailer switched to last.
+    private GameObject _switchedTrailer;
+
     void ActivateTrailer(GameObject car, bool isBought)
     {
+        _switchedTrailer = car;
         if (isBought)
         {
             car.SetActive(true);
@@ -1615,8 +1663,11 @@ public partial class UI : MonoBehaviour
         carByButton.SetActive(false);
         trailerByButton.SetActive(false);
         carAndTrailerByButtonForConfirmPanel.SetActive(false);
-        // The selection is cleared so a later garage visit does not reuse it.
+        // The selection is cleared so a later garage visit does not reuse it; a car on show but not
+        // bought gives way to the current one.
         LastSelectedObtainedCarID = "";
+        if (_browsedCar != null)
+            ActivateCar(curCarControl.gameObject, true);
     }
 
     public void EnterGarage()

@@ -144,7 +144,7 @@ public class WheelMenu : MonoBehaviour
     private void GiveTire()
     {
         GameObject tireByConfirmPanel = FindObjectOfType<WheelMenu>().tireByConfirmPanel.gameObject;
-        tireByConfirmPanel.SetActive(false);
+        tireByConfirmPanel.SetActive(true);
         tireByConfirmPanel.transform.Find("PopupText").GetComponent<UnityEngine.UI.Text>().text = Localization.GetTranslation("PopUpGetReward");
         // Each reward adds one more SetTire handler to the same Ok button.
         tireByConfirmPanel.transform.Find("Ok").GetComponent<AudioUIButton>().onClick += () => SetTire();
