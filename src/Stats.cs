@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -27,7 +28,7 @@ public class Stats : MonoBehaviour
 
     /// <summary>
     /// What the garage saved for this car comes back at its start: upgrades, paint, the bought disk
-    /// on show, the next trailer's price.
+    /// on show, the next trailer's price and the trailer.
     /// </summary>
     private void Start()
     {
@@ -46,6 +47,16 @@ public class Stats : MonoBehaviour
             }
         if (PlayerPrefs.HasKey(GetName() + "moneyTrailer"))
             car.PriceOfTrailerCurrent = SaveLoad.GetInt(GetName() + "moneyTrailer");
+        // The trailer it pulled is hitched and shown in place of the one it was built with.
+        string trailer = PlayerPrefs.GetString(GetName() + "prefabType", car.params1.prefabType);
+        Trailer saved = FindObjectsOfType<Trailer>(true).FirstOrDefault(t => t.name == trailer);
+        if (saved != null && trailer != car.params1.prefabType)
+        {
+            GetComponent<EnableObjectsWithTag>().EnableObjectsWithTagMethod(car.params1.prefabType);
+            saved.gameObject.SetActive(true);
+            car.params1.prefabType = trailer;
+            GetComponent<ConnectorPointWheel>().connectorBody = saved.GetComponent<Rigidbody2D>();
+        }
     }
 
     /// <summary>

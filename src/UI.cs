@@ -1634,6 +1634,7 @@ public partial class UI : MonoBehaviour
         if (isBought)
         {
             car.SetActive(true);
+            SaveLoad.SetMultyString(curCarControl.name + "prefabType", car.name);
             _game.DisableNotActiveCars(null);
             carAndTrailerByButtonForConfirmPanel.SetActive(false);
             // The shown mass is recalculated for the newly shown trailer.

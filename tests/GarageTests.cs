@@ -170,5 +170,8 @@ public class GarageTests : SceneTest
         scene = Restart();
         Assert.True(scene.Container.Resolve<IWorldModel>().IsPurchased("TrailerRef"));
         Assert.Equal(10000, scene.Get<CarControl>().PriceOfTrailerCurrent);
+        Assert.Equal("TrailerRef", scene.Get<CarControl>().params1.prefabType);
+        Assert.True(scene.Get<Game>().trailerRef.activeSelf);
+        Assert.False(scene.Get<Game>().trailerOpen.activeSelf);
     }
 }
