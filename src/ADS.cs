@@ -78,7 +78,7 @@ public class ADS : MonoBehaviour
                 _ui.ByFuel();
                 break;
             case RewardedAdsPlacement.AdsGarageCustomize:
-                FindObjectOfType<UI>().ByDiskForADS();
+                _ui.ByDiskForADS();
                 break;
             default:
                 break;

@@ -26,15 +26,16 @@ public class GarageTests : SceneTest
     public void UpgradeIsPaidSavedUnderTheCarAndAppliedAgainAtTheNextStart()
     {
         var scene = Start(3000);
+        int speed = scene.Get<CarControl>().carState.maxSpeed;
         Play("UI.GetCurCarUpgradeLvls", "press Canvas/upgradeButtons/upgradeSpeed/price");
         Assert.Equal(2000, Coins(scene));
         Assert.Equal("1", Label("Canvas/upgradeButtons/upgradeSpeed").text);
         Assert.Equal("1250$", Label("Canvas/upgradeButtons/upgradeSpeed/price/Text").text);
         Assert.Equal(1, new CarData("Jeep").SpeedLvl);
-        Assert.Equal(1, scene.Get<CarControl>().carState.speedLvl);
+        Assert.Equal(Mathf.RoundToInt(speed * 1.1f), scene.Get<CarControl>().carState.maxSpeed);
 
         scene = Restart();
-        Assert.Equal(1, scene.Get<CarControl>().carState.speedLvl);
+        Assert.Equal(Mathf.RoundToInt(speed * 1.1f), scene.Get<CarControl>().carState.maxSpeed);
         Assert.DoesNotContain("Exception", Log);
     }
 
@@ -104,6 +105,7 @@ public class GarageTests : SceneTest
         scene = Restart();
         var mud = GameObject.Find("Mud").GetComponent<TireFrictions>();
         Assert.Same(mud.tireSprite, scene.Get<CarControl>().bodyWheels[0].GetWheelAndDiskSprite(true));
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -146,6 +148,7 @@ public class GarageTests : SceneTest
         scene = Restart();
         Assert.Equal("URAL", scene.Get<Game>().CurrentCar.name);
         Assert.False(scene.Get<Game>().carPlayer_JEEP.gameObject.activeSelf);
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -173,5 +176,6 @@ public class GarageTests : SceneTest
         Assert.Equal("TrailerRef", scene.Get<CarControl>().params1.prefabType);
         Assert.True(scene.Get<Game>().trailerRef.activeSelf);
         Assert.False(scene.Get<Game>().trailerOpen.activeSelf);
+        Assert.DoesNotContain("Exception", Log);
     }
 }
