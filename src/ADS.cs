@@ -77,6 +77,9 @@ public class ADS : MonoBehaviour
                 _stats.ChangeFuelViaAds();
                 _ui.ByFuel();
                 break;
+            case RewardedAdsPlacement.AdsGarageCustomize:
+                _ui.ByDiskForADS();
+                break;
             default:
                 break;
         }
