@@ -18,6 +18,12 @@ public class UIMapButton : MonoBehaviour
 		GetComponent<Button>().onClick.AddListener(OnButtonClick);
 	}
 
+	private void OnDestroy()
+	{
+		_worldModel.OnStateChanged -= OnWorldStateChanged;
+		_stats.OnEventFired -= StatsOnEventFired;
+	}
+
 	// Not pressable while a race runs.
 	private void OnWorldStateChanged(GameState state)
 	{
@@ -29,16 +35,16 @@ public class UIMapButton : MonoBehaviour
 		GetComponent<Button>().interactable = !_racing.Racing;
 	}
 
-	// Hidden while the map is open, shown when it closes.
+	// The map hides this button when it opens; it comes back when the map is closed.
 	private void StatsOnEventFired(string eventName, Dictionary<string, object> parameters)
 	{
-		if (eventName == TruckerStatKeys.MAP_OPENED || eventName == TruckerStatKeys.MAP_CLOSED)
-			gameObject.SetActive(eventName == TruckerStatKeys.MAP_CLOSED);
+		if (eventName == TruckerStatKeys.MAP_CLOSED)
+			gameObject.SetActive(true);
 	}
 
 	private void OnButtonClick()
 	{
-		_map.Openmap(true);
+		_map.MapOpenAndClosed(true);
 	}
 
 	[Inject]

@@ -79,10 +79,10 @@ public class TutorialTests : SceneTest
         var tutorial = scene.Get<Tutorial>();
         var sent = new List<string>();
         scene.Container.Resolve<IGlobalMessages>().OnMessage += m => sent.Add(m.Name + " " + string.Join(" ", m.Parameters));
-        Play("wait 1", "Nika.Next mapLearning");
+        Play("wait 1", "send NikaTriggerMap OnTriggerEnter2D Jeep/Wheel0");
         Assert.False(tutorial.IsActive);
         tutorial.SkipSegment("driveLearning");
-        Play("Nika.Next mapLearning");
+        Play("send NikaTriggerMap OnTriggerEnter2D Jeep/Wheel0");
         Assert.Equal(new[] { "ENABLE_MAP tutorial" }, sent);
         Assert.False(tutorial.StartSegment("startCarHud"));
         Play("Nika.Next mapLearning", "Nika.Next mapLearning");
@@ -90,6 +90,7 @@ public class TutorialTests : SceneTest
         Assert.False(scene.Get<Nika>().nextButton.gameObject.activeSelf);
         tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
         Assert.Equal("tutorial.map.2", tutorial.CurrentStep.Value.textKey);
+        Assert.Equal("TUTORIAL_LEARNING_FURNITURE ", sent[1]);
         Play("Nika.Next mapLearning");
         Assert.True(tutorial.IsSegmentCompleted("mapLearning"));
         Assert.False(tutorial.StartSegment("mapLearning"));
@@ -132,18 +133,18 @@ public class TutorialTests : SceneTest
     {
         var scene = TruckersScene.Build();
         var model = scene.Container.Resolve<IWorldModel>();
-        var mapButton = scene.Get<GlobalMap>().openMapButton;
+        var speedometer = scene.Get<UI>().speedometrEven;
         var gear = scene.Get<UI>().gearSlider;
         Play("wait 1");
         model.SwitchState(GameState.Paused);
-        Assert.False(mapButton.activeSelf);
+        Assert.False(speedometer.activeSelf);
         Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2",
             "wait 0.1", "press uimap");
-        Assert.True(mapButton.activeSelf);
+        Assert.True(speedometer.activeSelf);
         Play("press uimap");
-        Assert.False(mapButton.activeSelf);
+        Assert.False(speedometer.activeSelf);
         model.SwitchState(GameState.Travel);
-        Assert.True(mapButton.activeSelf);
+        Assert.True(speedometer.activeSelf);
         Assert.True(gear.transform.Find("bg").gameObject.activeSelf);
         Play("set Canvas/gearSlider 2");
         Assert.False(gear.transform.Find("bg").gameObject.activeSelf);
