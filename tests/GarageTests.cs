@@ -75,12 +75,15 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
-    public void TooLittleMoneyBuysNoPaintDisksOrTrailer()
+    public void TooLittleMoneyBuysNoPaintDisksTrailerOrCar()
     {
         var scene = Start(1000);
-        Play("UI.SwitchDisk Canvas/diskMenu/DiskTwoColor", "UI.ByColor", "UI.ByWheelAndDisk", "UI.SwitchTrailer false", "UI.ByCarAndTrailerConfirm false");
+        Play("UI.SwitchDisk Canvas/diskMenu/DiskTwoColor", "UI.ByColor", "UI.ByWheelAndDisk", "UI.SwitchTrailer false", "UI.ByCarAndTrailerConfirm false",
+            "UI.SwitchCar false", "UI.ByCarAndTrailer true");
         Assert.Equal(1000, Coins(scene));
         Assert.False(scene.Container.Resolve<IWorldModel>().IsPurchased("TrailerPallets"));
+        Assert.False(scene.Container.Resolve<IWorldModel>().IsPurchased("Gazon"));
+        Assert.Same(scene.Get<Game>().carPlayer_JEEP, scene.Get<Game>().CurrentCar);
 
         scene = Restart();
         Assert.True(scene.Get<CarControl>().fourthWheelModels[0].diskModel.activeSelf);
