@@ -69,6 +69,16 @@ public class ADS : MonoBehaviour
             case RewardedAdsPlacement.FuelGasStation2:
                 _stats.ChangeFuelViaAds();
                 break;
+            // The shop's daily tokens, the daily bonus and the warehouse fill, each where the scene holds it.
+            case RewardedAdsPlacement.AdsShopTokens:
+                FindObjectOfType<ShopWindow>()?.AddTokenForADReward();
+                break;
+            case RewardedAdsPlacement.AdsDaily:
+                FindObjectOfType<DailyBonus>()?.GetReward();
+                break;
+            case RewardedAdsPlacement.AdsWarehouse:
+                FindObjectOfType<WarehouseReward>()?.GetReward();
+                break;
             default:
                 break;
         }

@@ -9,6 +9,8 @@ public class AdRewardedVideo : MonoBehaviour
 {
     public TimerSwitch _waitPurchaseTSwitch;
     public TimerSwitch _myPurchaseTSwitch;
+    // Jump tokens the watched ad grants (ShopWindow.AddTokenForADReward).
+    public int tokens = 1;
 
     /// <summary>
     /// Counts down to a time saved under a key, shown as h:mm:ss; switches itself off at zero.
@@ -29,7 +31,7 @@ public class AdRewardedVideo : MonoBehaviour
         {
             if (_key == null) return;
             var left = new DateTime(long.Parse(PlayerPrefs.GetString(_key, "0"))) - DateTime.UtcNow;
-            if (_text != null) _text.text = left > TimeSpan.Zero ? left.ToString(@"h\:mm\:ss") : string.Empty;
+            if (_text != null) _text.text = left > TimeSpan.Zero ? (int)left.TotalHours + left.ToString(@"\:mm\:ss") : string.Empty;
             if (left <= TimeSpan.Zero) gameObject.SetActive(false);
         }
     }

@@ -49,17 +49,42 @@ public class BuyInsufficientResourceWindow : WindowBase, IWindow
 	private ResourceWithdrawPlace _withdrawPlace;
 	private Product _product;
 
+        /// <summary>
+        /// Offers quantity coins (or jump tokens) for the product's price in the store.
+        /// </summary>
         public void PassParameters(bool buyCoins, int quantity, string productName,
             ResourceWithdrawPlace withdrawPlace) {
+            _buyCoins = buyCoins;
+            _quantity = quantity;
+            _withdrawPlace = withdrawPlace;
+            _product = _shop.Controller.products.WithID(productName) ?? new Product(new ProductDefinition(productName, ProductType.Consumable), new ProductMetadata());
+            _description.text = _localization.GetLocalization(buyCoins ? "shop.offer.coins" : "shop.offer.tokens");
+            _countField.text = quantity.ToString();
+            _price.text = _product.metadata.localizedPriceString;
+            _iapButton.productId = productName;
+            _iapButton.onPurchaseComplete.AddListener(OnPurchaseCompleted);
+            _iapButton.onPurchaseFailed.AddListener(OnPurchaseFailed);
+            _iapButton.GetComponent<Button>()?.onClick.AddListener(() => SwitchWaitPurchasePanel(true));
             }
 
+        // A paid purchase (granted by the shop manager) is reported at once.
         private void OnPurchaseCompleted(Product product) {
+            _isBought = true;
+            SwitchWaitPurchasePanel(false);
+            OnBuyResult?.Invoke(true, _quantity, product);
         }
 
+        // The offer stays open after a failed purchase.
         private void OnPurchaseFailed(Product product, PurchaseFailureReason reason) {
+            SwitchWaitPurchasePanel(false);
+            Debug.Log($"{product.definition.id} not bought: {reason}");
         }
 
+        // Closed without buying: the offer was refused.
         protected override void OnBeforeClose() {
+            _iapButton.onPurchaseComplete.RemoveListener(OnPurchaseCompleted);
+            _iapButton.onPurchaseFailed.RemoveListener(OnPurchaseFailed);
+            if (!_isBought) OnBuyResult?.Invoke(false, _quantity, _product);
         }
 
         /// <summary>
@@ -67,5 +92,6 @@ public class BuyInsufficientResourceWindow : WindowBase, IWindow
         /// the same way.
         /// </summary>
         private void SwitchWaitPurchasePanel(bool setActive) {
+            _panelWaitPurchase.SetActive(setActive);
         }
     }

@@ -26,6 +26,11 @@ public interface IShopManager
     IAppleExtensions AppleStore { get; }
 
     /// <summary>
+    /// The offers of a section of the shop.
+    /// </summary>
+    PromoActionConfig[] GetProductConfigs(ShopManager.Section section);
+
+    /// <summary>
     /// The shop's money and car offers of this product.
     /// </summary>
     ShopProductList GetProduct(string productID);

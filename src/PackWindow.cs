@@ -142,6 +142,7 @@ public class PackWindow : WindowBase, IWindow {
 	/// </summary>
 	public void SetPromoWindow(PromoActionConfig config) {
 		_config = config;
+		_iapButton.productId = config.productId;
 		if (rewardsController.Coins == 0 && rewardsController.JumpTokens == 0) {
 			rewardsController.GetReward(ResourceType.Coin, config.coins);
 			rewardsController.GetReward(ResourceType.JumpToken, config.tokens);
@@ -162,26 +163,61 @@ public class PackWindow : WindowBase, IWindow {
 	}
 
         private void Update() {
+            _updateAction?.Invoke();
         }
 
+        /// <summary>
+        /// The offer of a pack: its rewards, the store's name and price, and for an offer with a promo time the time left.
+        /// </summary>
         public void PassParameters(PromoActionConfig config, PurchasePlace purchasePlace) {
+            _purchasePlace = purchasePlace;
+            SetPromoWindow(config);
+            var product = _shop.Controller.products.WithID(config.productId) ?? new Product();
+            _header.text = product.metadata.localizedTitle;
+            _price.text = product.metadata.localizedPriceString;
+            _carNameOne.text = config.car;
+            _saleIcon.SetActive(config.discountValue > 0);
+            _percentOff.text = "-" + config.discountValue + "%";
+            _timerPanel.SetActive(config.promoTime > 0);
+            _offerEnd = DateTime.Now.AddMilliseconds(config.promoTime);
+            _updateAction = config.promoTime > 0 ? TimerUpdateAction : (Action)null;
         }
+
+        private DateTime _offerEnd;
 
         protected override void Init() {
+            base.Init();
+            _iapButton.onPurchaseComplete.AddListener(OnPurchaseCompleted);
+            _iapButton.onPurchaseFailed.AddListener(OnPurchaseFailed);
+            _iapButton.GetComponent<Button>()?.onClick.AddListener(() => SwitchWaitPurchasePanel(true));
         }
 
         private void TimerUpdateAction() {
+            var left = _offerEnd - DateTime.Now;
+            _timer.text = left > TimeSpan.Zero ? left.ToString(@"hh\:mm\:ss") : string.Empty;
         }
 
         private void SwitchWaitPurchasePanel(bool setActive) {
+            _panelWaitPurchase.SetActive(setActive);
         }
 
+        // A paid purchase (granted by the shop manager) is reported at once; the window's listener closes it.
         private void OnPurchaseCompleted(Product product) {
+            _isBought = true;
+            SwitchWaitPurchasePanel(false);
+            OnResult?.Invoke(true);
         }
 
+        // The offer stays open after a failed purchase.
         private void OnPurchaseFailed(Product product, PurchaseFailureReason reason) {
+            SwitchWaitPurchasePanel(false);
+            Debug.Log($"Pack {product.definition.id} not bought: {reason}");
         }
 
+        // Closed without buying: the offer was refused.
         protected override void OnBeforeClose() {
+            _iapButton.onPurchaseComplete.RemoveListener(OnPurchaseCompleted);
+            _iapButton.onPurchaseFailed.RemoveListener(OnPurchaseFailed);
+            if (!_isBought) OnResult?.Invoke(false);
         }
     }

@@ -38,24 +38,26 @@ public class PurchasesABNTest : ABNTestBase
 
     public override void Init()
     {
+        ShopWindow.Opened += OnShopOpened;
         StartCoroutine(TryToInitRoutine());
+    }
+
+    private void OnDestroy()
+    {
+        ShopWindow.Opened -= OnShopOpened;
+    }
+
+    // The purchase buttons are the open shop's: each time the shop opens they get the group's products.
+    private void OnShopOpened(bool opened)
+    {
+        if (opened) TryToInit();
     }
 
     private void TryToInit()
     {
-        // Buttons may not exist yet when Init runs, so the search repeats every second until at
-        // least one IAPButton is found.
+        // The group is drawn once and kept; the buttons found now are set to its products.
         _buttons = FindObjectsOfType<IAPButton>();
-
-        if (_buttons != null && _buttons.Length > 0)
-        {
-            InitGroup();
-            return;
-        }
-
-        // Retries with no limit, so a scene without IAPButtons keeps polling for as long as this
-        // component is alive.
-        StartCoroutine(TryToInitRoutine());
+        InitGroup();
     }
 
     private IEnumerator TryToInitRoutine()

@@ -2,6 +2,7 @@ using Firebase.Analytics;
 using StansAssets.Foundation.Extensions;
 using StansAssets.Foundation.Patterns;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -40,7 +41,7 @@ public class ShopManager : IShopManager
 	/// </summary>
 	public static Action<string> PurchaseRequest = delegate { };
 
-	// Stand-in store: knows no prices, and purchases stay unpaid.
+	// The store set up in DelayedPromoInit (the stand-in store: purchases stay unpaid).
 	public bool CommerceInited => StandInStore.Instance != null;
 	public IStoreController Controller => StandInStore.Instance;
 	public IAppleExtensions AppleStore => StandInStore.Instance;
@@ -53,12 +54,43 @@ public class ShopManager : IShopManager
 
 	public float GetProductCost(string productID) => (float)(Controller.products.WithID(productID)?.metadata.localizedPrice ?? 0m);
 
+	// The shop's product list; the shop packs are the promo packs sold in its Sale section.
+	private const string SHOP_PRODUCTS = "Data/shop_products";
+
+	/// <summary>
+	/// Loads the shop's lists and registers their products with the store; a paid purchase is granted in PurchaseCompleted.
+	/// </summary>
+	[Inject]
 	private async Task DelayedPromoInit()
 	{
+		var config = LocalConfig.Load().bestawesomegame;
+		_shopPacks = Load<PromoActionsList>(config.SHOP_PACKS);
+		_shopProducts = Load<ShopProductList>(SHOP_PRODUCTS);
+		var store = new StandInStore(Array.ConvertAll(GetProductConfigs(Section.All), c => (c.productId, c.productName, c.moneyPrice / 100m)));
+		store.PurchaseSucceeded += PurchaseCompleted;
+	}
+
+	private static T? Load<T>(string path) where T : struct
+	{
+		var asset = Resources.Load<TextAsset>(path);
+		return asset == null ? null : JsonUtility.FromJson<T>(asset.text);
 	}
 
 	private void UpdatePurchaseInfo()
 	{
+		var config = _productConfig ?? default;
+		_purchaseInfo = new CheckedPurchaseInfo { Coins = config.coins, Tokens = config.tokens, CarsCount = string.IsNullOrEmpty(config.car) ? 0 : 1 };
+	}
+
+	/// <summary>
+	/// The offers of a section: Money, Cars, Sale (the shop packs) or All of them.
+	/// </summary>
+	public PromoActionConfig[] GetProductConfigs(Section section)
+	{
+		var money = section == Section.All || section == Section.Money ? _shopProducts?.money : null;
+		var cars = section == Section.All || section == Section.Cars ? _shopProducts?.cars : null;
+		var packs = section == Section.All || section == Section.Sale ? _shopPacks?.GetAll().ToArray() : null;
+		return (money ?? new PromoActionConfig[0]).Concat(cars ?? new PromoActionConfig[0]).Concat(packs ?? new PromoActionConfig[0]).ToArray();
 	}
 
 	/// <summary>
@@ -66,14 +98,35 @@ public class ShopManager : IShopManager
 	/// </summary>
 	public PromoActionConfig GetProductConfig(string productID, Section section = Section.All)
 	{
-		return default(PromoActionConfig);
+		return Array.Find(GetProductConfigs(section), c => c.productId == productID);
 	}
 
+	/// <summary>
+	/// Asks the store for the product; the purchase completes (PurchaseCompleted) only once it is paid.
+	/// </summary>
 	public void PreparePurchase(Product product, PurchasePlace place)
 	{
+		Debug.Log($"Purchase of {product.definition.id} from {place}");
+		PurchaseRequest(product.definition.id);
+		Controller.InitiatePurchase(product.definition.id);
 	}
+
+	/// <summary>
+	/// Grants a paid product's coins, tokens and car, then the open shop updates its content.
+	/// </summary>
 	public void PurchaseCompleted(Product product)
 	{
+		_productConfig = GetProductConfig(product.definition.id);
+		UpdatePurchaseInfo();
+		_worldModel.AddCoins(_purchaseInfo.Coins);
+		_worldModel.AddJumpTokens(_purchaseInfo.Tokens);
+		if (_purchaseInfo.CarsCount > 0)
+		{
+			_worldModel.SetPurchased(_productConfig.Value.car);
+			_stats.BuyCar(_productConfig.Value.car, 0, _worldModel.Coins);
+		}
+		Debug.Log($"Purchase of {product.definition.id} completed: {_purchaseInfo.Coins} coins, {_purchaseInfo.Tokens} tokens, {_purchaseInfo.CarsCount} cars");
+		Changed.Invoke();
 	}
 
 	/// <summary>

@@ -36,7 +36,9 @@ public class ShopWindow : WindowBase
 
     protected override void Init()
     {
-
+        base.Init();
+        foreach (Toggle toggle in new[] { _packSection, _moneySection, _carSection })
+            toggle.onValueChanged.AddListener(_ => SettingsSection(toggle));
     }
     public void PassParameters(ShopManager.Section section, bool showSubsPanel = false, ShopScheme scheme = ShopScheme.DefaultShop)
     {
@@ -84,29 +86,7 @@ public class ShopWindow : WindowBase
             }
 #endif
 
-        if (Game.AdsRemoved == false)
-        {
-            adRewardedVideoSlot.SetActive(true);
-            float timePrev = Variable.Float(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED) + BaseConstants.SECONDS_IN_DAY;
-            double affectNewDay = timePrev + (60 - UtilManager.Instance.GetTimeWithOffset().Second);
-            float time = (float)affectNewDay - UtilManager.Instance.GetTimeWithOffset().Ticks / TimeSpan.TicksPerSecond;
-            if (time > 0)
-            {
-                waitPurchasePanel.SetActive(true);
-                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._waitPurchaseTSwitch.MCountdown(time, "EditorWaitPurchase");
-                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(false);
-            }
-            else
-            {
-                waitPurchasePanel.SetActive(false);
-                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(true);
-            }
-        }
-        else
-        {
-            adRewardedVideoSlot.SetActive(false);
-            waitPurchasePanel.SetActive(false);
-        }
+        UpdateAdRewardedVideoSlot();
 
         if (scheme == ShopScheme.ShopDiscountPromo)
         {
@@ -170,12 +150,14 @@ public class ShopWindow : WindowBase
     // Shows the shop again in its discounted form.
     private void DiscountedInitShopWindowAsync() => PassParameters(ActiveSection, _showSubsPanel, ShopScheme.ShopDiscountPromo);
 
-    async private Task DelayedUpdateContent()
+    // The content is updated a second later, on the frame loop.
+    private Task DelayedUpdateContent()
     {
-        await Task.Delay(TimeSpan.FromSeconds(1));
         if (this != null && isActiveAndEnabled)
-            UpdateScrollContent();
+            Invoke(nameof(UpdateScroll), 1f);
+        return Task.CompletedTask;
     }
+    private void UpdateScroll() => ShopScroll.Update?.Invoke();
     private void OnEnable()
     {
         Opened(true);
@@ -277,13 +259,44 @@ public class ShopWindow : WindowBase
             _discountLabel.SetActive(false);
         }
     }
+    // The ad of the tokens slot was watched: its tokens are granted and the slot waits for the next day.
     public void AddTokenForADReward()
     {
-        Variable.Float(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED, (float)(UtilManager.Instance.GetUTCTime().Ticks / TimeSpan.TicksPerSecond), Variable.Action.Save);
+        Variable.String(nameof(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED), (UtilManager.Instance.GetUTCTime().Ticks / TimeSpan.TicksPerSecond).ToString(), Variable.Action.Save);
+        _worldModel.AddJumpTokens(adRewardedVideoSlot.GetComponent<AdRewardedVideo>().tokens);
+        UpdateAdRewardedVideoSlot();
+    }
+
+    // The daily tokens-for-ad slot: the ad offer, or the wait until a day after the last reward (times in UTC seconds).
+    private void UpdateAdRewardedVideoSlot()
+    {
+        if (Game.AdsRemoved == false)
+        {
+            adRewardedVideoSlot.SetActive(true);
+            long timePrev = long.Parse(Variable.String(nameof(EvbeVel.Settings.Keys.LAST_TIME_AD_TOKENS_REWARDED), "0")) + BaseConstants.SECONDS_IN_DAY;
+            long affectNewDay = timePrev + (60 - UtilManager.Instance.GetUTCTime().Second);
+            float time = affectNewDay - UtilManager.Instance.GetUTCTime().Ticks / TimeSpan.TicksPerSecond;
+            if (time > 0)
+            {
+                waitPurchasePanel.SetActive(true);
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._waitPurchaseTSwitch.MCountdown(time, "EditorWaitPurchase");
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(false);
+            }
+            else
+            {
+                waitPurchasePanel.SetActive(false);
+                adRewardedVideoSlot.GetComponent<AdRewardedVideo>()._myPurchaseTSwitch.gameObject.SetActive(true);
+            }
+        }
+        else
+        {
+            adRewardedVideoSlot.SetActive(false);
+            waitPurchasePanel.SetActive(false);
+        }
     }
 
     protected override void OnBeforeClose()
     {
-
+        Opened(false);
     }
 }

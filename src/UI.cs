@@ -571,8 +571,8 @@ public partial class UI : MonoBehaviour
     public void ShowShopWindow()
     {
         _audioManager.PlaySound(SoundVariant.button);
-        // All three windows open on the main canvas with the same argument of 1.
-        _windowManager.ShowWindow(WindowResourcePathes.WAREHOUCE_BUYING_INTERACTIVE_PANEL, UIPlaces.Canvas, 1);
+        // The shop opens on its money section.
+        _windowManager.Show<ShopWindow>(ShopManager.Section.Money);
     }
     public void ShowSellCargoInstantlyindow()
     {

@@ -184,17 +184,6 @@ public partial class UIGetForRewarded : MonoBehaviour
 				this.UpdateExpireDate();
 			}
 		}
-		this._ads.EarnReward((RewardedAdsSource.UI, this._placementName), delegate
-		{
-			this.GetReward.Invoke();
-			this.AdsShown = this._adsShown + 1;
-			// The stored value is only the time of day ten minutes from now, without the date.
-			DateTime tm = DateTime.Now.AddMinutes(10.0);
-			this._stats.GetAdsReward = tm.TimeOfDay.ToString();
-			// This coroutine is not kept in _viewTimerCoroutine, so the console command cannot
-			// stop it.
-			base.StartCoroutine(this.ViewTimer());
-		});
 	}
 
 	private void OnDisable()
@@ -271,7 +260,19 @@ public partial class UIGetForRewarded : MonoBehaviour
 			TimeSpan timeLeft = DateUti.I2T((int)TimeSpan.Parse(this._stats.RewardWaiting).TotalSeconds) - DateTime.Now;
 			// Only the minute and second parts are shown; a wait over an hour drops its hours.
 			this._windowManager.ShowPopUpAcceptOnly(string.Format("Try again in {0}m {1}s", timeLeft.Minutes, timeLeft.Seconds));
+			return;
 		}
+		this._ads.EarnReward((RewardedAdsSource.UI, this._placementName), delegate
+		{
+			this.GetReward.Invoke();
+			this.AdsShown = this._adsShown + 1;
+			// The stored value is only the time of day ten minutes from now, without the date.
+			DateTime tm = DateTime.Now.AddMinutes(10.0);
+			this._stats.GetAdsReward = tm.TimeOfDay.ToString();
+			// This coroutine is not kept in _viewTimerCoroutine, so the console command cannot
+			// stop it.
+			base.StartCoroutine(this.ViewTimer());
+		});
 	}
 
 	private void ShowTimer(bool show)

@@ -9,16 +9,30 @@ using Zenject;
 /// </summary>
 public class UIMoneyShopSlot : UIShopSlot
 {
+	private PromoActionConfig _config;
+
+	// A money offer is always sold for real money, so its price shows.
 	private void OnEnable()
 	{
+		this._isPlayable = true;
 	}
 
 	protected override void InitSlot()
 	{
+		this._config = this._productPurchasing.GetProductConfig(this._shopData._product, ShopManager.Section.Money);
+		this._currency = this._config.tokens > 0 ? UIShopSlot.Currency.Tokens : UIShopSlot.Currency.Coins;
 	}
 
+	// The name and price are the store's, of the product the purchase button buys now.
 	protected override void UpdateSlotData()
 	{
+		Product product = this.StoreProduct;
+		this._headerLabel.text = product.metadata.localizedTitle;
+		this._rewardText.text = (this._currency == UIShopSlot.Currency.Tokens ? this._config.tokens : this._config.coins).ToString();
+		if (base.IsPlayable())
+		{
+			this._currencyText.text = product.metadata.localizedPriceString;
+		}
 	}
 
 	/// <summary>
@@ -26,6 +40,7 @@ public class UIMoneyShopSlot : UIShopSlot
 	/// </summary>
 	public override void ProductPurchased(Product product)
 	{
+		((IFacebookWrapper)this._network).TrackPurchase(product.metadata.localizedPrice, product.metadata.isoCurrencyCode);
 	}
 
 	[Inject]

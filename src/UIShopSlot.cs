@@ -14,6 +14,8 @@ public abstract class UIShopSlot : MonoBehaviour
     /// </summary>
     public enum Currency
     {
+        Coins,
+        Tokens,
     }
 
     [Inject] protected ITruckerStats _stats;
@@ -51,6 +53,26 @@ public abstract class UIShopSlot : MonoBehaviour
     protected bool _isPlayable;
 
     protected bool IsPlayable() => _isPlayable;
+
+    /// <summary>
+    /// The purchase button of the slot's product.
+    /// </summary>
+    protected IAPButton _iapButton;
+
+    /// <summary>
+    /// The offer the shop sells in this slot: its purchase button buys the product and reports to ProductPurchased.
+    /// </summary>
+    public void SetProduct(PromoActionConfig config)
+    {
+        _shopData._product = config.productId;
+        _shopData._carId = config.car;
+        _iapButton = GetComponentInChildren<IAPButton>(true);
+        _iapButton.productId = config.productId;
+        _iapButton.onPurchaseComplete.AddListener(ProductPurchased);
+    }
+
+    // The store's listing of the product that the purchase button buys.
+    protected Product StoreProduct => _productPurchasing.Controller.products.WithID(_iapButton.productId) ?? new Product();
 
     private void Start()
     {

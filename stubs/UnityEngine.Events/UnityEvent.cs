@@ -6,6 +6,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase<TCall> where TCall : Delegate
     {
@@ -25,5 +26,10 @@ namespace UnityEngine.Events
     [Serializable] public class UnityEvent<T0> : UnityEventBase<UnityAction<T0>>
     {
         public void Invoke(T0 arg0) { foreach (var c in Calls) c(arg0); }
+    }
+
+    [Serializable] public class UnityEvent<T0, T1> : UnityEventBase<UnityAction<T0, T1>>
+    {
+        public void Invoke(T0 arg0, T1 arg1) { foreach (var c in Calls) c(arg0, arg1); }
     }
 }

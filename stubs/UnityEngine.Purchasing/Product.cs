@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP's product types (no store here: products carry no prices and no receipts).
+// Stand-in for Unity IAP's product types (no store here: a product holds a receipt only once a test paid for it).
 using System;
 
 namespace UnityEngine.Purchasing
@@ -7,6 +7,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
+        PurchasingUnavailable
     }
 
     public class ProductDefinition
@@ -21,11 +22,12 @@ namespace UnityEngine.Purchasing
     public class ProductMetadata
     {
         public string localizedPriceString { get; }
+        public string localizedTitle { get; }
         public string isoCurrencyCode { get; }
         public decimal localizedPrice { get; }
         public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
         {
-            localizedPriceString = priceString;
+            localizedPriceString = priceString; localizedTitle = title;
             isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice;
         }
         public ProductMetadata() : this(string.Empty, string.Empty, string.Empty, string.Empty, 0m) { }

@@ -85,8 +85,12 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return Enumerable.Empty<string>();
             return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")).OrderBy(f => f);
         }
+        // Prefabs that the start built in code, held at their path as the project's Resources folder holds them.
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        public static void AddPrefab(string path, GameObject prefab) => prefabs[path] = prefab;
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path, Type type) => Files(path).Select(f => FromFile(f, type)).FirstOrDefault(o => o != null);
+        public static Object Load(string path, Type type) => prefabs.TryGetValue(path, out var p) && type.IsInstanceOfType(p) ? p
+            : Files(path).Select(f => FromFile(f, type)).FirstOrDefault(o => o != null);
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindAll(typeof(T), true).Cast<T>().ToArray();
     }
 }
