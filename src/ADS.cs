@@ -87,6 +87,9 @@ public class ADS : MonoBehaviour
             case RewardedAdsPlacement.AdsWarehouse:
                 FindObjectOfType<WarehouseReward>()?.GetReward();
                 break;
+            case RewardedAdsPlacement.AdsGarageCustomize:
+                _ui.ByDiskForADS();
+                break;
             default:
                 break;
         }
