@@ -77,6 +77,16 @@ public class ADS : MonoBehaviour
                 _stats.ChangeFuelViaAds();
                 _ui.ByFuel();
                 break;
+            // The shop's daily tokens, the daily bonus and the warehouse fill, each where the scene holds it.
+            case RewardedAdsPlacement.AdsShopTokens:
+                FindObjectOfType<ShopWindow>()?.AddTokenForADReward();
+                break;
+            case RewardedAdsPlacement.AdsDaily:
+                FindObjectOfType<DailyBonus>()?.GetReward();
+                break;
+            case RewardedAdsPlacement.AdsWarehouse:
+                FindObjectOfType<WarehouseReward>()?.GetReward();
+                break;
             case RewardedAdsPlacement.AdsGarageCustomize:
                 _ui.ByDiskForADS();
                 break;
