@@ -612,7 +612,32 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         ResetResourcesColor();
     }
 
+    /// <summary>
+    /// The house parts that the home still needs (the cargos for building it) come onto the truck, to be
+    /// brought in at the home's import.
+    /// </summary>
     public void ActivateImportHome() {
+        var parts = FindObjectOfType<HomeBuilding>().NesessaryParts();
+        var truck = FindObjectOfType<Game>().curCar.transform.position;
+        foreach (var part in parts.Select(p => p.Replace("(Clone)", "")).Where(p => GetCargoInGameCount(p) == 0))
+            SpawnCargo(NameToCargoMap[part], truck).GetComponent<CargoInGame>().State = CargoStates.Picked;
+        _stats.CargosForBuildHome = parts.ToArray();
+        OnInGameCargosChange?.Invoke();
+    }
+
+    private void OnEnable() => SellCargoInstantlyWindow.CargoSold += OnCargoSold;
+
+    private void OnDisable() => SellCargoInstantlyWindow.CargoSold -= OnCargoSold;
+
+    /// <summary>
+    /// Cargo sold at the home leaves the game: what lay on the home and what the sale dropped (the task's).
+    /// </summary>
+    private void OnCargoSold() {
+        foreach (var cargo in CargosInGame.Where(c => c.GetComponent<CargoInGame>().State == CargoStates.None || c.GetComponentInParent<HomeBuilding>() != null).ToArray())
+            RemoveCargo(cargo);
+        _taskReward = 0;
+        OnInGameCargosChange?.Invoke();
+        CheckFactoriesIndikator();
     }
     
     /// <summary>

@@ -119,10 +119,10 @@ public class Factory : MonoBehaviour
     public Mineral[] Minerals = new Mineral[0];
 
     /// <summary>
-    /// The minerals loaded right now; CheckFactoryLoad keeps it within Capacity and saves it as
-    /// StoredMinerals.
+    /// The minerals loaded right now: those kept as StoredMinerals (a mining may add to them);
+    /// CheckFactoryLoad keeps it within Capacity.
     /// </summary>
-    public int LoadedAmount { get; set; }
+    public int LoadedAmount { get => StoredMinerals; set => StoredMinerals = value; }
 
     public int Capacity => Minerals == null ? 0 : Minerals.Sum(m => m.amount);
 

@@ -9,6 +9,7 @@ public class HomeBuilding : MonoBehaviour
     [Inject] private ITruckerStats _stats;
     [Inject] private IWorldModel _worldModel;
     [Inject] private IAds _iAds;
+    [Inject] private ICargosInGameProvider _cargosInGameProvider;
 
     /// <summary>
     /// Part IDs carry the "(Clone)" suffix Unity appends to instantiated objects, so they match
@@ -35,12 +36,42 @@ public class HomeBuilding : MonoBehaviour
     public Button roofButton;
 
     /// <summary>
+    /// Coins the built house pays once through GetRevenue.
+    /// </summary>
+    public int revenue;
+
+    /// <summary>
     /// The cargos placed on this building.
     /// </summary>
     public CargoInGame[] CargoInGame => GetComponentsInChildren<CargoInGame>(true);
 
+    private void Awake()
+    {
+        foundationButton.onClick.AddListener(() => BuildPart(FOUNDATION));
+        wallButton.onClick.AddListener(() => BuildPart(WALL));
+        roofButton.onClick.AddListener(() => BuildPart(ROOF));
+    }
+
     private void OnEnable()
     {
+        OpenHomeBuilding();
+    }
+
+    /// <summary>
+    /// A part's button builds it once its cargo is brought in at the house (on the map): HouseParts keeps
+    /// it. The last part builds the house, and its revenue shows.
+    /// </summary>
+    private void BuildPart(string part)
+    {
+        if (_stats.HouseParts.Contains(part) || !_cargosInGameProvider.SpawnedCargos.Exists(c => c.name == part && c.State == CargoStates.OnMap))
+            return;
+        _stats.HouseParts.Add(part);
+        OpenHomeBuilding();
+        if (IsHouseBuilt())
+        {
+            _stats.BuildingBuilt(name, revenue);
+            Revenue.SetActive(true);
+        }
     }
 
     /// <summary>
@@ -86,6 +117,8 @@ public class HomeBuilding : MonoBehaviour
 
     public void GetRevenue()
     {
+        if (Revenue.activeSelf)
+            _worldModel.AddCoins(revenue);
         Revenue.SetActive(false);
     }
 

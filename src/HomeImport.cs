@@ -48,10 +48,11 @@ public class HomeImport : MonoBehaviour
     public ContactFilter2D filter2D;
     public ContactFilter2D pushFilter;
 
-    private const string FOUNDATION = "foundation(Clone)";
-    private const string WALL = "wall(Clone)";
+    // Cargo IDs: cargo names without "(Clone)".
+    private const string FOUNDATION = "foundation";
+    private const string WALL = "wall";
 
-    private const string ROOF = "roof(Clone)";
+    private const string ROOF = "roof";
 
     private readonly string[] _buildingCargoIDs = new string[] { FOUNDATION, WALL, ROOF };
 
@@ -185,11 +186,12 @@ public class HomeImport : MonoBehaviour
 
     public void ImportCargosForBuildHouse(GameObject cargo)
     {
-        if (cargo != null)
+        // The cargo whose collider this is (none: nothing is imported) is placed on the house.
+        var imported = cargo != null ? cargo.GetComponentInParent<CargoInGame>() : null;
+        if (imported != null)
         {
-            // Strips "(Clone)" so the object name matches a cargo ID; no match means nothing is
-            // imported.
-            _cargosInGameProvider.SpawnedCargos.Find(x => x.ID == cargo.name.Replace("(Clone)", ""))?.ActivateImport();
+            imported.transform.SetParent(transform);
+            imported.ActivateImport();
         }
     }
 }

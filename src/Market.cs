@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,44 +21,52 @@ public class Market : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// dateKey holds each slot's last sale time (Unix seconds), read back when the market wakes.
+	/// </summary>
+	private void Awake()
+	{
+		this.dateKey = Market.DATE_KEY_PREFIX + base.name;
+		this.dateTime = PlayerPrefs.GetString(this.dateKey, "0|0|0|").Split('|').Take(3).Select(int.Parse).ToArray();
+	}
+
+	private DateTime SoldAt(int i)
+	{
+		return DateTimeOffset.FromUnixTimeSeconds(this.dateTime[i]).UtcDateTime;
+	}
+
 	public void Sell()
 	{
-		// The inner loop repeats the same slot check once per cargo entry, so with three entries a
-		// qualifying slot is credited three times per Sell call.
+		int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		for (int i = 0; i < this.cargoToSell.Length; i++)
 		{
-			int num = 0;
-			while (num < this.cargoToSell.Length)
+			if (i == 0)
 			{
-				if (i == 0)
-				{
-					// A slot pays when its slider is at most 300 or when the stored value, parsed
-					// as a date, is more than 5 minutes old; slots 1 and 2 use one hour instead.
-					if ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(DateTime.Parse(this.dateTime[i].ToString())).TotalMinutes > 5f)
-					{
-						this.dateTime[i] = 0;
-						// Integer division rounds the bonus down: a slider at 250 adds 250 + 50 =
-						// 300.
-						this.Proceeds += (int)this.cargoToSellSldier[0].value + (int)this.cargoToSellSldier[0].value / 5;
-						this.dateTime[i] = (int)this.cargoToSellSldier[0].value;
-					}
-				}
-				else if (i == 1)
-				{
-					if ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(DateTime.Parse(this.dateTime[i].ToString())).TotalHours > 1.0)
-					{
-						this.dateTime[i] = 0;
-						this.Proceeds += (int)this.cargoToSellSldier[1].value + (int)this.cargoToSellSldier[1].value / 5;
-						this.dateTime[i] = (int)this.cargoToSellSldier[1].value;
-					}
-				}
-				else if (i == 2 && ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(DateTime.Parse(this.dateTime[i].ToString())).TotalHours > 1.0))
+				// A slot pays when its slider is at most 300 or when its last sale is more than 5
+				// minutes old; slots 1 and 2 use one hour instead.
+				if ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(this.SoldAt(i)).TotalMinutes > 5f)
 				{
 					this.dateTime[i] = 0;
-					this.Proceeds += (int)this.cargoToSellSldier[2].value + (int)this.cargoToSellSldier[2].value / 5;
-					this.dateTime[i] = (int)this.cargoToSellSldier[2].value;
+					// Integer division rounds the bonus down: a slider at 250 adds 250 + 50 =
+					// 300.
+					this.Proceeds += (int)this.cargoToSellSldier[0].value + (int)this.cargoToSellSldier[0].value / 5;
+					this.dateTime[i] = now;
 				}
-				num++;
+			}
+			else if (i == 1)
+			{
+				if ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(this.SoldAt(i)).TotalHours > 1.0)
+				{
+					this.dateTime[i] = 0;
+					this.Proceeds += (int)this.cargoToSellSldier[1].value + (int)this.cargoToSellSldier[1].value / 5;
+					this.dateTime[i] = now;
+				}
+			}
+			else if (i == 2 && ((int)this.cargoToSellSldier[i].value <= 300 || (float)DateTime.UtcNow.Subtract(this.SoldAt(i)).TotalHours > 1.0))
+			{
+				this.dateTime[i] = 0;
+				this.Proceeds += (int)this.cargoToSellSldier[2].value + (int)this.cargoToSellSldier[2].value / 5;
+				this.dateTime[i] = now;
 			}
 		}
 		// Stored as "a|b|c|" under dateKey, with a trailing separator.

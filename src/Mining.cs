@@ -31,11 +31,12 @@ public partial class Mining : MonoBehaviour
 
 	private void OnEnable()
 	{
-		this.timeText = GameObject.Find("txtTimeValue").GetComponent<Text>();
+		// Each mining's own labels, under it.
+		this.timeText = base.transform.Find("txtTimeValue").GetComponent<Text>();
 		this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle);
-		this.cargoCount = GameObject.Find("txtIronValue").GetComponent<Text>();
+		this.cargoCount = base.transform.Find("txtIronValue").GetComponent<Text>();
 		this.cargoCount.text = this._localization.GetLocalization(LocalizationKeys.MiningResourceTitle);
-		this.storageMaxLabel = GameObject.Find("storageMax").GetComponent<Text>();
+		this.storageMaxLabel = base.transform.Find("storageMax").GetComponent<Text>();
 		this.UpdateStorageMaxLabel();
 		// The slider max is set from miningSpeedTime before the saved values are loaded, so it
 		// reflects the inspector value until something updates it later.
@@ -45,9 +46,8 @@ public partial class Mining : MonoBehaviour
 		// value is kept.
 		this.curStorageСapacityLvl = PlayerPrefs.GetInt(this._storageMaxKey, this.curStorageСapacityLvl);
 		this.curMiningSpeedLvl = PlayerPrefs.GetInt(this._miningSecKey, this.curMiningSpeedLvl);
-		// miningSpeedTime is stored as an int, so fractional seconds are lost between sessions. If
-		// no value is saved, the default is the speed level, not a time.
-		this.miningSpeedTime = (float)PlayerPrefs.GetInt(this._miningMinKey, this.curMiningSpeedLvl);
+		// miningSpeedTime is stored as an int, so fractional seconds are lost between sessions.
+		this.miningSpeedTime = (float)PlayerPrefs.GetInt(this._miningMinKey, (int)this.miningSpeedTime);
 		this.CalculateCurrentMiningSpeed();
 		this.UpdateStorageMaxLabel();
 		this.UpdateMiningSpeedLabel();
@@ -62,10 +62,54 @@ public partial class Mining : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
+		this.SaveLevels();
+		this._localization.OnLocaleChanged -= this.OnLocaleChanged;
+	}
+
+	private void SaveLevels()
+	{
 		PlayerPrefs.SetInt(this._storageMaxKey, this.curStorageСapacityLvl);
 		PlayerPrefs.SetInt(this._miningSecKey, this.curMiningSpeedLvl);
 		PlayerPrefs.SetInt(this._miningMinKey, (int)this.miningSpeedTime);
-		this._localization.OnLocaleChanged -= this.OnLocaleChanged;
+	}
+
+	/// <summary>
+	/// The speed button: the next level of miningSpeed for its price.
+	/// </summary>
+	public void UpgradeSpeed()
+	{
+		this.Upgrade(this.miningSpeedMoneyForUpgrade, ref this.curMiningSpeedLvl, this._stats.MiningUpgradeSpeed);
+	}
+
+	/// <summary>
+	/// The capacity button: the next level of storageСapacity for its price.
+	/// </summary>
+	public void UpgradeCapacity()
+	{
+		this.Upgrade(this.storageСapacityMoneyForUpgrade, ref this.curStorageСapacityLvl, this._stats.MiningUpgradeCapacity);
+	}
+
+	/// <summary>
+	/// Pays prices[level] from the coins and raises the level (kept); the try is reported with its outcome.
+	/// </summary>
+	private void Upgrade(int[] prices, ref int level, System.Action<int, string, bool> report)
+	{
+		if (prices == null || level >= prices.Length)
+		{
+			return;
+		}
+		int price = prices[level];
+		bool paid = this._worldModel.TryToWithdrawCoins(price);
+		report(price, this.ID, paid);
+		if (paid)
+		{
+			level++;
+			this.SaveLevels();
+		}
+		this.CalculateCurrentMiningSpeed();
+		this.UpdateMiningSpeedLabel();
+		this.UpdateStorageMaxLabel();
+		this.CheckButtonPrice();
 	}
 
 	private void OnDestroy()
@@ -106,16 +150,22 @@ public partial class Mining : MonoBehaviour
 	public string ID;
 
 	/// <summary>
-	/// Minerals in storage, saved in PlayerPrefs per mining.
+	/// Minerals in storage, saved in PlayerPrefs per mining; a mining with a factory keeps them in the
+	/// factory's store, which the warehouse window reads.
 	/// </summary>
 	public int StoredMinerals
 	{
 		get
 		{
-			return PlayerPrefs.GetInt(this.StoredMineralsKey);
+			return this.factory != null ? this.factory.StoredMinerals : PlayerPrefs.GetInt(this.StoredMineralsKey);
 		}
 		set
 		{
+			if (this.factory != null)
+			{
+				this.factory.StoredMinerals = value;
+				return;
+			}
 			PlayerPrefs.SetInt(this.StoredMineralsKey, Mathf.Max(0, value));
 		}
 	}
@@ -196,7 +246,7 @@ public partial class Mining : MonoBehaviour
 	/// <summary>
 	/// Each round of currentMiningSpeedTime seconds adds miningSpeed of the current level to
 	/// storage, up to Capacity; the slider shows the round's progress. A full storage stops the
-	/// rounds until room is made.
+	/// rounds until room is made. The stored label and the buttons follow the store and the coins.
 	/// </summary>
 	public IEnumerator MiningTimerCoroutine()
 	{
@@ -219,6 +269,8 @@ public partial class Mining : MonoBehaviour
 					this.timeSlider.value = elapsed;
 				}
 			}
+			this.cargoCount.text = this._localization.GetLocalization(LocalizationKeys.MiningResourceTitle) + " " + this.StoredMinerals;
+			this.CheckButtonPrice();
 			yield return null;
 		}
 	}
@@ -251,11 +303,11 @@ public partial class Mining : MonoBehaviour
 
 	private Text cargoCount;
 
-	private readonly string _storageMaxKey = "storageMax";
+	private string _storageMaxKey => "storageMax" + this.ID;
 
-	private readonly string _miningSecKey = "miningSec";
+	private string _miningSecKey => "miningSec" + this.ID;
 
-	private readonly string _miningMinKey = "miningMin";
+	private string _miningMinKey => "miningMin" + this.ID;
 
 	private Text storageMaxLabel;
 

@@ -96,17 +96,19 @@ public class SellCargoInstantlyWindow : WindowBase
     {
         _stats.Invoke(TruckerStats.BuildingsLeveled, 1);
 
-        // The cast truncates; with a subscription a base price of 101 pays (int)(101 * 1.5) = 151.
+        // The total is counted now, as the auto-sale in Init comes before Display. The cast
+        // truncates; with a subscription a base price of 101 pays (int)(101 * 1.5) = 151.
+        _totalSellPrice = CountTotalSellPrice();
         int _multipliedSellPrice = (int)(_totalSellPrice * CurrentMultiplier());
 
         _worldModel.AddCoins(_multipliedSellPrice);
-        // Money is credited before the cargo is dropped, so the total computed in Display is the
-        // one paid.
+        // Money is credited before the cargo is dropped.
         _cargosInGameProvider.CurrentTask.DropAllCargo();
         transactionCompleted = true;
         _sellInstantlyButton.interactable = false;
         // The default empty delegate keeps Invoke valid even with no subscribers.
         CargoSold?.Invoke();
+        Close();
     }
 
     protected override void OnBeforeClose()
@@ -127,7 +129,7 @@ public class SellCargoInstantlyWindow : WindowBase
         {
             foreach (CargoImportPrice t in _cargosInGameProvider.CargoImportPrice)
             {
-                if (t.cargoName == cargo.name)
+                if (t.cargoName == cargo.ID)
                 {
                     totalSellPrice += t.cargoPrice;
                 }
@@ -157,7 +159,7 @@ public class SellCargoInstantlyWindow : WindowBase
 
                 foreach (CargoImportPrice t in _cargosInGameProvider.CargoImportPrice)
                 {
-                    if (t.cargoName == cargo.name)
+                    if (t.cargoName == cargo.ID)
                     {
                         price = t.cargoPrice;
                     }

@@ -66,7 +66,7 @@ public class WarehouseFillingWindow : WindowBase
     public void OnFillWarehouseButtonClick()
     {
         // Closes instead of filling when the player lacks the tokens or the factory is already
-        // full.
+        // full; a fill takes the tokens it is priced at.
         if (_totalTokens > _stats.StoreJumpTokens || _factory.LoadedAmount == _factory.Capacity)
         {
             _factory.StopFilling = true;
@@ -74,6 +74,7 @@ public class WarehouseFillingWindow : WindowBase
         }
         else
         {
+            _stats.StoreJumpTokens -= _totalTokens;
             _factory.LoadedAmount = _factory.Capacity;
             _factory.CheckFactoryLoad();
             GetReward();

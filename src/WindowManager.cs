@@ -119,6 +119,8 @@ public class WindowManager : MonoBehaviour, IWindowManager
             if (type != null) FillPlaceholders(go.AddComponent(type));
 
             _container?.InjectGameObject(go);
+            // Init before the window's OnEnable, as for a window that is shown once it is set up.
+            (go.GetComponent<IWindow>() as WindowBase)?.Open();
             go.SetActive(true);
         }
 
@@ -146,7 +148,8 @@ public class WindowManager : MonoBehaviour, IWindowManager
 
     /// <summary>
     /// Missing art: each unset serialized engine reference of the window (Text, Button, Image,
-    /// GameObject, ...) gets a blank child object of that type, named after the field.
+    /// GameObject, ...) gets a blank child object of that type, named after the field; a prefab
+    /// field gets an icon prefab.
     /// </summary>
     private static void FillPlaceholders(Component window)
     {
@@ -164,9 +167,20 @@ public class WindowManager : MonoBehaviour, IWindowManager
 
                 var child = new GameObject(field.Name.TrimStart('_'));
                 child.transform.SetParent(window.transform, false);
+                if (type == typeof(GameObject) && field.Name.EndsWith("Prefab"))
+                    MakeIcon(child);
                 field.SetValue(window, type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type));
             }
         }
+    }
+
+    /// <summary>
+    /// A UI element prefab's placeholder: an icon with its label.
+    /// </summary>
+    private static void MakeIcon(GameObject prefab)
+    {
+        prefab.AddComponent<UnityEngine.UI.Image>();
+        new GameObject("label").AddComponent<UnityEngine.UI.Text>().transform.SetParent(prefab.transform, false);
     }
 
     private void Register(GameObject go, int order)
