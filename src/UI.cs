@@ -112,7 +112,7 @@ public partial class UI : MonoBehaviour
     private Game _game;
     private string wv;
     private float speed;
-    int powerDrive;
+    public int powerDrive;
     bool AutoOrManual;
     public bool play = false;
     public string LastSelectedObtainedCarID { get; private set; }
@@ -139,6 +139,8 @@ public partial class UI : MonoBehaviour
         // Play runs. Every member below that reads _game depends on Play having been called first.
         _game = GameObject.FindObjectOfType<Game>();
         _game.MenuEnabled = false;
+        if (PlayerPrefs.HasKey("choosenCar"))
+            SwitchCar(PlayerPrefs.GetString("choosenCar"));
 
         // Zero means the comeback timer has never been started. Only the first Play stamps it, and
         // later calls leave the stored time alone.
@@ -158,6 +160,15 @@ public partial class UI : MonoBehaviour
         _stats.SubscribePurchasedCar(OnCarPurchased);
         moneyText.text = _stats.Money.ToString();
         UpdateJumpTokenText();
+        GetSettingsSave();
+        StartCoroutine(FPS());
+        // Each price button buys its upgrade (upgradeSpeed first) at the price of the car's level.
+        for (int em = 0; em < LvlPriceButtons.Length; em++)
+        {
+            Game.Upgrade upgrade = Game.Upgrade.upgradeSpeed + em;
+            LvlPriceButtons[em].onClick.AddListener(() => ByUpgrade(upgrade, upgrade.GetUpgradePrice(_game.curCarData.Lvl(upgrade))));
+        }
+        BuyDiskForADS.onClick.AddListener(() => FindObjectOfType<ADS>().ShowAd(RewardedAdsPlacement.AdsGarageCustomize));
     }
 
     private void OnDestroy()
@@ -172,6 +183,12 @@ public partial class UI : MonoBehaviour
     private void OnCarPurchased(string carID)
     {
         LastSelectedObtainedCarID = carID;
+        // The car on show was bought: it becomes the current one.
+        if (_browsedCar != null && _browsedCar.name == carID)
+        {
+            ActivateCar(_browsedCar, true);
+            SwitchUIWhenCarBought();
+        }
     }
 
     private void OnGlobalMessage(CommandModel command)
@@ -220,6 +237,7 @@ public partial class UI : MonoBehaviour
 
     private void Update()
     {
+        SetRpmAndSpeed();
         // The heat loop is never started in the Menu scene. This check runs on every frame.
         if (SceneManager.GetActiveScene().name == "Menu")
             return;
@@ -252,6 +270,7 @@ public partial class UI : MonoBehaviour
             wheelDampingRatioSlider.value = curCarControl.wheelDampingRatioESPS / 5;
             FwheelSusLevelSlider.value = curCarControl.FwheelSusLevel;
         }
+        curCarControl.wheelControl.SetWheelsSuspensions(curCarControl.wheelDampingRatioESPS, curCarControl.wheelFreqESPS, curCarControl.BwheelSusLevel, curCarControl.FwheelSusLevel);
     }
 
     private void Exit()
@@ -295,13 +314,11 @@ public partial class UI : MonoBehaviour
 
     public void GetSettingsSave()
     {
-        // The saved volumes are written straight back into the sliders. That assumes the stored
-        // number is on the slider's scale, while SetMusicVolume and SetEngineVolume store the
-        // divided value.
-        musicVolume.value = SaveLoad.GetFloat("MusicVolume");
-        engineVolume.value = SaveLoad.GetFloat("EngineVolume");
-        // Any frame rate other than exactly 30 selects the 60 toggle, including an unset rate.
-        if (Application.targetFrameRate == 30)
+        // The saved volumes (slider value / 200) go back on the sliders' scale; unsaved, the current volume.
+        musicVolume.value = SaveLoad.GetFloat("MusicVolume", _audioManager.MusicVolume) * 200;
+        engineVolume.value = SaveLoad.GetFloat("EngineVolume", _audioManager.EngineVolume) * 200;
+        // Any saved frame rate other than exactly 30 selects the 60 toggle, including an unset rate.
+        if (SaveLoad.GetInt("targetFPS") == 30)
             FPS30.isOn = true;
         else
             FPS60.isOn = true;
@@ -530,13 +547,17 @@ public partial class UI : MonoBehaviour
         }
 
         // The display shows the car's own mass plus the cargo. For example, 9000 + 28000 = 37000.
-        // curCarControl must be set before any call, including the one made from SetBodyControls.
+        // The main body's carried cargo adds its weight. curCarControl must be set before any call,
+        // including the one made from SetBodyControls.
+        if (bodyControlMain != null)
+            tempCurMass += bodyControlMain.curMass;
         curMass.text = (curCarControl.carMass + tempCurMass).ToString();
     }
 
     public void ByFuel()
     {
         curCarControl.Fuel(true);
+        FuelPanel.SetActive(false);
 
     }
 
@@ -588,9 +609,22 @@ public partial class UI : MonoBehaviour
 
     private IEnumerator HeatControl()
     {
-        // This loop only waits three seconds and then schedules itself again. It keeps
-        // heatControlCoroutine non-null for Update.
+        // Every three seconds the motor heats by a tenth while the pedal is down and cools by a tenth
+        // otherwise (not with the heat cheat on); the lamp lights from 0.8, and at full heat the motor
+        // breaks. The loop schedules itself again, which keeps heatControlCoroutine non-null for Update.
         yield return new WaitForSeconds(3f);
+        if (curCarControl && !curCarControl.heatControlCheat)
+        {
+            heat = Mathf.Clamp01(heat + (curCarControl.pressWay > 0f ? 0.1f : -0.1f));
+            heatLamp.enabled = heat >= 0.8f;
+            if (heat >= 1f && !curCarControl.isMotorBroken)
+            {
+                curCarControl.isMotorBroken = true;
+                curCarControl.state = CarControl.CarState.Dead;
+                motorBrokenPanel.SetActive(true);
+                _subscriptionManager.Trigger(Evt.REPAINT_ADAPTABLES);
+            }
+        }
 
         heatControlCoroutine = StartCoroutine(HeatControl());
     }
@@ -616,9 +650,9 @@ public partial class UI : MonoBehaviour
         // The short delay lets fuel values settle before the panel decides whether to show.
         yield return new WaitForSeconds(0.2f);
 
-        // The refuel panel is shown only when the estimated fuel rate reaches the tank volume, and
-        // hidden otherwise.
-        FuelPanel.SetActive(curCarControl.estimateFuelRate >= curCarControl.fuelTankVolume);
+        // The refuel panel is shown once the fuel left is no more than the estimated fuel rate (a dry
+        // tank), and hidden otherwise.
+        FuelPanel.SetActive(curCarControl.estimateFuelRate >= curCarControl.CurFuel);
 
     }
 
@@ -721,8 +755,8 @@ public partial class UI : MonoBehaviour
             fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
             // The label is (speed - 0.01) * 300, truncated. A ratio of 0.5 reads 147, and a ratio
-            // of 0 reads 0 because truncation goes toward zero.
-            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
+            // of 0.01 or less reads 0.
+            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)(Mathf.Max(0f, speed - 0.01f) * 300)).ToString();
             // Below a quarter tank the panel check is scheduled. It only starts while the panel is
             // hidden.
             if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
@@ -739,7 +773,7 @@ public partial class UI : MonoBehaviour
             tahometrArrow.eulerAngles = new Vector3(0, 180, Mathf.Lerp(-50, 165, (Mathf.Round(((curCarControl.pressWay < 0.01f ? 0 : curCarControl.curRpm / 1200) - 0.20f) * 100)) / 100));
             fuelArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(8.8f, -100.7f, curCarControl.CurFuel / curCarControl.fuelTankVolume));
             heatArrow.eulerAngles = new Vector3(0, 0, Mathf.Lerp(45.4f, -13f, heat));
-            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)((speed - 0.01f) * 300)).ToString();
+            speedometrArrow.GetChild(0).GetComponent<Text>().text = ((int)(Mathf.Max(0f, speed - 0.01f) * 300)).ToString();
             if (curCarControl.CurFuel < curCarControl.fuelTankVolume / 4 && FuelPanel.activeSelf == false)
                 StartCoroutine(Fuel());
         }
@@ -996,14 +1030,11 @@ public partial class UI : MonoBehaviour
         curCarControl.GetComponent<Stats>().SetCarUpgrades(_game.curCarData);
         curCarControl.estimateCurAccel = curCarControl.GetComponent<Stats>().GetEstimateCurAccel(curCarControl);
         curCarControl.estimateFuelRate = curCarControl.GetComponent<Stats>().GetEstimateFuelRate(curCarControl);
+        GetCurCarUpgradeLvls();
     }
 
     public void GetCurCarUpgradeLvls()
     {
-        // SetUpgradeButtonSettings runs before the labels below are rewritten. Its "MAX" test
-        // therefore sees the labels from the previous car or purchase.
-        SetUpgradeButtonSettings();
-
         LvlTexts[0].text = _game.curCarData.SpeedLvl.ToString();
         LvlTexts[1].text = _game.curCarData.EnginePowerLvl.ToString();
         LvlTexts[2].text = _game.curCarData.PickLvl.ToString();
@@ -1013,6 +1044,15 @@ public partial class UI : MonoBehaviour
         LvlTexts[6].text = _game.curCarData.DampingLvl.ToString();
         LvlTexts[7].text = _game.curCarData.SuspensionTravelLvl.ToString();
         LvlTexts[8].text = _game.curCarData.FuelLvl.ToString();
+        // A level at the cap shows "MAX" (10, 15 with a subscription), which SetUpgradeButtonSettings reads.
+        int tempMaxUpgradeLvl = _subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MAX_CAR_UPGRADES : DEFAULT_MAX_CAR_UPGRADES;
+        for (int em = 0; em < 9; em++)
+        {
+            LvlPriceButtons[em].interactable = _game.curCarData.Lvl(Game.Upgrade.upgradeSpeed + em) < tempMaxUpgradeLvl;
+            if (!LvlPriceButtons[em].interactable)
+                LvlTexts[em].text = "MAX";
+        }
+        SetUpgradeButtonSettings();
 
         // The purchase key is the lowercased car name plus "_wheel_drive". The two buttons are
         // always set to opposite states.
@@ -1044,6 +1084,7 @@ public partial class UI : MonoBehaviour
         curCarControl.wheelDampingRatioESPS = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "wheelDampingRatioESPS");
         curCarControl.FwheelSusLevel = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "FwheelSusLevel");
         curCarControl.currentStablByGears = SaveLoad.GetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "currentStablByGears");
+        SetWheelSimulate();
     }
 
     public void SetSusSettings()
@@ -1064,6 +1105,7 @@ public partial class UI : MonoBehaviour
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "wheelDampingRatioESPS", curCarControl.wheelDampingRatioESPS);
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "FwheelSusLevel", curCarControl.FwheelSusLevel);
         SaveLoad.SetFloat(curCarControl.gameObject.GetComponent<Stats>().GetName() + "currentStablByGears", curCarControl.currentStablByGears);
+        SetWheelSimulate();
     }
 
     public void SetStandartSusSettings()
@@ -1084,26 +1126,29 @@ public partial class UI : MonoBehaviour
         curCarControl.wheelDampingRatioESPS = 4;
         curCarControl.FwheelSusLevel = 0.8f;
         curCarControl.currentStablByGears = 800;
+        SetWheelSimulate();
     }
 
     public void EnterAndExitColorMenu(bool enterOrExit)
     {
         menuButtons.SetActive(!enterOrExit);
         colorPriceText.enabled = enterOrExit;
+        colorPriceText.text = _game.colorPrice + "$";
     }
 
     public void ByColor()
     {
-        // The paint costs 1500. The color is saved and applied before the charge, and only when
-        // the balance covers it.
-        if (_stats.Money >= 1500)
+        // The paint costs Game.colorPrice. The color is saved and applied before the charge, and only
+        // when the balance covers it.
+        if (_stats.Money >= _game.colorPrice)
         {
             SaveLoad.SetColor(_stats.GetName() + "Color", new Color(colorR.value, colorG.value, colorB.value));
             _game.curCarData.Color = new Color(colorR.value, colorG.value, colorB.value);
             // Renderer.material returns a per-renderer instance, so the paint affects only this
             // car.
             curCarControl.GetComponent<Renderer>().material.color = new Color(colorR.value, colorG.value, colorB.value);
-            curCarControl.Money(-1500);
+            curCarControl.GetComponent<CarColor>().SwitchColor(_game.curCarData.Color);
+            curCarControl.Money(-_game.colorPrice);
         }
     }
 
@@ -1111,12 +1156,14 @@ public partial class UI : MonoBehaviour
     {
         // This is a preview only. It recolors the car without saving or charging.
         curCarControl.GetComponent<Renderer>().material.color = new Color(colorR.value, colorG.value, colorB.value);
+        curCarControl.GetComponent<CarColor>().SwitchColor(new Color(colorR.value, colorG.value, colorB.value));
     }
 
     public void EnterAndExitWheelAndDiskMenu(bool enterAndExit) //вход и выход в/из меню смены колёсных дисков и шин
     {
         menuButtons.SetActive(!enterAndExit);
         BuyDiskForADS.gameObject.SetActive(enterAndExit);
+        wheelAndDiskByButton.SetActive(SaveLoad.GetInt(_stats.GetName() + "Tyre") == 0);
     }
 
     /// <summary>
@@ -1155,38 +1202,51 @@ public partial class UI : MonoBehaviour
             }
             em++;
         }
+        // The disk on show is the car's; it is put back at the next start once that kind is bought.
+        SaveLoad.SetInt(_stats.GetName() + "Disk", (int)model.kind);
     }
 
     public void ByWheelAndDisk()
     {
-        // One payment of 50000 unlocks all three disk kinds and the tyre together.
-        if (_stats.Money >= 50000)
+        // One payment of Game.wheelOrDiskPrice unlocks all three disk kinds and the tyre together.
+        if (_stats.Money >= _game.wheelOrDiskPrice)
         {
             SaveLoad.SetInt(_stats.GetName() + "Disc", 1);
             SaveLoad.SetInt(_stats.GetName() + "DiskPolish", 1);
             SaveLoad.SetInt(_stats.GetName() + "DiskTwoColor", 1);
             SaveLoad.SetInt(_stats.GetName() + "Tyre", 1);
-            curCarControl.Money(-50000);
+            curCarControl.Money(-_game.wheelOrDiskPrice);
             wheelAndDiskByButton.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// The reward of the disk ad (BuyDiskForADS): the three disk kinds for the current car.
+    /// </summary>
+    public void ByDiskForADS()
+    {
+        SaveLoad.SetInt(_stats.GetName() + "Disc", 1);
+        SaveLoad.SetInt(_stats.GetName() + "DiskPolish", 1);
+        SaveLoad.SetInt(_stats.GetName() + "DiskTwoColor", 1);
     }
 
     public void ByCarAndTrailer(bool carOrTrailer)
     {
         if (carOrTrailer) //для тачки
         {
-            // The car price is a fixed amount, checked against the global stats.
+            // The car price is a fixed amount, checked against the global stats. The car bought is
+            // the one on show.
             if (_stats.Money >= 1082928)
             {
+                GameObject car = ShownCar;
                 curCarControl.Money(-1082928);
-                _worldModel.SetPurchased(curCarControl.gameObject.name);
+                _worldModel.SetPurchased(car.name);
+                _stats.BuyCar(car.name, 1082928, _stats.Money);
             }
         }
         else //для прицепа
         {
-            // The trailer price is checked against the car's own Stats money, not the injected
-            // stats.
-            if (curCarControl.GetComponent<Stats>().money >= curCarControl.PriceOfTrailerCurrent)
+            if (_stats.Money >= curCarControl.PriceOfTrailerCurrent)
             {
                 curCarControl.Money(-curCarControl.PriceOfTrailerCurrent);
                 // After a purchase the next price falls back to PriceOfTrailer. Both buttons and
@@ -1196,6 +1256,9 @@ public partial class UI : MonoBehaviour
                 trailerByButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
                 _worldModel.SetPurchased(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject.name);
                 SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "moneyTrailer", curCarControl.PriceOfTrailerCurrent);
+                // The hitched trailer, bought, is shown.
+                ActivateTrailer(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject, true);
+                SwitchUIWhenTrailerBought();
             }
         }
     }
@@ -1205,26 +1268,7 @@ public partial class UI : MonoBehaviour
     /// </summary>
     public void ByCarAndTrailerConfirm(bool carOrTrailer)
     {
-        if (carOrTrailer)//для тачки
-        {
-            if (_stats.Money >= 1082928)
-            {
-                curCarControl.Money(-1082928);
-                _worldModel.SetPurchased(curCarControl.gameObject.name);
-            }
-        }
-        else//для прицепа
-        {
-            if (curCarControl.GetComponent<Stats>().money >= curCarControl.PriceOfTrailerCurrent)
-            {
-                curCarControl.Money(-curCarControl.PriceOfTrailerCurrent);
-                curCarControl.PriceOfTrailerCurrent = curCarControl.PriceOfTrailer;
-                trailerSelectButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
-                trailerByButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = curCarControl.PriceOfTrailerCurrent.ToString();
-                _worldModel.SetPurchased(curCarControl.GetComponent<ConnectorPointWheel>().connectorBody.gameObject.name);
-                SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "moneyTrailer", curCarControl.PriceOfTrailerCurrent);
-            }
-        }
+        ByCarAndTrailer(carOrTrailer);
     }
 
     public void SetCar(CarControl carControl)
@@ -1260,13 +1304,26 @@ public partial class UI : MonoBehaviour
         thisCarDescription.SetActive(false);
     }
 
+    // An unbought car on show while browsing in the garage; the current car stays the one driven.
+    private GameObject _browsedCar;
+
+    private GameObject ShownCar => _browsedCar != null ? _browsedCar : curCarControl.gameObject;
+
+    // The car shown before a switch is hidden once another one is on show.
+    private void HideIfSwitched(GameObject shown)
+    {
+        if (ShownCar != shown)
+            shown.SetActive(false);
+    }
+
     public void SwitchCar(bool fwd)
     {
+        GameObject shown = ShownCar;
         if (fwd)
         {
-            // The cycle is keyed by the GameObject name. "Kamaz" and "KAMAZ" are separate cases,
-            // and a name not listed activates nothing.
-            switch (curCarControl.gameObject.name) //Выбираем, какая станет почти текущая машина
+            // The cycle is keyed by the name of the car on show. "Kamaz" and "KAMAZ" are separate
+            // cases, and a name not listed activates nothing.
+            switch (shown.name) //Выбираем, какая станет почти текущая машина
             {
                 case "Jeep":
                     ActivateCar(_game.carPlayer_LAND_CRUISER.gameObject, true);
@@ -1321,13 +1378,11 @@ public partial class UI : MonoBehaviour
                     break;
                 default: break;
             }
-            // The current car is hidden even when the next one is not bought and only its buy
-            // button is shown.
-            curCarControl.gameObject.SetActive(false);
+            HideIfSwitched(shown);
         }
         else
         {
-            switch (curCarControl.gameObject.name) //Выбираем, какая станет почти текущая машина
+            switch (shown.name) //Выбираем, какая станет почти текущая машина
             {
                 case "Jeep":
                     ActivateCar(_game.carPlayer_GAZON.gameObject, _worldModel.IsPurchased(_game.carPlayer_GAZON.name));
@@ -1382,14 +1437,14 @@ public partial class UI : MonoBehaviour
                     break;
                 default: break;
             }
-            curCarControl.gameObject.SetActive(false);
+            HideIfSwitched(shown);
         }
     }
 
     public void SwitchCar(string carName)//переключает текущую машину на машину с названием carName
     {
-        // The target is chosen by the passed name. Some names map to a different car than their
-        // own, and an unknown name activates nothing.
+        // The target is chosen by the passed name; an unknown name activates nothing.
+        GameObject shown = ShownCar;
         switch (carName) //выбор, какая станет текущей машиной
         {
             case "Jeep":
@@ -1426,29 +1481,32 @@ public partial class UI : MonoBehaviour
                 ActivateCar(_game.carPlayer_NIVA.gameObject, true);
                 break;
             case "Jeep_new":
-                ActivateCar(_game.carPlayer_JEEP_WRANGLER_2020.gameObject, _worldModel.IsPurchased(_game.carPlayer_JEEP_WRANGLER_2020.name));
-                break;
-            case "Volvo_VNL":
                 ActivateCar(_game.carPlayer_JEEP_NEW.gameObject, _worldModel.IsPurchased(_game.carPlayer_JEEP_NEW.name));
                 break;
+            case "Volvo_VNL":
+                ActivateCar(_game.carPlayer_VOLVO_VNL.gameObject, _worldModel.IsPurchased(_game.carPlayer_VOLVO_VNL.name));
+                break;
             case "UAZ469":
-                ActivateCar(_game.carPlayer_VOLVO_FH.gameObject, _worldModel.IsPurchased(_game.carPlayer_VOLVO_FH.name));
+                ActivateCar(_game.carPlayer_UAZ_469.gameObject, _worldModel.IsPurchased(_game.carPlayer_UAZ_469.name));
                 break;
             case "RAV4":
-                ActivateCar(_game.carPlayer_UAZ_469.gameObject, _worldModel.IsPurchased(_game.carPlayer_UAZ_469.name));
+                ActivateCar(_game.carPlayer_TOYOTA_RAV4.gameObject, _worldModel.IsPurchased(_game.carPlayer_TOYOTA_RAV4.name));
                 break;
             default: break;
         }
 
-        curCarControl.gameObject.SetActive(false);
+        HideIfSwitched(shown);
         // The requested name is saved even if that car was not bought or not found.
         SaveLoad.SetMultyString("choosenCar", carName);
     }
 
     void ActivateCar(GameObject car, bool isBought)//выбор новой текущей машины и действия с UI, когда она активна
     {
-        // Only a bought car is shown. Other cars are then disabled, with null passed as the
-        // exception.
+        // A bought car becomes the current one; other cars are then disabled, with null passed as
+        // the exception. An unbought one is only on show, with its buy button.
+        if (_browsedCar != null && _browsedCar != car)
+            _browsedCar.SetActive(false);
+        _browsedCar = null;
         if (isBought)
         {
             car.SetActive(isBought);
@@ -1457,6 +1515,8 @@ public partial class UI : MonoBehaviour
         }
         else
         {
+            car.SetActive(true);
+            _browsedCar = car;
             ShowCarBuyButton();
         }
     }
@@ -1543,6 +1603,12 @@ public partial class UI : MonoBehaviour
             curCarControl.GetComponent<EnableObjectsWithTag>().enabled = true;
             curCarControl.GetComponent<EnableObjectsWithTag>().EnableObjectsWithTagMethod(curCarControl.GetComponent<EnableObjectsWithTag>().tagNameForDisabling);
         }
+        // The car takes the trailer switched to: its type, and the hitch that a purchase reads.
+        if (_switchedTrailer != null)
+        {
+            curCarControl.params1.prefabType = _switchedTrailer.name;
+            curCarControl.GetComponent<ConnectorPointWheel>().connectorBody = _switchedTrailer.GetComponent<Rigidbody2D>();
+        }
     }
 
     public void SelectTrailer()
@@ -1581,11 +1647,16 @@ public partial class UI : MonoBehaviour
         }
     }
 
+    // The trailer that ActivateTrailer switched to last.
+    private GameObject _switchedTrailer;
+
     void ActivateTrailer(GameObject car, bool isBought)
     {
+        _switchedTrailer = car;
         if (isBought)
         {
             car.SetActive(true);
+            SaveLoad.SetMultyString(curCarControl.name + "prefabType", car.name);
             _game.DisableNotActiveCars(null);
             carAndTrailerByButtonForConfirmPanel.SetActive(false);
             // The shown mass is recalculated for the newly shown trailer.
@@ -1615,8 +1686,11 @@ public partial class UI : MonoBehaviour
         carByButton.SetActive(false);
         trailerByButton.SetActive(false);
         carAndTrailerByButtonForConfirmPanel.SetActive(false);
-        // The selection is cleared so a later garage visit does not reuse it.
+        // The selection is cleared so a later garage visit does not reuse it; a car on show but not
+        // bought gives way to the current one.
         LastSelectedObtainedCarID = "";
+        if (_browsedCar != null)
+            ActivateCar(curCarControl.gameObject, true);
     }
 
     public void EnterGarage()
@@ -1638,21 +1712,21 @@ public partial class UI : MonoBehaviour
 
     public void SwitchWheelDriveFull(bool active)
     {
-        if (!_worldModel.IsPurchased(("").ToLower() + "_wheel_drive"))
+        if (!_worldModel.IsPurchased(_stats.GetName().ToLower() + "_wheel_drive"))
         {
-            _worldModel.SetPurchased(("").ToLower() + "_wheel_drive");
+            _worldModel.SetPurchased(_stats.GetName().ToLower() + "_wheel_drive");
             curCarControl.wheelModification = CarControl.WheelModification.Parket;
 
             curCarControl.WheelDriveFull();
             curCarControl.WheelDriveFwd();
 
 
-            SaveLoad.SetInt(gameObject.GetComponent<Stats>().GetName() + "wheelDrive", SaveLoad.GetInt(gameObject.GetComponent<Stats>().GetName() + "wheelDrive") + 1);
+            SaveLoad.SetInt(curCarControl.GetComponent<Stats>().GetName() + "wheelDrive", SaveLoad.GetInt(curCarControl.GetComponent<Stats>().GetName() + "wheelDrive") + 1);
         }
 
         // The toggle applies only to cars already in Parket or On mode. On means full drive, and
         // Parket means front drive.
-        if (curCarControl.wheelModification == CarControl.WheelModification.Parket)
+        if (curCarControl.wheelModification != CarControl.WheelModification.Off)
         {
             if (active)
             {
