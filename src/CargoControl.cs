@@ -199,6 +199,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         _nameToCargoMap = cargos.ToDictionary(c => c.name);
         CargosInGame = new List<GameObject>();
         _distanceData = GetComponent<DistanceData>();
+        SellCargoInstantlyWindow.CargoSold += OnCargoSold;
     }
     
     public void GameStart() {
@@ -665,9 +666,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         OnInGameCargosChange?.Invoke();
     }
 
-    private void OnEnable() => SellCargoInstantlyWindow.CargoSold += OnCargoSold;
-
-    private void OnDisable() => SellCargoInstantlyWindow.CargoSold -= OnCargoSold;
+    private void OnDestroy() => SellCargoInstantlyWindow.CargoSold -= OnCargoSold;
 
     /// <summary>
     /// Cargo sold at the home leaves the game: what lay on the home and what the sale dropped (the task's).
