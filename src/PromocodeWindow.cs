@@ -69,6 +69,9 @@ public class PromocodeWindow : WindowBase
             default:
                     string[] tokens = data.Split(Consts.DATA_SEPARATOR);
 
+                    // The reward's coins and jump tokens, read by their kind.
+                    int c = 0;
+                    int j = 0;
                     for (int i = 0; i < tokens.Length; i += 2)
                     {
                         int number = Int32.Parse(tokens[i]);
@@ -78,25 +81,15 @@ public class PromocodeWindow : WindowBase
                             case Consts.MONEY:
                                     MessagesEvents.Instance.SendMoneyGiven(number, true);
                                     _truckerStats.AddMoney(number);
+                                    c += number;
                                     break;
 
                             case Consts.JUMP_TOKENS:
                                     MessagesEvents.Instance.SendJumpTokenGiven(number);
                                     _truckerStats.AddJumpToken(number);
+                                    j += number;
                                     break;
                         }
-                    }
-
-                    int c = 0;
-                    int j = 0;
-                    if (tokens.Length >= 1)
-                    {
-                        c = Int32.Parse(tokens[0]);
-
-                        if (tokens.Length < 3)
-                            j = 0;
-                        else
-                            j = Int32.Parse(tokens[2]);
                     }
 
                     Transform tr = transform;

@@ -63,6 +63,23 @@ public class TruckerStats : MonoBehaviour, ITruckerStats
         EnsureFirstLaunch();
     }
 
+    // Coins and jump tokens given (by promocodes) reach the balances here; AddMoney and AddJumpToken stay their statistics.
+    private void OnEnable()
+    {
+        MessagesEvents.Instance.MoneyGiven += OnMoneyGiven;
+        MessagesEvents.Instance.JumpTokenGiven += OnJumpTokenGiven;
+    }
+
+    private void OnDisable()
+    {
+        MessagesEvents.Instance.MoneyGiven -= OnMoneyGiven;
+        MessagesEvents.Instance.JumpTokenGiven -= OnJumpTokenGiven;
+    }
+
+    private void OnMoneyGiven(int amount, bool gift) => _worldModel.AddCoins(amount);
+
+    private void OnJumpTokenGiven(int amount) => _worldModel.AddJumpTokens(amount);
+
     private DateTime EnsureFirstLaunch()
     {
         if (!PlayerPrefs.HasKey(FIRST_LAUNCH_KEY))

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's WWW, WWWForm and UnityEngine.Networking.UnityWebRequest, doing real HTTP with System.Net.Http (the engine is not here).
+// Stand-in for UnityEngine's WWW, WWWForm and UnityEngine.Networking.UnityWebRequest, doing real HTTP with System.Net.Http (the engine is not here); answers come in the frame loop's time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,9 +75,18 @@ namespace UnityEngine.Networking
         }
         public Dictionary<string, string> GetResponseHeaders() => respHeaders;
 
+        // Requests under way: the network answers in the frame loop's time, each frame waiting up to its length for them.
+        static readonly List<Task> running = new List<Task>();
+        internal static void WaitRunning(float seconds)
+        {
+            Task[] tasks;
+            lock (running) { running.RemoveAll(t => t.IsCompleted); tasks = running.ToArray(); }
+            if (tasks.Length > 0) Task.WaitAll(tasks, TimeSpan.FromSeconds(seconds));
+        }
+
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            task ??= Run();
+            if (task == null) lock (running) running.Add(task = Run());
             return new UnityWebRequestAsyncOperation { webRequest = this };
         }
 

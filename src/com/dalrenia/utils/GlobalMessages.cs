@@ -1,7 +1,6 @@
 using System;
 using com.telrovex.debug;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace com.dalrenia.utils
 {
@@ -44,21 +43,13 @@ namespace com.dalrenia.utils
 		}
 
 		/// <summary>
-		/// Puts the reward window under parent (from its prefab, or a bare window when none ships) and announces the reward.
+		/// Puts the reward window under parent (made and injected by the window manager, from its prefab or a bare
+		/// window when none ships) and announces the reward.
 		/// </summary>
 		public GameObject ShowPromocodeWindow(Transform parent, int coins, int jumpTokens)
 		{
-			var prefab = Resources.Load<GameObject>(PROMOCODE_REWARD_WINDOW_PATH);
-			GameObject window;
-			if (prefab != null)
-			{
-				window = Object.Instantiate(prefab, parent);
-			}
-			else
-			{
-				window = new GameObject("PromocodeRewardWindow", typeof(PromocodeRewardWindow));
-				window.transform.SetParent(parent, false);
-			}
+			var window = WindowManager.Instance.ShowWindow(PROMOCODE_REWARD_WINDOW_PATH, UIPlaces.Canvas, 0);
+			window.transform.SetParent(parent, false);
 			SendMessage(PROMOCODE_REWARD, coins.ToString(), jumpTokens.ToString());
 			return window;
 		}
