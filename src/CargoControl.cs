@@ -315,9 +315,11 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     }
     
     /// <summary>
-    /// Leaves the factory for the garage.
+    /// Leaves the factory for the garage, unless the tutorial keeps the player in.
     /// </summary>
     public void EnterGarage() {
+        if (!CanLeaveFactory())
+            return;
         SetFactoryAfterOpenMap(null);
         FindObjectOfType<Game>().JumpToDot("Garage");
     }
@@ -338,17 +340,20 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// Leaves the current factory for the one picked on the map and opens it.
     /// </summary>
     public void ExitToJumpFactory() {
-        if (jumpFactory == null)
+        if (jumpFactory == null || !CanLeaveFactory())
             return;
         FindObjectOfType<Game>().JumpToDot(jumpFactory.LocationID);
         OpenFactory(jumpFactory);
     }
 
+    // The tutorial may keep the player in the current factory until its cargo is loaded (its restriction shows why).
+    private bool CanLeaveFactory() => CurrentFactory == null || _tutorial.CanExitFactory(CurrentFactory.LocationID);
+
     /// <summary>
     /// Jumps to the factory picked on the map for one jump token.
     /// </summary>
     public void JumpToFactory() {
-        if (jumpFactory == null || !_worldModel.TryToWithdrawJumpTokens(1))
+        if (jumpFactory == null || !CanLeaveFactory() || !_worldModel.TryToWithdrawJumpTokens(1))
             return;
         jumpPanel.SetActive(false);
         ExitToJumpFactory();

@@ -20,6 +20,7 @@ public class Nika : MonoBehaviour
     private void Start()
     {
         _tutorial.StepChanged += ShowStep;
+        _tutorial.StepChanged += SendTutorStepStats;
         _tutorial.OnCommand += SendCommand;
         _tutorial.OnDecision += SendCommand;
         _localization.OnLocaleChanged += OnLocaleChanged;
@@ -74,8 +75,17 @@ public class Nika : MonoBehaviour
             _tutorial.StartSegment(name);
     }
 
+    // The step shown before is reported (its number in the lesson, the lesson, the seconds it stayed) when the next one
+    // shows or the lesson ends.
     private void SendTutorStepStats()
     {
+        if (_sendTutorStepStat)
+            _stats.LearningTexts(_savedTutorStep, _savedTutorName, (float)(DateTime.Now - _lastTutorStepDate).TotalSeconds);
+        var sameLesson = _sendTutorStepStat && _tutorial.IsActive && _savedTutorName == _tutorial.LastShownSegment;
+        _savedTutorStep = sameLesson ? _savedTutorStep + 1 : 0;
+        _savedTutorName = _tutorial.LastShownSegment;
+        _sendTutorStepStat = _tutorial.IsActive;
+        _lastTutorStepDate = DateTime.Now;
     }
 
     /// <summary>

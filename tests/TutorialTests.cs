@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.dalrenia.utils;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using Xunit;
 
@@ -117,14 +118,15 @@ public class TutorialTests : SceneTest
     public void TheFactoryKeepsThePlayerInUntilTheFurnitureIsLoaded()
     {
         var scene = TruckersScene.Build();
-        var tutorial = scene.Get<Tutorial>();
-        Play("wait 1");
-        Assert.True(tutorial.CanExitFactory("NewFactory1"));
-        tutorial.SkipSegment("furnitureLearning");
-        Assert.False(tutorial.CanExitFactory("NewFactory1"));
-        Assert.True(tutorial.CanExitFactory("NewFactory2"));
-        Assert.True(tutorial.IsEnoughResources(new Dictionary<string, int> { ["Furniture"] = 2 }, new[] { "Furniture" }, new[] { 2 }));
-        Assert.False(tutorial.IsEnoughResources(new Dictionary<string, int>(), new[] { "Furniture" }, null));
+        var cargo = scene.Get<CargoControl>();
+        Play("wait 1", "CargoControl.OpenFactory Factories/Warehouse", "Tutorial.SkipSegment furnitureLearning", "CargoControl.EnterGarage");
+        Assert.Contains("BaseInfoWindow/infoMessage: " + Text(scene.Container.Resolve<ILocalizationProvider>(), "tutorial.factoryExit"), Play("screen"));
+        Assert.NotNull(cargo.CurrentFactory);
+        cargo.CargosInGame.Add(Object.Instantiate(cargo.NameToCargoMap["Furniture"]));
+        Play("CargoControl.EnterGarage");
+        Assert.Null(cargo.CurrentFactory);
+        Assert.True(scene.Get<Tutorial>().CanExitFactory("NewFactory2"));
+        Assert.False(scene.Get<Tutorial>().IsEnoughResources(new Dictionary<string, int>(), new[] { "Furniture" }, null));
         Assert.DoesNotContain("Exception", Log);
     }
 
