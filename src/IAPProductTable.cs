@@ -35,6 +35,7 @@ public static class IAPProductTable
     public static readonly Entry TOKENS1 = new Entry(nameof(TOKENS1), PackPurchaseType.Tokens);
     public static readonly Entry PACK1 = new Entry(nameof(PACK1), PackPurchaseType.Pack);
     public static readonly Entry CAR_PATRIOT = new Entry(nameof(CAR_PATRIOT), PackPurchaseType.Pack);
+    public static readonly Entry SUB1 = new Entry(nameof(SUB1), PackPurchaseType.Pack);
 
     /// <summary>
     /// Products of the price test by id.
@@ -43,7 +44,7 @@ public static class IAPProductTable
 
     static IAPProductTable()
     {
-        foreach (var e in new[] { COINS1, COINS1_PRICED, COINS1_EXPENSIVE, COINS1_OVERPRICED, TOKENS1, PACK1, CAR_PATRIOT })
+        foreach (var e in new[] { COINS1, COINS1_PRICED, COINS1_EXPENSIVE, COINS1_OVERPRICED, TOKENS1, PACK1, CAR_PATRIOT, SUB1 })
             ITEMS_3[e.productId] = e;
     }
 }

@@ -87,18 +87,17 @@ public class PromoManager : IPromoManager
         TryToShowPromoPackTghroughShop("9");
     }
 
-    private async Task DelayedPromoInit()
+    // Runs at the start, once injected; the delays run on the frame loop.
+    [Inject]
+    private void DelayedPromoInit()
     {
-        await Task.Delay(500);
-        InitPromo();
-
-        // A non-starting session waits an extra 2 s before the first promo.
-        if (_stats.StartGame == false)
+        Delay.RunAfterDelay(0.5f, () =>
         {
-            await Task.Delay(2000);
-        }
-        
-        TryToShowPromo(PromoPackChangeCause.Start);
+            InitPromo();
+
+            // A non-starting session waits an extra 2 s before the first promo.
+            Delay.RunAfterDelay(_stats.StartGame == false ? 2f : 0f, () => TryToShowPromo(PromoPackChangeCause.Start));
+        });
     }
     
     private void OnSubsUpdate(bool active)
@@ -419,9 +418,9 @@ public class PromoManager : IPromoManager
         
         _promoWrapper = null;
 
-        // async void, because it is a UI event callback. The await only delays purging, so the
-        // window stays in place while the 1 s fade is halfway through.
-        async void OpenedPromoWindowOnResult(bool isBought)
+        // The delay (on the frame loop) only delays purging, so the window stays in place while the
+        // 1 s fade is halfway through.
+        void OpenedPromoWindowOnResult(bool isBought)
         {
             LocalAnalytics.LogEvent(LocalAnalytics.Event.loot_box_close_application,
                 ("reward_box_number", _currentPromo.Value.packNumber.ToString()),
@@ -448,10 +447,8 @@ public class PromoManager : IPromoManager
                 _windowManager.CloseAllCatchUI();
                 _windowManager.ShowLootReward(rewardsController, source: RewardSource.Promo);
             }
-            else
+            else Delay.RunAfterDelay(0.5f, () =>
             {
-                await Task.Delay(500);
-
                 LocalFactory.Instance.PurgeObject(uiWindow.gameObject);
             
                 _globalMessages.OnShopOpenedOrClosed?.Invoke(false);
@@ -465,7 +462,7 @@ public class PromoManager : IPromoManager
                 var p11 = LocalConfig.Load().bestawesomegame.PACK11_ID;
                 
                 TryToShowPromoPackTghroughShop(UnityEngine.Random.Range(0f, 1f) < 0.5f ? p10 : p11);
-            }
+            });
         }
     }
 
@@ -662,7 +659,7 @@ public class PromoManager : IPromoManager
                 ("loc", _shownWindow.name),
                 ("lvl", _worldModel.Progress));
             
-            _bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(JUMP_TOKEN_PRODUCT));
+            Grant(_bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(JUMP_TOKEN_PRODUCT)));
             
             _windowManager.ShowReachedLimitsMessage(false);
 
@@ -689,7 +686,7 @@ public class PromoManager : IPromoManager
                 ("loc", _shownWindow.name),
                 ("lvl", _worldModel.Progress));
             
-            _bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(product.definition.id));
+            Grant(_bootstrap.Resources.Rewards.GetReward(_bootstrap.Resources.Products.GetDescription(product.definition.id)));
             
             _onSuccess?.Invoke();
             _shownWindow = null;
@@ -701,6 +698,15 @@ public class PromoManager : IPromoManager
         }
     }
     
+    // The bought product's reward reaches the balances.
+    private void Grant(RewardConfig reward)
+    {
+        var rewards = new RewardsController();
+        foreach (var data in reward.data) rewards.GetReward(data.Type, data.Count);
+        _worldModel.AddCoins(rewards.Coins);
+        _worldModel.AddJumpTokens(rewards.JumpTokens);
+    }
+
     /// <summary>
     /// Processing is disposed and listeners are removed before the purge, so a late result cannot
     /// re-enter the handlers.

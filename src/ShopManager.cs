@@ -20,6 +20,10 @@ public class ShopManager : IShopManager
 	private ITutorial _tutorial;
 	[Inject]
 	private com.dalrenia.utils.IGlobalMessages _globalMessages;
+	[Inject]
+	private ISubscriptionManager _subscription;
+	[Inject]
+	private ISubscriptionBonusService _subscriptionBonus;
 
 	/// <summary>
 	/// Nullable until populated; null means the list is not available yet.
@@ -56,6 +60,8 @@ public class ShopManager : IShopManager
 
 	// The shop's product list; the shop packs are the promo packs sold in its Sale section.
 	private const string SHOP_PRODUCTS = "Data/shop_products";
+	// The tag of a pack that the store sells as a subscription.
+	private const string SUBSCRIPTION_TAG = "subscription";
 
 	/// <summary>
 	/// Loads the shop's lists and registers their products with the store; a paid purchase is granted in PurchaseCompleted.
@@ -66,7 +72,8 @@ public class ShopManager : IShopManager
 		var config = LocalConfig.Load().bestawesomegame;
 		_shopPacks = Load<PromoActionsList>(config.SHOP_PACKS);
 		_shopProducts = Load<ShopProductList>(SHOP_PRODUCTS);
-		var store = new StandInStore(Array.ConvertAll(GetProductConfigs(Section.All), c => (c.productId, c.productName, c.moneyPrice / 100m)));
+		var store = new StandInStore(Array.ConvertAll(GetProductConfigs(Section.All), c => (c.productId, c.productName, c.moneyPrice / 100m,
+			c.tags != null && c.tags.Contains(SUBSCRIPTION_TAG) ? ProductType.Subscription : ProductType.Consumable)));
 		store.PurchaseSucceeded += PurchaseCompleted;
 	}
 
@@ -112,11 +119,18 @@ public class ShopManager : IShopManager
 	}
 
 	/// <summary>
-	/// Grants a paid product's coins, tokens and car, then the open shop updates its content.
+	/// Grants a paid product's coins, tokens and car, then the open shop updates its content; a subscription's
+	/// coins and tokens are its bonus, paid once the subscription manager finds it active.
 	/// </summary>
 	public void PurchaseCompleted(Product product)
 	{
 		_productConfig = GetProductConfig(product.definition.id);
+		if (product.definition.type == ProductType.Subscription)
+		{
+			_subscriptionBonus.GetNewSubBonus(_productConfig);
+			_subscription.ActivateSub(product);
+			_productConfig = null;
+		}
 		UpdatePurchaseInfo();
 		_worldModel.AddCoins(_purchaseInfo.Coins);
 		_worldModel.AddJumpTokens(_purchaseInfo.Tokens);

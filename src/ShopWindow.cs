@@ -21,6 +21,7 @@ public class ShopWindow : WindowBase
     [Inject] private IPromoManager _promoManager = null;
     [Inject] private IAudioManager _audioManager = null;
     [Inject] private ITutorial _tutorial = null;
+    [Inject] private com.dalrenia.utils.IGlobalMessages _globalMessages = null;
     [SerializeField] private GameObject adRewardedVideoSlot = null;
     [SerializeField] private GameObject waitPurchasePanel = null;
     [SerializeField] private GameObject SubscriptionPanel = null;
@@ -161,6 +162,7 @@ public class ShopWindow : WindowBase
     private void OnEnable()
     {
         Opened(true);
+        _globalMessages.OnShopOpenedOrClosed?.Invoke(true);
         ShopManager.Changed += DelayedUpdateContent;
         SubscriptionManager.SubActivated += OnSubsActivated;
         BootstrapManager.PurchaseSchemeChanged += OnSchemeChanged;
@@ -298,5 +300,6 @@ public class ShopWindow : WindowBase
     protected override void OnBeforeClose()
     {
         Opened(false);
+        _globalMessages.OnShopOpenedOrClosed?.Invoke(false);
     }
 }

@@ -4,7 +4,8 @@ using Zenject;
 
 /// <summary>
 /// Keeps the coins and jump tokens a newly bought subscription grants (PlayerPrefs, so a restart
-/// before activation loses nothing) and pays them out on ActivateBonuses.
+/// before activation loses nothing) and pays them out on ActivateBonuses: the coins to the balance,
+/// the tokens as the main jump tokens, which count while the subscription is active.
 /// </summary>
 public class SubscriptionBonusService : ISubscriptionBonusService
 {
@@ -12,6 +13,7 @@ public class SubscriptionBonusService : ISubscriptionBonusService
     private const string PENDING_TOKENS_KEY = "sub_bonus_pending_tokens";
 
     [Inject] private IWorldModel _worldModel;
+    [Inject] private ITruckerStats _stats;
 
     public int PendingCoins => PlayerPrefs.GetInt(PENDING_COINS_KEY, 0);
 
@@ -34,6 +36,6 @@ public class SubscriptionBonusService : ISubscriptionBonusService
         PlayerPrefs.SetInt(PENDING_TOKENS_KEY, 0);
 
         if (coins > 0) _worldModel.AddCoins(coins);
-        if (tokens > 0) _worldModel.AddJumpTokens(tokens);
+        if (tokens > 0) _stats.MainJumpTokens += tokens;
     }
 }

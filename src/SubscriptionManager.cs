@@ -42,15 +42,12 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
     }
 
     /// <summary>
-    /// The result is not awaited by Start, so any exception here goes unobserved. The delay gives
-    /// the shop time to initialise, since CheckSubscriptions returns early until CommerceInited is
-    /// true.
+    /// The delay (on the frame loop) gives the shop time to initialise, since CheckSubscriptions
+    /// returns early until CommerceInited is true.
     /// </summary>
-    private async Task DelayedCheckSubs()
+    private void DelayedCheckSubs()
     {
-        await Task.Delay(2000);
-
-        CheckSubscriptions();
+        Invoke(nameof(CheckSubscriptions), 2f);
     }
 
     private void OnApplicationFocus(bool focus)
@@ -89,9 +86,9 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
         var wasActive = IsSubscriptionActive();
 
         var controller = _shopManager.Controller;
-        // Passing null asks LanraVelController whether a purchase should be used without naming
-        // any product; a null result starts the receipt-based search below.
-        _activeSub = GetAnyActiveSubInfo(null);
+        // The subscription found active before is checked first; a null result starts the
+        // receipt-based search below.
+        _activeSub = GetAnyActiveSubInfo(controller.products.WithID(ES3.Load(ACTIVE_SUB_TRANS_ID_KEY, string.Empty)));
 
         if (_activeSub == null)
         {
@@ -141,6 +138,7 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
 
                 // The coroutine waits one frame before passing the product to the stats service.
                 StartCoroutine(DelayedSendingStats(subs[0]));
+                HandleProductForSub(subs[0]);
             }
         }
         else
@@ -207,6 +205,8 @@ public class SubscriptionManager : MonoBehaviour, ISubscriptionManager
 
         if (wasActive != IsSubscriptionActive())
         {
+            // A new subscription's bonus is paid before the change is shown.
+            if (IsSubscriptionActive()) _bonusService.ActivateBonuses();
             ActiveSubscriptionsChanged?.Invoke(IsSubscriptionActive());
             if (IsSubscriptionActive()) SubActivated?.Invoke();
         }

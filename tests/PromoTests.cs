@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Net;
+using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 // J24-J26: promotions, promocodes and the subscription, through the scene as the example builds it; the promocode and
@@ -52,5 +54,55 @@ public class PromoTests : SceneTest, IDisposable
         Environment.SetEnvironmentVariable("PROMOCODE_URI", "http://localhost:18081/?key={0}&test={1}");
         Assert.Contains("messageText: The server is unavailable", Apply("GIFT"));
         Assert.Equal((0, 0), (model.Coins, model.JumpTokens));
+    }
+
+    static (IWorldModel, TruckerStats) Build()
+    {
+        var scene = TruckersScene.Build();
+        return (scene.Container.Resolve<IWorldModel>(), scene.Get<TruckerStats>());
+    }
+
+    [Fact]
+    public void PromoAtStartOpensFromItsButtonAndABoughtOnePaysItsReward()
+    {
+        var (model, _) = Build();
+        Play("wait 3", "press WindowManager/UI/PromoButton", "wait 1");
+        Assert.Equal("3000", Label("Canvas/PackWindow(Clone)/coinsCount").text);
+        Play("press Canvas/PackWindow(Clone)/iapButton");
+        Assert.Equal(0, model.Coins);
+        StandInStore.GrantForTest("PROMO1");
+        Play("press Canvas/PackWindow(Clone)/iapButton", "RewardWindow.OnButtonGet");
+        Assert.Equal((3000, 5), (model.Coins, model.JumpTokens));
+    }
+
+    [Fact]
+    public void RefusedPromoOffersThePackAndShortCoinsOfferTheirPurchase()
+    {
+        var (model, stats) = Build();
+        Play("wait 3", "press WindowManager/UI/PromoButton", "press Canvas/PackWindow(Clone)/Background", "wait 1");
+        Assert.StartsWith("PACK1", Label("Canvas/PackWindow(Clone)/header").text);
+        Play("press Canvas/PackWindow(Clone)/Background", "wait 1", "CargoControl.ByFuel null");
+        Assert.Equal("30", Label("Canvas/BuyGas/countField").text);
+        StandInStore.GrantForTest("money30");
+        Play("press Canvas/BuyGas/iapButton");
+        Assert.Null(GameObject.Find("Canvas/BuyGas"));
+        Assert.Equal((0, 30, 30), (model.Coins, stats.GetData(TruckerStats.MoneyEarned), stats.GetData(TruckerStats.MoneySpent)));
+    }
+
+    [Fact]
+    public void BoughtSubscriptionTurnsActiveOnFocusAndPaysItsBonusOnce()
+    {
+        var (model, stats) = Build();
+        var subscription = UnityEngine.Object.FindObjectOfType<SubscriptionManager>();
+        Play("wait 3", "UI.ShowShopWindow", "press Canvas/ShopWindow/_packSection", "wait 1", "press Canvas/ShopWindow/content/Sale/SUB1/buyButton");
+        Assert.False(subscription.IsSubscriptionActive());
+        StandInStore.GrantForTest("SUB1");
+        Play("press Canvas/ShopWindow/content/Sale/SUB1/buyButton", "send * OnApplicationFocus false", "wait 1");
+        Assert.True(subscription.IsSubscriptionActive());
+        Assert.Equal((1000, 0, 10), (model.Coins, model.JumpTokens, stats.MainJumpTokens));
+        Assert.Equal("10", Label("Canvas/jumpTokenText").text);
+        Assert.Contains("SubscriptionManager - Date = ", UnityEngine.Object.FindObjectOfType<com.telrovex.debug.DebugConsole>().GetActualLog());
+        Play("SubscriptionManager.CheckSubscriptions", "send * OnApplicationFocus false");
+        Assert.Equal((1000, 10), (model.Coins, stats.MainJumpTokens));
     }
 }

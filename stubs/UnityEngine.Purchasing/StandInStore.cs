@@ -34,10 +34,10 @@ namespace UnityEngine.Purchasing
         public ProductCollection products { get; }
         public event Action<Product> PurchaseSucceeded;
 
-        // The products as the store lists them: id, title and price in dollars.
-        public StandInStore(params (string id, string title, decimal price)[] listing)
+        // The products as the store lists them: id, title, price in dollars and type.
+        public StandInStore(params (string id, string title, decimal price, ProductType type)[] listing)
         {
-            products = new ProductCollection(listing.Select(p => new Product(new ProductDefinition(p.id, ProductType.Consumable),
+            products = new ProductCollection(listing.Select(p => new Product(new ProductDefinition(p.id, p.type),
                 new ProductMetadata(p.price.ToString("$0.00", System.Globalization.CultureInfo.InvariantCulture), p.title, string.Empty, "USD", p.price))).ToArray());
             _instance = this;
         }
