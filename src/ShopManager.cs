@@ -24,6 +24,8 @@ public class ShopManager : IShopManager
 	private ISubscriptionManager _subscription;
 	[Inject]
 	private ISubscriptionBonusService _subscriptionBonus;
+	[Inject]
+	private IPromoManager _promo;
 
 	/// <summary>
 	/// Nullable until populated; null means the list is not available yet.
@@ -119,7 +121,7 @@ public class ShopManager : IShopManager
 	}
 
 	/// <summary>
-	/// Grants a paid product's coins, tokens and car, then the open shop updates its content; a subscription's
+	/// Grants a paid product's coins, tokens and car (a promo pack window's coins and tokens are its own), then the open shop updates its content; a subscription's
 	/// coins and tokens are its bonus, paid once the subscription manager finds it active.
 	/// </summary>
 	public void PurchaseCompleted(Product product)
@@ -132,8 +134,12 @@ public class ShopManager : IShopManager
 			_productConfig = null;
 		}
 		UpdatePurchaseInfo();
-		_worldModel.AddCoins(_purchaseInfo.Coins);
-		_worldModel.AddJumpTokens(_purchaseInfo.Tokens);
+		// A pack bought in the promo manager's pack window pays its coins and tokens through the reward window.
+		if (_promo.ActivePackWindow == null)
+		{
+			_worldModel.AddCoins(_purchaseInfo.Coins);
+			_worldModel.AddJumpTokens(_purchaseInfo.Tokens);
+		}
 		if (_purchaseInfo.CarsCount > 0)
 		{
 			_worldModel.SetPurchased(_productConfig.Value.car);

@@ -76,17 +76,20 @@ public class PromoTests : SceneTest, IDisposable
     }
 
     [Fact]
-    public void RefusedPromoOffersThePackAndShortCoinsOfferTheirPurchase()
+    public void ShortCoinsOfferTheirPurchaseAndARefusedPromoOffersThePackPaidOnce()
     {
         var (model, stats) = Build();
-        Play("wait 3", "press WindowManager/UI/PromoButton", "press Canvas/PackWindow(Clone)/Background", "wait 1");
-        Assert.StartsWith("PACK1", Label("Canvas/PackWindow(Clone)/header").text);
-        Play("press Canvas/PackWindow(Clone)/Background", "wait 1", "CargoControl.ByFuel null");
+        Play("CargoControl.ByFuel null");
         Assert.Equal("30", Label("Canvas/BuyGas/countField").text);
         StandInStore.GrantForTest("money30");
         Play("press Canvas/BuyGas/iapButton");
         Assert.Null(GameObject.Find("Canvas/BuyGas"));
         Assert.Equal((0, 30, 30), (model.Coins, stats.GetData(TruckerStats.MoneyEarned), stats.GetData(TruckerStats.MoneySpent)));
+        Play("wait 3", "press WindowManager/UI/PromoButton", "press Canvas/PackWindow(Clone)/Background", "wait 1");
+        Assert.StartsWith("PACK1", Label("Canvas/PackWindow(Clone)/header").text);
+        StandInStore.GrantForTest("PACK1");
+        Play("press Canvas/PackWindow(Clone)/iapButton", "wait 2", "RewardWindow.OnButtonGet");
+        Assert.Equal((10000, 20), (model.Coins, model.JumpTokens));
     }
 
     [Fact]
