@@ -1,3 +1,4 @@
+using System;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,14 +13,18 @@ public class UIPromoIcon : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _button;
 		}
 	}
 
 	/// <summary>
 	/// The promo this icon stands for.
 	/// </summary>
-	public PromoActionConfig PromoAction { get; set; }
+	public PromoActionConfig PromoAction { get => _promoAction; set => Setup(_promoAction = value); }
+
+	private PromoActionConfig _promoAction;
+
+	private DateTime _promoEnd;
 
 	/// <summary>
 	/// Hides the icon; the promo manager keeps it until the promo is done.
@@ -31,10 +36,14 @@ public class UIPromoIcon : MonoBehaviour
 
 	private void Awake()
 	{
+		_worldModel.OnStateChanged += OnGameStateChanged;
 	}
 
+	// The countdown shows the promo's time left, refreshed as the game changes state.
 	private void OnGameStateChanged(GameState state)
 	{
+		var left = _promoEnd - DateTime.Now;
+		_timer.text = left > TimeSpan.Zero ? left.ToString(@"hh\:mm\:ss") : string.Empty;
 	}
 
 	/// <summary>
@@ -42,6 +51,11 @@ public class UIPromoIcon : MonoBehaviour
 	/// </summary>
 	public void Setup(PromoActionConfig config)
 	{
+		_iconLabel.text = _localization.GetLocalization(config.productName);
+		_discount.text = "-" + config.discountValue + "%";
+		_carIcons.ShowIcon(config.car);
+		_promoEnd = DateTime.Now.AddMilliseconds(config.promoTime);
+		OnGameStateChanged(_worldModel.CurrentState);
 	}
 
 	[Inject]
