@@ -238,8 +238,16 @@ public static class Program
         if (!reached) throw new BadLine($"nothing on {words[1]} handles {message}");
     }
 
+    // The messages that the engine itself sends to scripts; no other method is reached by `send`.
+    static readonly HashSet<string> EngineMessages = new HashSet<string>
+    {
+        "OnTriggerEnter2D", "OnTriggerStay2D", "OnTriggerExit2D", "OnCollisionEnter2D", "OnCollisionStay2D", "OnCollisionExit2D",
+        "OnApplicationFocus", "OnApplicationPause", "OnApplicationQuit", "OnBecameVisible", "OnBecameInvisible",
+    };
+
     static MethodInfo Message(Type type, string name, int count)
     {
+        if (!EngineMessages.Contains(name)) return null;
         for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
         {
             var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)

@@ -76,6 +76,17 @@ public class PromoTests : SceneTest, IDisposable
     }
 
     [Fact]
+    public void TheConsolesBuyCoinsPaysNothingThatTheStoreDidNotSell()
+    {
+        var (model, _) = Build();
+        Play("wait 3", "press WindowManager/UI/PromoButton", "wait 1", "UI.ShowShopWindow", "wait 1");
+        Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2", "wait 0.1");
+        Play("set buy_coins PROMO1", "press buy_coins", "wait 1", "RewardWindow.OnButtonGet");
+        Assert.Contains("Purchase of PROMO1 failed: no store", Log);
+        Assert.Equal((0, 0), (model.Coins, model.JumpTokens));
+    }
+
+    [Fact]
     public void ShortCoinsOfferTheirPurchaseAndARefusedPromoOffersThePackPaidOnce()
     {
         var (model, stats) = Build();

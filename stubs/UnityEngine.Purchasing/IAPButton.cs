@@ -22,6 +22,7 @@ namespace UnityEngine.Purchasing
             else onPurchaseFailed.Invoke(product, PurchaseFailureReason.PurchasingUnavailable);
         }
 
-        public void TestOnPurchaseComplete(Product product) => onPurchaseComplete.Invoke(product);
+        // As a click: completes only what a test granted, else the purchase fails unpaid.
+        public void TestOnPurchaseComplete(Product product) => PurchaseProduct();
     }
 }
