@@ -15,6 +15,20 @@ public sealed partial class TruckersScene
         var notifications = Place(roots, "Services/NotificationsManager", typeof(NotificationsManager)).GetComponent<NotificationsManager>();
         SetField(notifications, "notificationAskWindow", WindowPrefab<NotificationAskWindow>());
         SetField(notifications, "notificationRewardWindow", WindowPrefab<NotificationRewardWindow>());
+        // The windows that the code loads from Resources by their paths, kept inactive until the window manager has set them up.
+        foreach (var window in new[] { WindowPrefab<BaseInfoWindow>(), WindowPrefab<RewardWindow>(), WindowPrefab<PromocodeWindow>(), WindowPrefab<PromocodeRewardWindow>(),
+            WindowPrefab<SubsNoInternetAttentionWindow>(), WindowPrefab<SellCargoInstantlyWindow>(), WindowPrefab<WarehouseFillingWindow>() })
+        {
+            window.SetActive(false);
+            Resources.AddPrefab("Windows/" + window.name, window);
+        }
+        Resources.AddPrefab("Guide 1", EngineLoop.MakePrefab(new GameObject("Guide 1")));
+        var promoButton = WindowPrefab<FlyingButton>();
+        promoButton.name = "PromoButton";
+        Resources.AddPrefab(LocalFactory.PROMO_BUTTON, promoButton);
+        var icon = Field<GameObject>(Resources.Load<GameObject>("Windows/WarehouseFillingWindow").GetComponent<WarehouseFillingWindow>(), "_cargoIconPrefab");
+        icon.AddComponent<Image>();
+        Child(icon.transform, "label").gameObject.AddComponent<Text>();
         Place(roots, "Canvas/DailyBonus", typeof(DailyBonus));
         Place(roots, "Canvas/bonusPanel", typeof(BonusPanel));
         Place(roots, "Canvas/RateAppWindow", typeof(RateAppWindow));

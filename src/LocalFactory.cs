@@ -3,7 +3,7 @@ using Zenject;
 
 /// <summary>
 /// Makes the promo UI (buttons and offer windows) from its prefabs, injected by the scene's
-/// container. A prefab that does not ship is stood in for by a bare object with the component.
+/// container.
 /// </summary>
 public class LocalFactory : MonoBehaviour
 {
@@ -24,10 +24,10 @@ public class LocalFactory : MonoBehaviour
     }
 
     public GameObject CreateUIPromoButton(Transform parent) =>
-        Create(Resources.Load<GameObject>(PROMO_BUTTON), parent, "PromoButton", typeof(FlyingButton));
+        Create(Resources.Load<GameObject>(PROMO_BUTTON), parent);
 
     public GameObject CreatePrefab(GameObject parent, GameObject prefab) =>
-        Create(prefab, parent != null ? parent.transform : null, "Prefab", null);
+        Create(prefab, parent != null ? parent.transform : null);
 
     public PackWindow CreatePackWindow(Transform parent) => CreateWindow<PackWindow>(null, parent);
 
@@ -44,23 +44,9 @@ public class LocalFactory : MonoBehaviour
         if (go != null) Destroy(go);
     }
 
-    private T CreateWindow<T>(GameObject prefab, Transform parent) where T : Component
-    {
-        var go = Create(prefab != null ? prefab : Resources.Load<GameObject>(WindowResourcePathes.Of(typeof(T))), parent, typeof(T).Name, typeof(T));
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
+    private T CreateWindow<T>(GameObject prefab, Transform parent) where T : Component =>
+        Create(prefab != null ? prefab : Resources.Load<GameObject>(WindowResourcePathes.Of(typeof(T))), parent).GetComponent<T>();
 
-    private GameObject Create(GameObject prefab, Transform parent, string name, System.Type component)
-    {
-        if (prefab != null)
-            return _container != null ? _container.InstantiatePrefab(prefab, parent) : Instantiate(prefab, parent);
-
-        var go = new GameObject(name);
-        go.SetActive(false);
-        go.transform.SetParent(parent, false);
-        if (component != null) go.AddComponent(component);
-        _container?.InjectGameObject(go);
-        go.SetActive(true);
-        return go;
-    }
+    private GameObject Create(GameObject prefab, Transform parent) =>
+        _container != null ? _container.InstantiatePrefab(prefab, parent) : Instantiate(prefab, parent);
 }

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Zenject;
 
 /// <summary>
-/// Creates, shows and closes windows by type or resource path. Prefabs come from Resources; when a
-/// prefab is missing the window is a bare object carrying the window component, so windows work
-/// without art. Catch windows are made by others and only kept and closed here.
+/// Creates, shows and closes windows by type or resource path; prefabs come from Resources.
+/// Catch windows are made by others and only kept and closed here.
 /// </summary>
 public class WindowManager : MonoBehaviour, IWindowManager
 {
@@ -82,7 +80,7 @@ public class WindowManager : MonoBehaviour, IWindowManager
     private T Open<T>(UIPlaces place, object[] parameters) where T : MonoBehaviour, IWindow
     {
         var go = ShowWindow(WindowResourcePathes.Of(typeof(T)), place, 0);
-        var window = go.GetComponent<T>() ?? go.AddComponent<T>();
+        var window = go.GetComponent<T>();
 
         if (window is WindowBase windowBase)
             windowBase.Open(parameters);
@@ -97,35 +95,14 @@ public class WindowManager : MonoBehaviour, IWindowManager
     /// </summary>
     public GameObject ShowWindow(string path, UIPlaces place, int order)
     {
-        var parent = PlaceOf(place);
         var prefab = Resources.Load<GameObject>(path);
-        GameObject go;
-
-        if (prefab != null)
-        {
-            go = _container != null ? _container.InstantiatePrefab(prefab, parent) : Instantiate(prefab, parent);
-            go.name = prefab.name;
-        }
-        else
-        {
-            // No prefab ships: a bare object named after the path's last part, with the window
-            // class of that name when there is one.
-            var name = path.Substring(path.LastIndexOf('/') + 1);
-            go = new GameObject(name);
-            go.SetActive(false);
-            go.transform.SetParent(parent, false);
-
-            var type = TypeOf(path);
-            if (type != null) FillPlaceholders(go.AddComponent(type));
-
-            _container?.InjectGameObject(go);
-            // Init before the window's OnEnable, as for a window that is shown once it is set up.
-            (go.GetComponent<IWindow>() as WindowBase)?.Open();
-            go.SetActive(true);
-        }
+        var go = _container != null ? _container.InstantiatePrefab(prefab, PlaceOf(place)) : Instantiate(prefab, PlaceOf(place));
+        go.name = prefab.name;
 
         Register(go, order);
+        // Init before the window's OnEnable, as for a window that is shown once it is set up.
         (go.GetComponent<IWindow>() as WindowBase)?.Open();
+        go.SetActive(true);
         return go;
     }
 
@@ -144,43 +121,6 @@ public class WindowManager : MonoBehaviour, IWindowManager
         go.name = prefab.name;
         Register(go, 0);
         return go;
-    }
-
-    /// <summary>
-    /// Missing art: each unset serialized engine reference of the window (Text, Button, Image,
-    /// GameObject, ...) gets a blank child object of that type, named after the field; a prefab
-    /// field gets an icon prefab.
-    /// </summary>
-    private static void FillPlaceholders(Component window)
-    {
-        const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-        for (var t = window.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-        {
-            foreach (var field in t.GetFields(FLAGS))
-            {
-                var type = field.FieldType;
-                var serialized = field.IsPublic || field.GetCustomAttribute<SerializeField>() != null;
-                var engineType = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract;
-
-                if (!serialized || !engineType || field.GetValue(window) != null) continue;
-
-                var child = new GameObject(field.Name.TrimStart('_'));
-                child.transform.SetParent(window.transform, false);
-                if (type == typeof(GameObject) && field.Name.EndsWith("Prefab"))
-                    MakeIcon(child);
-                field.SetValue(window, type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type));
-            }
-        }
-    }
-
-    /// <summary>
-    /// A UI element prefab's placeholder: an icon with its label.
-    /// </summary>
-    private static void MakeIcon(GameObject prefab)
-    {
-        prefab.AddComponent<UnityEngine.UI.Image>();
-        new GameObject("label").AddComponent<UnityEngine.UI.Text>().transform.SetParent(prefab.transform, false);
     }
 
     private void Register(GameObject go, int order)

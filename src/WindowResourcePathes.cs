@@ -1,8 +1,7 @@
 using System;
 
 /// <summary>
-/// Resource paths of window prefabs. The last part of a path is the window's class name, which
-/// WindowManager adds to a bare object when no prefab ships.
+/// Resource paths of window prefabs. The last part of a path is the window's class name.
 /// </summary>
 public static class WindowResourcePathes
 {

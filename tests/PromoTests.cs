@@ -66,7 +66,7 @@ public class PromoTests : SceneTest, IDisposable
     public void PromoAtStartOpensFromItsButtonAndABoughtOnePaysItsReward()
     {
         var (model, _) = Build();
-        Play("wait 3", "press WindowManager/UI/PromoButton", "wait 1");
+        Play("wait 3", "press WindowManager/UI/PromoButton(Clone)", "wait 1");
         Assert.Equal("3000", Label("Canvas/PackWindow(Clone)/coinsCount").text);
         Play("press Canvas/PackWindow(Clone)/iapButton");
         Assert.Equal(0, model.Coins);
@@ -79,7 +79,7 @@ public class PromoTests : SceneTest, IDisposable
     public void TheConsolesBuyCoinsPaysNothingThatTheStoreDidNotSell()
     {
         var (model, _) = Build();
-        Play("wait 3", "press WindowManager/UI/PromoButton", "wait 1", "UI.ShowShopWindow", "wait 1");
+        Play("wait 3", "press WindowManager/UI/PromoButton(Clone)", "wait 1", "UI.ShowShopWindow", "wait 1");
         Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2", "wait 0.1");
         Play("set buy_coins PROMO1", "press buy_coins", "wait 1", "RewardWindow.OnButtonGet");
         Assert.Contains("Purchase of PROMO1 failed: no store", Log);
@@ -96,7 +96,7 @@ public class PromoTests : SceneTest, IDisposable
         Play("press Canvas/BuyGas/iapButton");
         Assert.Null(GameObject.Find("Canvas/BuyGas"));
         Assert.Equal((0, 30, 30), (model.Coins, stats.GetData(TruckerStats.MoneyEarned), stats.GetData(TruckerStats.MoneySpent)));
-        Play("wait 3", "press WindowManager/UI/PromoButton", "press Canvas/PackWindow(Clone)/Background", "wait 1");
+        Play("wait 3", "press WindowManager/UI/PromoButton(Clone)", "press Canvas/PackWindow(Clone)/Background", "wait 1");
         Assert.StartsWith("PACK1", Label("Canvas/PackWindow(Clone)/header").text);
         StandInStore.GrantForTest("PACK1");
         Play("press Canvas/PackWindow(Clone)/iapButton", "wait 2", "RewardWindow.OnButtonGet");
