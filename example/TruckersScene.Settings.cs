@@ -2,6 +2,7 @@
 // labels in the chosen language, music, the car's engine sound, the camera's backs and skies, pause and screen scalers.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using com.telrovex.debug;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,14 +60,22 @@ public sealed partial class TruckersScene
 
     partial void FinishSettings()
     {
-        // The console panel holds the cells, the output panel (hidden) the log text. Each cell prefab has its label.
+        // The console panel holds the cells, the output panel (hidden) the log text. Each cell prefab has its label,
+        // and its button, toggle or input field on itself, where a press or a set reaches it.
         var console = Get<DebugConsole>();
         var output = Field<GameObject>(console, "_outputConsoleObject");
         Field<RectTransform>(console, "_contentWrapper").SetParent(Field<GameObject>(console, "_consoleObject").transform, false);
         Field<Text>(console, "_outputConsoleText").transform.SetParent(output.transform, false);
         output.SetActive(false);
         foreach (var prefab in new[] { "_headerPrefab", "_buttonPrefab", "_togglePrefab", "_inputFieldPrefab" })
-            Child(Field<Component>(console, prefab), "label").gameObject.AddComponent<Text>();
+        {
+            var cell = Field<Component>(console, prefab);
+            SetField(cell, "_label", Child(cell, "label").gameObject.AddComponent<Text>());
+            foreach (var part in new[] { "_button", "_toggle", "_field" })
+                if (cell.GetType().GetField(part, BindingFlags.Instance | BindingFlags.NonPublic) is FieldInfo field)
+                    field.SetValue(cell, cell.gameObject.AddComponent(field.FieldType));
+        }
+        SetField(Field<Component>(console, "_inputFieldPrefab"), "_placeHolderLabel", Child(Field<Component>(console, "_inputFieldPrefab"), "placeHolder").gameObject.AddComponent<Text>());
 
         // The settings' sliders (0-200) and toggles call their handlers, as the Inspector sets them; a toggle
         // turned on turns its pair off.

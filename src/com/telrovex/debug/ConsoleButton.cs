@@ -13,11 +13,7 @@ namespace com.telrovex.debug
 
         public void Init(string label, string command)
         {
-            if (_button == null) _button = GetComponentInChildren<Button>(true);
-            if (_label == null) _label = GetComponentInChildren<Text>(true);
-            if (_button == null) _button = gameObject.AddComponent<Button>();
-
-            if (_label != null) _label.text = label;
+            _label.text = label;
             name = command; // each cell is found by its command
             SetCommand(command);
 

@@ -12,8 +12,7 @@ namespace com.telrovex.debug
 
         public void Init(string label)
         {
-            if (_label == null) _label = GetComponentInChildren<Text>(true);
-            if (_label != null) _label.text = label;
+            _label.text = label;
         }
     }
 }

@@ -19,19 +19,15 @@ namespace com.telrovex.debug
 
         private void Awake()
         {
-            // The typed text and the click reach the handlers below; a bare cell gets its own field and button.
-            if (_field == null) _field = GetComponentInChildren<InputField>(true) ?? gameObject.AddComponent<InputField>();
-            if (_button == null) _button = GetComponentInChildren<Button>(true) ?? gameObject.AddComponent<Button>();
+            // The typed text and the click reach the handlers below.
             _field.onValueChanged.AddListener(OnTextChanged);
             _button.onClick.AddListener(OnButtonClick);
         }
 
         public void Init(string placeHolder, string label, string command)
         {
-            // Labels found as the other cells find theirs.
-            if (_placeHolderLabel != null) _placeHolderLabel.text = placeHolder;
-            if (_label == null) _label = GetComponentInChildren<Text>(true);
-            if (_label != null) _label.text = label;
+            _placeHolderLabel.text = placeHolder;
+            _label.text = label;
             _baseCommand = command;
             name = command; // each cell is found by its command
         }

@@ -24,11 +24,7 @@ namespace com.telrovex.debug
         /// </summary>
         public void Init(string label, string commandOn, string commandOff, bool isOn)
         {
-            if (_toggle == null) _toggle = GetComponentInChildren<Toggle>(true);
-            if (_label == null) _label = GetComponentInChildren<Text>(true);
-            if (_toggle == null) _toggle = gameObject.AddComponent<Toggle>();
-
-            if (_label != null) _label.text = label;
+            _label.text = label;
             name = commandOn; // each cell is found by its command
             _commandOn = commandOn;
             _commandOff = commandOff;
