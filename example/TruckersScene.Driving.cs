@@ -16,6 +16,7 @@ public sealed partial class TruckersScene
         state.fuelConsumption = 1;
         control.maxBoost = 800;
         control.speedAutoDrive = 700;
+        control.powerAutoDrive = 1;
         control.carMass = 3000;
         control.wheelControl.backPower = 900;
         control.engineSound = Child(control, "engineSound").gameObject.AddComponent<AudioSource>();
@@ -44,7 +45,10 @@ public sealed partial class TruckersScene
         var station = Place(roots, "GasStation", typeof(GasStation)).GetComponent<GasStation>();
         station.gasButtons = new GameObject[3];
         for (int i = 0; i < 3; i++)
-            (station.gasButtons[i] = Place(roots, "GasStation/gas" + i)).AddComponent<Button>();
+        {
+            var gas = station.gasButtons[i] = Place(roots, "GasStation/gas" + i);
+            gas.AddComponent<Button>().onClick.AddListener(() => Get<CargoControl>().ByFuelGas(gas));
+        }
         var cargo = Place(roots, "Cargo/resource_1");
         cargo.tag = "TriggerForCargo";
         cargo.AddComponent<Rigidbody2D>();

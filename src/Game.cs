@@ -169,6 +169,9 @@ public class Game : MonoBehaviour, IAllCarsProvider
 
 	private const string ADS_REMOVED_KEY = "AdsRemoved";
 
+	// The last current car, put back at the next UI.Play.
+	public const string CUR_CAR_KEY = "curCar";
+
 	private bool _inGarage;
 
 	public bool MenuEnabled { get; set; } = true;
@@ -259,17 +262,20 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	}
 
 	/// <summary>
-	/// The car just shown (active and not yet current) becomes the current one; every other car
-	/// except the current one and the passed one is turned off.
+	/// The car just shown (active and not yet current) becomes the current one, and is saved; every
+	/// other car but the passed one is turned off.
 	/// </summary>
 	public void DisableNotActiveCars(GameObject except)
 	{
 		CarControl shown = AllCarControls.Find(c => c.gameObject.activeSelf && c != CurrentCar) ?? CurrentCar;
 		foreach (CarControl car in AllCarControls)
-			if (car != shown && car != CurrentCar && car.gameObject != except)
+			if (car != shown && car.gameObject != except)
 				car.gameObject.SetActive(false);
 		if (shown != CurrentCar)
+		{
 			SetCurrentCar(shown);
+			PlayerPrefs.SetString(CUR_CAR_KEY, shown.name);
+		}
 	}
 
 	/// <summary>

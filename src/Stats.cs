@@ -28,7 +28,7 @@ public class Stats : MonoBehaviour
 
     /// <summary>
     /// What the garage saved for this car comes back at its start: upgrades, paint, the bought disk
-    /// on show, the next trailer's price and the trailer.
+    /// on show, the next trailer's price, the wheel drive bought and the trailer.
     /// </summary>
     private void Start()
     {
@@ -47,6 +47,8 @@ public class Stats : MonoBehaviour
             }
         if (PlayerPrefs.HasKey(GetName() + "moneyTrailer"))
             car.PriceOfTrailerCurrent = SaveLoad.GetInt(GetName() + "moneyTrailer");
+        if (SaveLoad.GetInt(GetName() + "wheelDrive") > 0)
+            car.wheelModification = CarControl.WheelModification.Parket;
         // The trailer it pulled is hitched and shown in place of the one it was built with.
         string trailer = PlayerPrefs.GetString(GetName() + "prefabType", car.params1.prefabType);
         Trailer saved = FindObjectsOfType<Trailer>(true).FirstOrDefault(t => t.name == trailer);

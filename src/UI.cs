@@ -139,8 +139,8 @@ public partial class UI : MonoBehaviour
         // Play runs. Every member below that reads _game depends on Play having been called first.
         _game = GameObject.FindObjectOfType<Game>();
         _game.MenuEnabled = false;
-        if (PlayerPrefs.HasKey("choosenCar"))
-            SwitchCar(PlayerPrefs.GetString("choosenCar"));
+        if (PlayerPrefs.HasKey(Game.CUR_CAR_KEY))
+            ActivateCar(_game.AllCarControls.Find(c => c.name == PlayerPrefs.GetString(Game.CUR_CAR_KEY)).gameObject, true);
 
         // Zero means the comeback timer has never been started. Only the first Play stamps it, and
         // later calls leave the stored time alone.
@@ -162,11 +162,17 @@ public partial class UI : MonoBehaviour
         UpdateJumpTokenText();
         GetSettingsSave();
         StartCoroutine(FPS());
-        // Each price button buys its upgrade (upgradeSpeed first) at the price of the car's level.
+        // Each price button buys its upgrade (upgradeSpeed first) at the price of the car's level, when the
+        // balance covers it.
         for (int em = 0; em < LvlPriceButtons.Length; em++)
         {
             Game.Upgrade upgrade = Game.Upgrade.upgradeSpeed + em;
-            LvlPriceButtons[em].onClick.AddListener(() => ByUpgrade(upgrade, upgrade.GetUpgradePrice(_game.curCarData.Lvl(upgrade))));
+            LvlPriceButtons[em].onClick.AddListener(() =>
+            {
+                int price = upgrade.GetUpgradePrice(_game.curCarData.Lvl(upgrade));
+                if (_stats.Money >= price)
+                    ByUpgrade(upgrade, price);
+            });
         }
         BuyDiskForADS.onClick.AddListener(() => FindObjectOfType<ADS>().ShowAd(RewardedAdsPlacement.AdsGarageCustomize));
     }
@@ -1652,6 +1658,9 @@ public partial class UI : MonoBehaviour
 
     void ActivateTrailer(GameObject car, bool isBought)
     {
+        // A car on show but not bought gives way to the current one, which takes the trailer.
+        if (_browsedCar != null)
+            ActivateCar(curCarControl.gameObject, true);
         _switchedTrailer = car;
         if (isBought)
         {

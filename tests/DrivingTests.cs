@@ -30,6 +30,7 @@ public class DrivingTests : SceneTest
         Play("UI.ABSControl true", "UI.MaxPower false", "wait 0.1");
         Assert.True(Car.breakDrive);
         Assert.Equal(-900f, Joint(0).motor.motorSpeed);
+        Assert.Equal(100f, Joint(0).motor.maxMotorTorque);
         Play("wait 8");
         Assert.Equal(0, Car.curDrive);
         Assert.Equal(0f, Joint(0).motor.motorSpeed);
@@ -214,5 +215,16 @@ public class DrivingTests : SceneTest
         Play("UI.SwitchWheelDriveFull false", "wait 0.1");
         Assert.False(Joint(1).useMotor);
         Assert.Equal(CarControl.WheelModification.Parket, Car.wheelModification);
+    }
+
+    [Fact]
+    public void WheelDriveBoughtSwitchesAfterARestart()
+    {
+        Build();
+        Play("UI.Play", "UI.SwitchWheelDriveFull true");
+        EngineLoop.ApplicationQuit();
+        Build();
+        Play("UI.Play", "UI.SwitchWheelDriveFull true", "wait 0.1");
+        Assert.True(Joint(1).useMotor);
     }
 }

@@ -56,6 +56,15 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
+    public void UpgradeButtonBuysNothingWithoutItsPrice()
+    {
+        var scene = Start(500);
+        Play("UI.GetCurCarUpgradeLvls", "press Canvas/upgradeButtons/upgradeSpeed/price");
+        Assert.Equal(500, Coins(scene));
+        Assert.Equal(0, new CarData("Jeep").SpeedLvl);
+    }
+
+    [Fact]
     public void PaintAndDisksBoughtComeBackAtTheNextStart()
     {
         var scene = Start(60000);
@@ -152,6 +161,27 @@ public class GarageTests : SceneTest
         Assert.Equal("URAL", scene.Get<Game>().CurrentCar.name);
         Assert.False(scene.Get<Game>().carPlayer_JEEP.gameObject.activeSelf);
         Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
+    public void LastCurrentCarComesBackButNotACarOnlyLookedAt()
+    {
+        Start(0);
+        Play("UI.SwitchCar true", "UI.SwitchCar RAV4", "UI.exitGarage");
+        var game = Restart().Get<Game>();
+        Assert.Same(game.carPlayer_LAND_CRUISER, game.CurrentCar);
+        Assert.False(game.carPlayer_TOYOTA_RAV4.gameObject.activeSelf);
+        Assert.False(game.carPlayer_JEEP.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TrailerSwitchedWhileACarIsOnShowGoesToTheCurrentCar()
+    {
+        var game = Start(0).Get<Game>();
+        Play("UI.SwitchCar Avanto", "UI.SwitchTrailer true", "UI.exitGarage");
+        Assert.Same(game.carPlayer_JEEP, game.CurrentCar);
+        Assert.Equal("TrailerVoice", game.carPlayer_JEEP.params1.prefabType);
+        Assert.False(game.carPlayer_AVANTO.gameObject.activeSelf);
     }
 
     [Fact]
