@@ -67,6 +67,9 @@ public class BuyInsufficientResourceWindow : WindowBase, IWindow
             _iapButton.GetComponent<Button>()?.onClick.AddListener(() => SwitchWaitPurchasePanel(true));
             }
 
+        // The offer's price as the promo manager works it out, in place of the store's.
+        public void SetPrice(Price price) => _price.text = price.Value.ToString();
+
         // A paid purchase (granted by the shop manager) is reported at once.
         private void OnPurchaseCompleted(Product product) {
             _isBought = true;

@@ -350,11 +350,15 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     private bool CanLeaveFactory() => CurrentFactory == null || _tutorial.CanExitFactory(CurrentFactory.LocationID);
 
     /// <summary>
-    /// Jumps to the factory picked on the map for one jump token.
+    /// Jumps to the factory picked on the map for one jump token; without one, the token offer opens and jumps after.
     /// </summary>
     public void JumpToFactory() {
-        if (jumpFactory == null || !CanLeaveFactory() || !_worldModel.TryToWithdrawJumpTokens(1))
+        if (jumpFactory == null || !CanLeaveFactory())
             return;
+        if (!_worldModel.TryToWithdrawJumpTokens(1)) {
+            _promoManager.TryToWithdrawJumpTokens(1, JumpToFactory, ResourceWithdrawPlace.FastTravel);
+            return;
+        }
         jumpPanel.SetActive(false);
         ExitToJumpFactory();
     }

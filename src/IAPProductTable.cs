@@ -9,6 +9,8 @@ public enum PackPurchaseType
     Coins,
     Tokens,
     Pack,
+    // The coins or jump token that a purchase lacks, offered in their own window.
+    Offer,
 }
 
 /// <summary>
@@ -36,15 +38,23 @@ public static class IAPProductTable
     public static readonly Entry PACK1 = new Entry(nameof(PACK1), PackPurchaseType.Pack);
     public static readonly Entry CAR_PATRIOT = new Entry(nameof(CAR_PATRIOT), PackPurchaseType.Pack);
     public static readonly Entry SUB1 = new Entry(nameof(SUB1), PackPurchaseType.Pack);
+    public static readonly Entry PACK9 = new Entry(nameof(PACK9), PackPurchaseType.Pack);
+    public static readonly Entry PACK10 = new Entry(nameof(PACK10), PackPurchaseType.Pack);
+    public static readonly Entry PACK11 = new Entry(nameof(PACK11), PackPurchaseType.Pack);
+    public static readonly Entry PROMO1 = new Entry(nameof(PROMO1), PackPurchaseType.Pack);
+    public static readonly Entry money30 = new Entry(nameof(money30), PackPurchaseType.Offer);
+    public static readonly Entry money100 = new Entry(nameof(money100), PackPurchaseType.Offer);
+    public static readonly Entry jump_tokens = new Entry(nameof(jump_tokens), PackPurchaseType.Offer);
 
     /// <summary>
-    /// Products of the price test by id.
+    /// Products of the game's purchase buttons by id.
     /// </summary>
     public static readonly Dictionary<string, Entry> ITEMS_3 = new Dictionary<string, Entry>();
 
     static IAPProductTable()
     {
-        foreach (var e in new[] { COINS1, COINS1_PRICED, COINS1_EXPENSIVE, COINS1_OVERPRICED, TOKENS1, PACK1, CAR_PATRIOT, SUB1 })
+        foreach (var e in new[] { COINS1, COINS1_PRICED, COINS1_EXPENSIVE, COINS1_OVERPRICED, TOKENS1, PACK1, CAR_PATRIOT, SUB1,
+            PACK9, PACK10, PACK11, PROMO1, money30, money100, jump_tokens })
             ITEMS_3[e.productId] = e;
     }
 }

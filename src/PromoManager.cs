@@ -578,6 +578,7 @@ public class PromoManager : IPromoManager
         var window = LocalFactory.Instance.CreateBuyInsufficientResourceWindow(windowPrefab, GameObject.Find("Canvas").transform);
 
         window.PassParameters(true, coins, productName, withdrawPlace);
+        window.SetPrice(price);
         window.OnBuyResult += OnCoinsBuyResult;
         window.gameObject.name = withdrawPlace.ToString();
 
@@ -632,6 +633,7 @@ public class PromoManager : IPromoManager
             GameObject.Find("Canvas").transform);
 
         window.PassParameters(false, 1, productName, withdrawPlace);
+        window.SetPrice(price);
         
         window.OnBuyResult += OnJumpTokensBuyResult;
         // The object name carries the withdraw place, which the result handlers log as "loc".

@@ -104,6 +104,27 @@ public class PromoTests : SceneTest, IDisposable
     }
 
     [Fact]
+    public void AJumpWithoutATokenOffersTokensAtTheirPriceAndAPaidOfferJumps()
+    {
+        var (model, _) = Build();
+        Play("wait 1", "CargoControl.AircraftPerception NewFactory1 Garage", "CargoControl.JumpToFactory");
+        Assert.Equal("30", Label("Canvas/FastTravel/price").text);
+        StandInStore.GrantForTest("jump_tokens");
+        Play("press Canvas/FastTravel/iapButton");
+        Assert.Equal(("NewFactory1", 0), (model.CurWorldMapKey, model.JumpTokens));
+    }
+
+    [Fact]
+    public void ThePriceGroupReachesTheShopsCoinPackWithACoinOfferOpen()
+    {
+        PlayerPrefs.SetString("abn_test_group_PurchasesABNTest", nameof(PricingTests.EXPENSIVE));
+        Build();
+        Play("CargoControl.ByFuel null", "UI.ShowShopWindow", "wait 1", "press Canvas/BuyGas/iapButton");
+        Assert.Equal("$1.99", Label("Canvas/ShopWindow/content/Money/COINS1/currencyText").text);
+        Assert.Contains("Purchase of money30 failed", Log);
+    }
+
+    [Fact]
     public void BoughtSubscriptionTurnsActiveOnFocusAndPaysItsBonusOnce()
     {
         var (model, stats) = Build();
