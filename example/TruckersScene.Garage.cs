@@ -111,6 +111,7 @@ public sealed partial class TruckersScene
     partial void FinishGarage()
     {
         Get<Game>().cars = _cars.Select(c => c.gameObject).ToArray();
+        Get<Game>().currentGarage.AddComponent<GarageController>(); // the map enters it as its "Garage" dot
     }
 
     // A car prefab's garage parts: the painted body, the three disk models on each wheel, the tire

@@ -1,5 +1,5 @@
 // The global map's part of the scene: the roads with their dots (the world data's roads from the garage),
-// the map camera's holder and collider, the home import routes, the map button and the racing panel.
+// the map's default camera, its holder and collider, the home import routes, the map button and the racing panel.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,10 @@ public sealed partial class TruckersScene
     {
         var globalMap = Get<GlobalMap>();
         Place(roots, "Game/Map/Global Map", typeof(MapControll));
-        Place(roots, "Main Camera", typeof(BoxCollider));
+        // The map's own default camera (Camera.main, which the map flies); the garage leaves it on.
+        var camera = Place(roots, "Default Camera", typeof(BoxCollider)).AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        Get<MapControll>().mapCamera = camera;
         globalMap.map = Make(globalMap.transform, "map", typeof(RectTransform));
         Place(roots, "Game/Map/Global Map/map", typeof(MapZoom)).SetActive(false);
         Make(globalMap.transform, "CargoTransform");

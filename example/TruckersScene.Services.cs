@@ -14,7 +14,10 @@ public sealed partial class TruckersScene
         Place(roots, "Services/PlayGames", typeof(PlayGames));
         var notifications = Place(roots, "Services/NotificationsManager", typeof(NotificationsManager)).GetComponent<NotificationsManager>();
         SetField(notifications, "notificationAskWindow", WindowPrefab<NotificationAskWindow>());
-        SetField(notifications, "notificationRewardWindow", WindowPrefab<NotificationRewardWindow>());
+        var reward = WindowPrefab<NotificationRewardWindow>();
+        // Its Get button also closes it.
+        Field<Button>(reward.GetComponent<NotificationRewardWindow>(), "getButton").onClick.AddListener(() => WindowManager.Instance.Close(reward.name));
+        SetField(notifications, "notificationRewardWindow", reward);
         Place(roots, "Canvas/DailyBonus", typeof(DailyBonus));
         Place(roots, "Canvas/bonusPanel", typeof(BonusPanel));
         Place(roots, "Canvas/RateAppWindow", typeof(RateAppWindow));

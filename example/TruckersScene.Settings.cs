@@ -68,10 +68,11 @@ public sealed partial class TruckersScene
         foreach (var prefab in new[] { "_headerPrefab", "_buttonPrefab", "_togglePrefab", "_inputFieldPrefab" })
             Child(Field<Component>(console, prefab), "label").gameObject.AddComponent<Text>();
 
-        // The settings' sliders (0-200) and toggles call their handlers, as the Inspector sets them; a toggle
-        // turned on turns its pair off.
+        // The settings' sliders (0-200, full as the audio starts) and toggles call their handlers, as the Inspector
+        // sets them; a toggle turned on turns its pair off.
         var ui = Get<UI>();
         ui.musicVolume.maxValue = ui.engineVolume.maxValue = 200f;
+        ui.musicVolume.value = ui.engineVolume.value = 200f;
         ui.musicVolume.onValueChanged.AddListener(ui.SetMusicVolume);
         ui.engineVolume.onValueChanged.AddListener(ui.SetEngineVolume);
         void Pair(Toggle toggle, Toggle other, Action apply) =>

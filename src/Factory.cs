@@ -81,10 +81,12 @@ public class Factory : MonoBehaviour
     }
 
     /// <summary>
-    /// The console's "factory_cargo ID NAME COUNT" adds cargo to the factory with that ID.
+    /// The console's "factory_cargo ID NAME COUNT" adds cargo to the factory with that ID; its input cell sends
+    /// them as one argument.
     /// </summary>
     private void OnConsoleCommand(CommandModel cmd)
     {
+        cmd = new CommandModel(cmd.Name, string.Join(" ", cmd.Parameters).Split(' ', StringSplitOptions.RemoveEmptyEntries));
         if (cmd.Name == "factory_cargo" && cmd.GetString("0") == ID)
             AddCargos(cmd.GetString("1"), cmd.GetInt("2"));
     }

@@ -9,7 +9,7 @@ public class MapControll : MonoBehaviour
     public Camera mapCamera;
     public bool canDrag = true;
     public float dragSpeed = 0.05f;
-    // True while HolderTween flies the camera; dragging waits for it.
+    // A jump that the map's lessons wait for; the camera's fly (HolderTween) is not one.
     public bool _isJumping;
 
     private bool _mouseEnabled;
@@ -27,7 +27,7 @@ public class MapControll : MonoBehaviour
     private void Update()
     {
         HolderTween.Step(Time.deltaTime);
-        if (!_mouseEnabled || !canDrag || _isJumping || holder == null)
+        if (!_mouseEnabled || !canDrag || _isJumping || HolderTween.Playing || holder == null)
             return;
         if (Input.GetMouseButtonDown(0))
             _lastMouse = Input.mousePosition;
@@ -52,6 +52,7 @@ public class HolderTween
     private Vector3 _value, _from;
     private float _elapsed;
     private bool _playing;
+    public bool Playing => _playing;
 
     public HolderTween(MapControll owner) => _owner = owner;
 
@@ -68,7 +69,6 @@ public class HolderTween
     {
         _elapsed = 0f;
         _playing = true;
-        _owner._isJumping = true;
         Step(0f);
     }
 
@@ -84,6 +84,5 @@ public class HolderTween
         if (t < 1f)
             return;
         _playing = false;
-        _owner._isJumping = false;
     }
 }

@@ -42,6 +42,16 @@ public class MapTests : SceneTest
     }
 
     [Fact]
+    public void TheMapOpensTravelsAndClosesInTheGarage()
+    {
+        var model = TruckersScene.Build().Container.Resolve<IWorldModel>();
+        Play("UI.Play", "UI.EnterGarage", "press Canvas/MapButton", "GlobalMap.BuildRoad Garage-NewFactory1", "GlobalMap.OpenRoad");
+        Assert.False(Map.activeSelf);
+        Assert.Equal("NewFactory1", model.CurWorldMapKey);
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
     public void AFactoryRoadEndsInTheFactoryAndTheGarageRoadInTheGarage()
     {
         var scene = TruckersScene.Build();

@@ -89,6 +89,16 @@ public class ServicesTests : SceneTest
     }
 
     [Fact]
+    public void TheNotificationRewardsGetButtonClosesItSoOnePushPaysOnce()
+    {
+        TruckersScene.Build();
+        Play("DailyBonus.GetReward", "NotificationAskWindow.OnClickYes", "NotificationShade.Open");
+        for (int i = 0; i < 2; i++)
+            Play("press Canvas/NotificationRewardWindow/getButton", "RewardWindow.OnButtonGet");
+        Assert.Equal("1100", Money);
+    }
+
+    [Fact]
     public void ChannelFromDay69AndOnlyTheRewardTitleOpensTheWindow()
     {
         TruckersScene.Build();

@@ -59,6 +59,15 @@ public class TutorialTests : SceneTest
     }
 
     [Fact]
+    public void ClosingTheMapAfterTheMapLessonsRouteStartsTheFurnitureLesson()
+    {
+        var l = TruckersScene.Build().Container.Resolve<ILocalizationProvider>();
+        Play("UI.Play", "wait 1", "Tutorial.SkipSegment driveLearning", "send NikaTriggerMap OnTriggerEnter2D Jeep/Wheel0", "wait 1",
+            "press Nika/nika/next", "press Canvas/gameUi", "press Nika/nika/next", "wait 1");
+        Assert.Contains($"{Dialog}/text: {Text(l, "tutorial.furniture.0")}", Play("screen"));
+    }
+
+    [Fact]
     public void TheHelpButtonOpensTheOverlayTintedAndClosesItAfterItsTimer()
     {
         var scene = TruckersScene.Build();
