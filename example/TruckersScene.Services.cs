@@ -14,7 +14,10 @@ public sealed partial class TruckersScene
         Place(roots, "Services/PlayGames", typeof(PlayGames));
         var notifications = Place(roots, "Services/NotificationsManager", typeof(NotificationsManager)).GetComponent<NotificationsManager>();
         SetField(notifications, "notificationAskWindow", WindowPrefab<NotificationAskWindow>());
-        SetField(notifications, "notificationRewardWindow", WindowPrefab<NotificationRewardWindow>());
+        var reward = WindowPrefab<NotificationRewardWindow>();
+        // Its Get button also closes it.
+        Field<Button>(reward.GetComponent<NotificationRewardWindow>(), "getButton").onClick.AddListener(() => WindowManager.Instance.Close(reward.name));
+        SetField(notifications, "notificationRewardWindow", reward);
         // The windows that the code loads from Resources by their paths, kept inactive until the window manager has set them up.
         foreach (var window in new[] { WindowPrefab<BaseInfoWindow>(), WindowPrefab<RewardWindow>(), WindowPrefab<PromocodeWindow>(), WindowPrefab<PromocodeRewardWindow>(),
             WindowPrefab<SubsNoInternetAttentionWindow>(), WindowPrefab<SellCargoInstantlyWindow>(), WindowPrefab<WarehouseFillingWindow>() })
