@@ -105,7 +105,7 @@ public class BootstrapManager : IBootstrapManager
 
     public ShopScheme GetShopScheme()
     {
-        // Read under the saved device hash, as SaveScheme wrote it; enum value 0 if nothing is stored.
+        // Enum value 0 if nothing is stored.
         return (ShopScheme) PlayerPrefs.GetInt(SCHEME_SHOP_KEY + PlayerPrefs.GetInt(DeviceDetector.DEVICE_HASH_KEY));
     }
 }

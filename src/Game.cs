@@ -217,12 +217,9 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	private void Awake()
 	{
 		AllCarControls = new List<CarControl>();
-		if (cars != null)
-			foreach (GameObject car in cars)
-				if (car != null && car.GetComponent<CarControl>() != null)
-					AllCarControls.Add(car.GetComponent<CarControl>());
-		CarControl current = curCar != null ? curCar.GetComponent<CarControl>() : AllCarControls.Find(c => c.gameObject.activeSelf);
-		SetCurrentCar(current);
+		foreach (GameObject car in cars)
+			AllCarControls.Add(car.GetComponent<CarControl>());
+		SetCurrentCar(curCar.GetComponent<CarControl>());
 		if (upgradePercentPlus > 0)
 			UpgradeExtensions.PercentPlus = upgradePercentPlus;
 		onJumpToDot = JumpToDot;
@@ -248,17 +245,16 @@ public class Game : MonoBehaviour, IAllCarsProvider
 			mining.StartGame();
 		foreach (Factory factory in FindObjectsOfType<Factory>())
 			factory.StartGame();
-		FindObjectOfType<DailyBonus>()?.StartGame();
+		FindObjectOfType<DailyBonus>().StartGame();
 	}
 
 	private void SetCurrentCar(CarControl car)
 	{
 		CurrentCar = car;
 		_ui.SetCar(car);
-		if (car != null && cameraCarControl != null)
-			cameraCarControl.SetCamFollow(car.gameObject, car.carState.camSize);
-		curCar = car != null ? car.gameObject : null;
-		curCarData = new CarData(car != null ? car.gameObject.name : "");
+		cameraCarControl.SetCamFollow(car.gameObject, car.carState.camSize);
+		curCar = car.gameObject;
+		curCarData = new CarData(car.gameObject.name);
 	}
 
 	/// <summary>
@@ -284,16 +280,12 @@ public class Game : MonoBehaviour, IAllCarsProvider
 	/// </summary>
 	public void SetPlace(bool inGarage)
 	{
-		if (garage != null)
-			garage.SetActive(inGarage);
+		garage.SetActive(inGarage);
 		camEnabled = inGarage;
-		if (cameraCarControl != null)
-		{
-			cameraCarControl.camEnabled = !inGarage;
-			cameraCarControl.DriveDir(inGarage);
-		}
+		cameraCarControl.camEnabled = !inGarage;
+		cameraCarControl.DriveDir(inGarage);
 		_ui.EnableGameUI(!inGarage);
-		if (inGarage && CurrentCar != null && currentGarage != null)
+		if (inGarage)
 			CurrentCar.transform.position = currentGarage.transform.position;
 		if (inGarage != _inGarage)
 		{

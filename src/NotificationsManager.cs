@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Linq;
 using Unity.Notifications.Android;
 using UnityEngine;
 using Zenject;
@@ -15,7 +14,6 @@ public class NotificationsManager : MonoBehaviour
 
     [SerializeField]
     private GameObject notificationAskWindow;
-    // Declared first: static fields are set in order, so _savedRegisterNotifications must see it set.
     private static readonly string _gameName = Application.identifier;
     private static readonly string _savedRegisterNotifications = _gameName + "_SavedRegisterNotifications";
 
@@ -295,8 +293,7 @@ public class NotificationsManager : MonoBehaviour
 
     private void HandleAndroidPushByType(PushData pushData)
     {
-        // A reward push the player opened shows the reward window; handing it back to
-        // HandlePushData would fetch the same intent again and never end.
+        // A reward push the player opened shows the reward window.
         if (pushData == PushData.Rewards)
         {
             WindowManager.Instance.ShowWindow(notificationRewardWindow);
@@ -313,8 +310,7 @@ public class NotificationsManager : MonoBehaviour
             case "npush":
                 Debug.LogError(_console.GetActualLog());
 
-                // The text after the log's first colon; none when the log has no colon.
-                var info = _console.GetActualLog().Split(':').ElementAtOrDefault(1);
+                var info = _console.GetActualLog().Split(':')[1];
 
                 AndroidNotificationIntentData data = AndroidNotificationCenter.GetLastNotificationIntent();
                 if (data != null)

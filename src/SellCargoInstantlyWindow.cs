@@ -96,8 +96,7 @@ public class SellCargoInstantlyWindow : WindowBase
     {
         _stats.Invoke(TruckerStats.BuildingsLeveled, 1);
 
-        // The total is counted now, as the auto-sale in Init comes before Display. The cast
-        // truncates; with a subscription a base price of 101 pays (int)(101 * 1.5) = 151.
+        // The cast truncates; with a subscription a base price of 101 pays (int)(101 * 1.5) = 151.
         _totalSellPrice = CountTotalSellPrice();
         int _multipliedSellPrice = (int)(_totalSellPrice * CurrentMultiplier());
 

@@ -11,7 +11,7 @@ public class TrailerState : MonoBehaviour
 
   public enum enumForCar
   {
-    passengerCar,
+    passengerСar,
     truck,
     hauler,
   }

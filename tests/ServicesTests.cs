@@ -115,9 +115,9 @@ public class ServicesTests : SceneTest
     [Fact]
     public void ConsoleNpushWritesTheLastIntent()
     {
-        TruckersScene.Build();
+        TruckersScene.Build().Container.Resolve<com.telrovex.debug.IDebugConsole>().Log("push: reward");
         Play("ConsoleActivator.PressCell 0", "ConsoleActivator.PressCell 8", "ConsoleActivator.PressCell 4", "ConsoleActivator.PressCell 2", "press npush");
-        Assert.Contains("broken", File.ReadAllText(Path.Combine(Application.persistentDataPath, "keyPushRewardText")));
+        Assert.Contains("{ reward\n} : broken", File.ReadAllText(Path.Combine(Application.persistentDataPath, "keyPushRewardText")));
     }
 
     [Fact]
