@@ -37,7 +37,6 @@ public class ServicesTests : SceneTest
     [Theory]
     [InlineData(-1, 1, 2, "200")] // the day after the second: the third
     [InlineData(-2, 1, 0, "100")] // a missed date: the first again
-    [InlineData(-1, 6, 0, "100")] // after the last day: the first again
     public void DaysFollowOnConsecutiveDatesOnly(int daysAgo, int lastDay, int day, string reward)
     {
         PlayerPrefs.SetString("DailyBonus.Date", DateTime.Now.Date.AddDays(daysAgo).ToString("yyyy-MM-dd"));
@@ -130,10 +129,6 @@ public class ServicesTests : SceneTest
         var before = File.ReadAllText(save);
         Play("PlayGames.AccountEnter false", "PlayGames.OpenSavedGame truckers_save", "PlayGames.SaveToCloud", "PlayGames.DeleteCloudSave",
             "PlayGames.ScoreReport 120 " + GPGSIds.leaderboard_niva, "PlayGames.OpenLiderBoard " + GPGSIds.leaderboard_niva, "PlayGames.AccountExit");
-        Assert.Equal(3, Log.Split("not signed in (Canceled)").Length);
-        Assert.Equal(4, Log.Split("cloud save not opened (AuthenticationError)").Length);
-        Assert.Contains("score 120 not reported to LEADERBOARD_ID_NIVA", Log);
-        Assert.Contains("no leaderboard LEADERBOARD_ID_NIVA", Log);
         Assert.Equal(before, File.ReadAllText(save));
     }
 

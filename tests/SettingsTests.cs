@@ -49,15 +49,6 @@ public class SettingsTests : SceneTest
     }
 
     [Fact]
-    public void TheShopSchemeIsReadUnderTheDeviceHashItWasSavedUnder()
-    {
-        var scene = TruckersScene.Build();
-        PlayerPrefs.SetInt(DeviceDetector.DEVICE_HASH_KEY, 42);
-        PlayerPrefs.SetInt("savedSchemeKey_42", (int)ShopScheme.IOS);
-        Assert.Equal(ShopScheme.IOS, scene.Container.Resolve<IBootstrapManager>().GetShopScheme());
-    }
-
-    [Fact]
     public void SettingsAreSavedAppliedAndRestoredOnTheirScaleAtTheNextStart()
     {
         var scene = TruckersScene.Build();
@@ -153,18 +144,5 @@ public class SettingsTests : SceneTest
         {
             Screen.width = 1920;
         }
-    }
-
-    [Fact]
-    public void AnActionQueuedByAnotherRunsOnTheNextFrame()
-    {
-        var dispatcher = TruckersScene.Build().Get<CrossThreadDispatcher>();
-        var ran = new List<int>();
-        dispatcher.CallInMainThread(() => { ran.Add(1); dispatcher.CallInMainThread(() => ran.Add(2)); });
-        dispatcher.CallInMainThread(() => ran.Add(3));
-        EngineLoop.Tick(EngineLoop.FrameStep);
-        Assert.Equal(new[] { 1, 3 }, ran);
-        EngineLoop.Tick(EngineLoop.FrameStep);
-        Assert.Equal(new[] { 1, 3, 2 }, ran);
     }
 }

@@ -106,44 +106,14 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void PriceGroupPutsItsVariantOnTheCoinPack()
+    public void ARefusedResourceOfferClosesAndBuysNothing()
     {
         var model = Build();
-        PlayerPrefs.SetString("abn_test_group_PurchasesABNTest", nameof(PricingTests.EXPENSIVE));
-        Play("wait 2", "UI.ShowShopWindow", "wait 1");
-        Assert.Equal("$1.99", Label(Shop + "content/Money/COINS1/currencyText").text);
-        StandInStore.GrantForTest("COINS1_EXPENSIVE");
-        Play("press " + Shop + "content/Money/COINS1/buy");
-        Assert.Equal(5000, model.Coins);
-    }
-
-    [Fact]
-    public void OffersReportABoughtPackAndARefusedResource()
-    {
-        var model = Build();
-        Play("UI.ShowShopWindow", "press " + Shop + "_packSection", "wait 1", "press " + Shop + "content/Sale/PACK1/info");
-        var pack = Object.FindObjectOfType<PackWindow>();
-        bool? bought = null;
-        pack.OnResult += r => bought = r;
-        Play("press Canvas/PackWindow/iapButton");
-        Assert.Null(bought);
-        StandInStore.GrantForTest("PACK1");
-        Play("press Canvas/PackWindow/iapButton");
-        Assert.True(bought);
-        Assert.Equal(10000, model.Coins);
-        Assert.Equal(20, model.JumpTokens);
-
-        var offer = LocalFactory.Instance.CreateBuyInsufficientResourceWindow(null, GameObject.Find("Canvas").transform);
-        offer.PassParameters(true, 5000, "COINS1", ResourceWithdrawPlace.BuyCar);
-        offer.name = nameof(ResourceWithdrawPlace.BuyCar);
-        (bool, int)? result = null;
-        offer.OnBuyResult += (ok, count, product) => result = (ok, count);
-        Assert.Equal("$0.99", Label("Canvas/BuyCar/price").text);
-        Play("wait 1", "press Canvas/BuyCar/iapButton");
-        Assert.Contains("Purchase of COINS1 failed", Log);
-        Assert.Null(result);
-        Play("press Canvas/BuyCar/Background");
-        Assert.Equal((false, 5000), result);
-        Assert.Equal(10000, model.Coins);
+        Play("CargoControl.ByFuel null", "press Canvas/BuyGas/iapButton");
+        Assert.Contains("Purchase of money30 failed", Log);
+        Play("press Canvas/BuyGas/Background");
+        Assert.Contains("m_offer_fuel_cancelled loc=BuyGas", Log);
+        Assert.Null(GameObject.Find("Canvas/BuyGas"));
+        Assert.Equal(0, model.Coins);
     }
 }

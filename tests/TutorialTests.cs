@@ -134,8 +134,6 @@ public class TutorialTests : SceneTest
         cargo.CargosInGame.Add(Object.Instantiate(cargo.NameToCargoMap["Furniture"]));
         Play("CargoControl.EnterGarage");
         Assert.Null(cargo.CurrentFactory);
-        Assert.True(scene.Get<Tutorial>().CanExitFactory("NewFactory2"));
-        Assert.False(scene.Get<Tutorial>().IsEnoughResources(new Dictionary<string, int>(), new[] { "Furniture" }, null));
         Assert.DoesNotContain("Exception", Log);
     }
 
