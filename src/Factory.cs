@@ -97,7 +97,7 @@ public class Factory : MonoBehaviour
     public int GetCargoCount(string name) => PlayerPrefs.GetInt(FactoryBuildKey + "_" + name);
 
     public void AddCargos(string name, int quantity) =>
-        PlayerPrefs.SetInt(FactoryBuildKey + "_" + name, Mathf.Max(0, GetCargoCount(name) + quantity));
+        PlayerPrefs.SetInt(FactoryBuildKey + "_" + name, GetCargoCount(name) + quantity);
 
     /// <summary>
     /// One price a cargo name, from the cargo's CargoState.
@@ -134,7 +134,7 @@ public class Factory : MonoBehaviour
     public int StoredMinerals
     {
         get => PlayerPrefs.GetInt(StoredMineralsKey);
-        set => PlayerPrefs.SetInt(StoredMineralsKey, Mathf.Max(0, value));
+        set => PlayerPrefs.SetInt(StoredMineralsKey, value);
     }
 
     /// <summary>

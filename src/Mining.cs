@@ -94,10 +94,6 @@ public partial class Mining : MonoBehaviour
 	/// </summary>
 	private void Upgrade(int[] prices, ref int level, System.Action<int, string, bool> report)
 	{
-		if (prices == null || level >= prices.Length)
-		{
-			return;
-		}
 		int price = prices[level];
 		bool paid = this._worldModel.TryToWithdrawCoins(price);
 		report(price, this.ID, paid);
@@ -166,22 +162,18 @@ public partial class Mining : MonoBehaviour
 				this.factory.StoredMinerals = value;
 				return;
 			}
-			PlayerPrefs.SetInt(this.StoredMineralsKey, Mathf.Max(0, value));
+			PlayerPrefs.SetInt(this.StoredMineralsKey, value);
 		}
 	}
 
 	/// <summary>
-	/// Storage size of the current capacity level; 0 when no levels are set.
+	/// Storage size of the current capacity level.
 	/// </summary>
 	public int Capacity
 	{
 		get
 		{
-			if (this.storageСapacity == null || this.storageСapacity.Length == 0)
-			{
-				return 0;
-			}
-			return this.storageСapacity[Mathf.Clamp(this.curStorageСapacityLvl, 0, this.storageСapacity.Length - 1)];
+			return this.storageСapacity[this.curStorageСapacityLvl];
 		}
 	}
 
@@ -195,10 +187,7 @@ public partial class Mining : MonoBehaviour
 
 	public void UpdateStorageMaxLabel()
 	{
-		if (this.storageMaxLabel != null)
-		{
-			this.storageMaxLabel.text = this.Capacity.ToString();
-		}
+		this.storageMaxLabel.text = this.Capacity.ToString();
 	}
 
 	/// <summary>
@@ -206,20 +195,14 @@ public partial class Mining : MonoBehaviour
 	/// </summary>
 	public void CalculateCurrentMiningSpeed()
 	{
-		float multiplier = this._subscriptionManager != null && this._subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MINING_SPEED_MULTIPLIER : 1;
+		float multiplier = this._subscriptionManager.IsSubscriptionActive() ? SUBSCRIPTION_MINING_SPEED_MULTIPLIER : 1;
 		this.currentMiningSpeedTime = this.miningSpeedTime / multiplier;
-		if (this.timeSlider != null)
-		{
-			this.timeSlider.maxValue = this.currentMiningSpeedTime;
-		}
+		this.timeSlider.maxValue = this.currentMiningSpeedTime;
 	}
 
 	public void UpdateMiningSpeedLabel()
 	{
-		if (this.timeText != null)
-		{
-			this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle) + " " + Mathf.CeilToInt(this.currentMiningSpeedTime);
-		}
+		this.timeText.text = this._localization.GetLocalization(LocalizationKeys.MiningTimeTitle) + " " + Mathf.CeilToInt(this.currentMiningSpeedTime);
 	}
 
 	/// <summary>
@@ -227,20 +210,14 @@ public partial class Mining : MonoBehaviour
 	/// </summary>
 	public void CheckButtonPrice()
 	{
-		int coins = this._worldModel != null ? this._worldModel.Coins : 0;
-		if (this.miningSpeedUpgrade != null)
-		{
-			this.miningSpeedUpgrade.interactable = this.CanUpgrade(this.miningSpeedMoneyForUpgrade, this.curMiningSpeedLvl, coins);
-		}
-		if (this.storageСapacityUpgrade != null)
-		{
-			this.storageСapacityUpgrade.interactable = this.CanUpgrade(this.storageСapacityMoneyForUpgrade, this.curStorageСapacityLvl, coins);
-		}
+		int coins = this._worldModel.Coins;
+		this.miningSpeedUpgrade.interactable = this.CanUpgrade(this.miningSpeedMoneyForUpgrade, this.curMiningSpeedLvl, coins);
+		this.storageСapacityUpgrade.interactable = this.CanUpgrade(this.storageСapacityMoneyForUpgrade, this.curStorageСapacityLvl, coins);
 	}
 
 	private bool CanUpgrade(int[] prices, int level, int coins)
 	{
-		return prices != null && level >= 0 && level < prices.Length && coins >= prices[level];
+		return level < prices.Length && coins >= prices[level];
 	}
 
 	/// <summary>
@@ -260,14 +237,11 @@ public partial class Mining : MonoBehaviour
 				if (elapsed >= this.currentMiningSpeedTime)
 				{
 					elapsed = 0f;
-					int mined = this.miningSpeed != null && this.miningSpeed.Length > 0 ? this.miningSpeed[Mathf.Clamp(this.curMiningSpeedLvl, 0, this.miningSpeed.Length - 1)] : 1;
+					int mined = this.miningSpeed[this.curMiningSpeedLvl];
 					this.StoredMinerals = Mathf.Min(this.Capacity, this.StoredMinerals + mined);
 					this.CurCargoCount = this.StoredMinerals;
 				}
-				if (this.timeSlider != null)
-				{
-					this.timeSlider.value = elapsed;
-				}
+				this.timeSlider.value = elapsed;
 			}
 			this.cargoCount.text = this._localization.GetLocalization(LocalizationKeys.MiningResourceTitle) + " " + this.StoredMinerals;
 			this.CheckButtonPrice();

@@ -23,8 +23,8 @@ public class SubscriptionBonusService : ISubscriptionBonusService
     {
         if (!subscriptionConfig.HasValue) return;
 
-        PlayerPrefs.SetInt(PENDING_COINS_KEY, PendingCoins + Math.Max(0, subscriptionConfig.Value.coins));
-        PlayerPrefs.SetInt(PENDING_TOKENS_KEY, PendingTokens + Math.Max(0, subscriptionConfig.Value.tokens));
+        PlayerPrefs.SetInt(PENDING_COINS_KEY, PendingCoins + subscriptionConfig.Value.coins);
+        PlayerPrefs.SetInt(PENDING_TOKENS_KEY, PendingTokens + subscriptionConfig.Value.tokens);
     }
 
     public void ActivateBonuses()
