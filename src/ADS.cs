@@ -79,13 +79,13 @@ public class ADS : MonoBehaviour
                 break;
             // The shop's daily tokens, the daily bonus and the warehouse fill, each where the scene holds it.
             case RewardedAdsPlacement.AdsShopTokens:
-                FindObjectOfType<ShopWindow>()?.AddTokenForADReward();
+                FindObjectOfType<ShopWindow>().AddTokenForADReward();
                 break;
             case RewardedAdsPlacement.AdsDaily:
-                FindObjectOfType<DailyBonus>()?.GetReward();
+                FindObjectOfType<DailyBonus>().GetReward();
                 break;
             case RewardedAdsPlacement.AdsWarehouse:
-                FindObjectOfType<WarehouseReward>()?.GetReward();
+                FindObjectOfType<WarehouseReward>().GetReward();
                 break;
             case RewardedAdsPlacement.AdsGarageCustomize:
                 _ui.ByDiskForADS();

@@ -26,8 +26,8 @@ public class AudioManager : MonoBehaviour, IAudioManager
         MusicVolume = Mathf.Clamp01(volume);
 
         foreach (var music in FindObjectsOfType<Music>())
-            foreach (var source in music.music ?? new AudioSource[0])
-                if (source != null) source.volume = MusicVolume;
+            foreach (var source in music.music)
+                source.volume = MusicVolume;
     }
 
     /// <summary>

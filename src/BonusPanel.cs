@@ -44,12 +44,12 @@ public class BonusPanel : MonoBehaviour {
     public void ClickSetBonus(Button button)
     {
         int index = Array.IndexOf(bonusButton, button);
-        if (index < 0 || !_clickedButtons.Add(index))
+        if (!_clickedButtons.Add(index))
         {
             return;
         }
         button.interactable = false;
-        _tempBonus += _bonusRewards != null && index < _bonusRewards.Length ? _bonusRewards[index] : 0;
+        _tempBonus += _bonusRewards[index];
         _bonusText.text = string.Format("{0}", Locale.GetLocaleStringByType(WordKey.KEY_MUSIC_BUTTON_MONEY)) + (int)_tempBonus;
         ClaimBonus();
     }

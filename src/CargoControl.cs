@@ -84,20 +84,6 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     private const string FURNITURE_TUTOR = "furnitureLearning";
 
     private const string FURNITURE_LEARNING_TUTOR = "furnitureLearningContinue";
-
-    private void OnEnable() => GlobalMap.TryToStartGlobalMapTutorial += StartFurnitureTutorial;
-
-    private void OnDisable() => GlobalMap.TryToStartGlobalMapTutorial -= StartFurnitureTutorial;
-
-    // The map's tutorial route starts the furniture lessons, at the dot the map stands on.
-    private void StartFurnitureTutorial() {
-        var map = FindObjectOfType<GlobalMap>();
-        var route = _worldModel.GetWorldProperty().Tutorial.GlobalMapTutorial;
-        if (route == "TUTOR_FURNITURE_LEARNING")
-            _tutorial.StartSegment(FURNITURE_TUTOR, map.curDot, map);
-        else if (route == "TUTOR_FURNITURE_LEARNING_CONTINUE")
-            _tutorial.StartSegment(FURNITURE_LEARNING_TUTOR, map.curDot, map);
-    }
     
     private readonly string _kmSuffix = " km";
     
@@ -194,6 +180,20 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     private int _taskLeft;
 
     private Coroutine _taskUpdater;
+
+    private void OnEnable() => GlobalMap.TryToStartGlobalMapTutorial += StartFurnitureTutorial;
+
+    private void OnDisable() => GlobalMap.TryToStartGlobalMapTutorial -= StartFurnitureTutorial;
+
+    // The map's tutorial route starts the furniture lessons, at the dot the map stands on.
+    private void StartFurnitureTutorial() {
+        var map = FindObjectOfType<GlobalMap>();
+        var route = _worldModel.GetWorldProperty().Tutorial.GlobalMapTutorial;
+        if (route == "TUTOR_FURNITURE_LEARNING")
+            _tutorial.StartSegment(FURNITURE_TUTOR, map.curDot, map);
+        else if (route == "TUTOR_FURNITURE_LEARNING_CONTINUE")
+            _tutorial.StartSegment(FURNITURE_LEARNING_TUTOR, map.curDot, map);
+    }
     
     private void Awake() {
         _nameToCargoMap = cargos.ToDictionary(c => c.name);
@@ -220,7 +220,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// arrival, the dot passed last. The factory at the target dot becomes the one to jump to.
     /// </summary>
     public void AircraftPerception(string target, string fromDot, string passedDot = null) {
-        this.jumpFactory = this.factories?.FirstOrDefault(f => f != null && (f.LocationID == target || f.ID == target || f.name == target));
+        this.jumpFactory = this.factories.FirstOrDefault(f => f.LocationID == target || f.ID == target || f.name == target);
     }
     
     /// <summary>
@@ -242,7 +242,7 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// the factory takes: an import once built, a building resource before.
     /// </summary>
     public void CheckFactoriesIndikator() {
-        for (int i = 0; i < factories.Length && i < mapDots.Length; i++) {
+        for (int i = 0; i < factories.Length; i++) {
             var taken = factories[i].IsBuilt ? factories[i].import : factories[i].buildingImport;
             mapDots[i].SetActive(taken.Any(c => GetCargoInGameCount(c.name) > 0));
         }
@@ -276,8 +276,8 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
             return;
         RemoveAllCargo();
         foreach (var prefab in NameToCargoMap.Values) {
-            var counts = prefab.GetComponent<CargoState>()?.taskCargoCount;
-            for (int i = 0; counts != null && taskCount < counts.Length && i < counts[taskCount]; i++)
+            var counts = prefab.GetComponent<CargoState>().taskCargoCount;
+            for (int i = 0; taskCount < counts.Length && i < counts[taskCount]; i++)
                 CurrentTask.Cargos.Add(SpawnCargo(prefab, crane.transform.position).GetComponent<CargoInGame>());
         }
         _taskReward = taskRewardCount[taskCount];
@@ -729,12 +729,10 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
     /// The import and building prices of every factory.
     /// </summary>
     public List<CargoImportPrice> CargoImportPrice =>
-        (this.factories ?? new Factory[0]).Where(f => f != null)
-            .SelectMany(f => (f.ImportPrices ?? new List<CargoImportPrice>()).Concat(f.ImportBuildingPrices ?? new List<CargoImportPrice>()))
-            .ToList();
+        this.factories.SelectMany(f => f.ImportPrices.Concat(f.ImportBuildingPrices)).ToList();
 
     public Mining Get(string id) {
-        return this.mining?.FirstOrDefault(m => m != null && m.ID == id);
+        return this.mining.FirstOrDefault(m => m.ID == id);
     }
 
     /// <summary>
@@ -746,14 +744,14 @@ public class CargoControl : MonoBehaviour, ICargoControl, ICargosInGameProvider,
         go.transform.SetParent(this.transform, false);
         var added = go.AddComponent<Mining>();
         added.ID = id;
-        ServiceLocator.Container?.Inject(added);
-        this.mining = (this.mining ?? new Mining[0]).Append(added).ToArray();
+        ServiceLocator.Container.Inject(added);
+        this.mining = this.mining.Append(added).ToArray();
         return added;
     }
 
     public Factory Get(string locationId, string factoryId) {
-        return this.factories?.FirstOrDefault(f => f != null && f.ID == factoryId &&
-                                                   (string.IsNullOrEmpty(f.LocationID) || f.LocationID == locationId));
+        return this.factories.FirstOrDefault(f => f.ID == factoryId &&
+                                                  (string.IsNullOrEmpty(f.LocationID) || f.LocationID == locationId));
     }
 
     public FactoryBuildings<T> FactoryOf<T>() where T : UnityEngine.Object {

@@ -16,12 +16,11 @@ public class Music : MonoBehaviour
     /// </summary>
     public void StartNextMusic()
     {
-        if (music == null || music.Length == 0) return;
         StopAllCoroutines();
         if (_current >= 0) music[_current].Stop();
         _current = (_current + 1) % music.Length;
         music[_current].Play();
-        StartCoroutine(StartNextMusic(music[_current].clip != null ? music[_current].clip.length : 0f));
+        StartCoroutine(StartNextMusic(music[_current].clip.length));
     }
 
     /// <summary>
