@@ -112,55 +112,55 @@ public class PackWindow : WindowBase, IWindow {
 
 	private PurchasePlace _purchasePlace;
 
-	/// <summary>
-	/// Rewards of the offer shown, for the reward window once it is bought.
-	/// </summary>
-	public RewardsController rewardsController { get; private set; } = new RewardsController();
+        /// <summary>
+        /// Rewards of the offer shown, for the reward window once it is bought.
+        /// </summary>
+        public RewardsController rewardsController { get; private set; } = new RewardsController();
 
-	/// <summary>
-	/// Pack offer: one line per product, each with the delegate that buys the pack.
-	/// </summary>
-	public void Init(Sprite icon, int playerCoins, (string, Action<PackWindow>)[] products) {
-		if (_header != null && products.Length > 0) _header.text = products[0].Item1;
-	}
+        /// <summary>
+        /// Pack offer: one line per product, each with the delegate that buys the pack.
+        /// </summary>
+        public void Init(Sprite icon, int playerCoins, (string, Action<PackWindow>)[] products) {
+            if (products.Length > 0) _header.text = products[0].Item1;
+        }
 
-	/// <summary>
-	/// Promo offer: the product id, then reward lines "Type Count".
-	/// </summary>
-	public void Init(Sprite icon, int playerCoins, string[] rewards) {
-		Init(icon, playerCoins, new (string, Action<PackWindow>)[0]);
-		rewardsController = new RewardsController();
-		for (var i = 1; i < rewards.Length; i++) {
-			var parts = rewards[i].Split(' ');
-			rewardsController.GetReward(parts[0], int.Parse(parts[1]));
-		}
-		if (_header != null && rewards.Length > 0) _header.text = rewards[0];
-	}
+        /// <summary>
+        /// Promo offer: the product id, then reward lines "Type Count".
+        /// </summary>
+        public void Init(Sprite icon, int playerCoins, string[] rewards) {
+            Init(icon, playerCoins, new (string, Action<PackWindow>)[0]);
+            rewardsController = new RewardsController();
+            for (var i = 1; i < rewards.Length; i++) {
+                var parts = rewards[i].Split(' ');
+                rewardsController.GetReward(parts[0], int.Parse(parts[1]));
+            }
+            _header.text = rewards[0];
+        }
 
-	/// <summary>
-	/// Shows the offer; without reward lines its coins and tokens are the rewards.
-	/// </summary>
-	public void SetPromoWindow(PromoActionConfig config) {
-		_config = config;
-		_iapButton.productId = config.productId;
-		if (rewardsController.Coins == 0 && rewardsController.JumpTokens == 0) {
-			rewardsController.GetReward(ResourceType.Coin, config.coins);
-			rewardsController.GetReward(ResourceType.JumpToken, config.tokens);
-		}
-		if (_coinsCount != null) _coinsCount.text = rewardsController.Coins.ToString();
-		if (_tokensCount != null) _tokensCount.text = rewardsController.JumpTokens.ToString();
-	}
+        /// <summary>
+        /// Shows the offer; without reward lines its coins and tokens are the rewards.
+        /// </summary>
+        public void SetPromoWindow(PromoActionConfig config) {
+            _config = config;
+            _iapButton.productId = config.productId;
+            if (rewardsController.Coins == 0 && rewardsController.JumpTokens == 0) {
+                rewardsController.GetReward(ResourceType.Coin, config.coins);
+                rewardsController.GetReward(ResourceType.JumpToken, config.tokens);
+            }
+            _coinsCount.text = rewardsController.Coins.ToString();
+            _tokensCount.text = rewardsController.JumpTokens.ToString();
+        }
 
-	/// <summary>
-	/// After the delay, hands the window to then and closes it.
-	/// </summary>
-	public void CloseThrough(float seconds, Action<PackWindow> then) => StartCoroutine(CloseAfter(seconds, then));
+        /// <summary>
+        /// After the delay, hands the window to then and closes it.
+        /// </summary>
+        public void CloseThrough(float seconds, Action<PackWindow> then) => StartCoroutine(CloseAfter(seconds, then));
 
-	private System.Collections.IEnumerator CloseAfter(float seconds, Action<PackWindow> then) {
-		yield return new WaitForSeconds(seconds);
-		then?.Invoke(this);
-		Close();
-	}
+        private System.Collections.IEnumerator CloseAfter(float seconds, Action<PackWindow> then) {
+            yield return new WaitForSeconds(seconds);
+            then.Invoke(this);
+            Close();
+        }
 
         private void Update() {
             _updateAction?.Invoke();
@@ -189,7 +189,7 @@ public class PackWindow : WindowBase, IWindow {
             base.Init();
             _iapButton.onPurchaseComplete.AddListener(OnPurchaseCompleted);
             _iapButton.onPurchaseFailed.AddListener(OnPurchaseFailed);
-            _iapButton.GetComponent<Button>()?.onClick.AddListener(() => SwitchWaitPurchasePanel(true));
+            _iapButton.GetComponent<Button>().onClick.AddListener(() => SwitchWaitPurchasePanel(true));
         }
 
         private void TimerUpdateAction() {

@@ -47,15 +47,8 @@ public class PromoManager : IPromoManager
         var config = LocalConfig.Load().bestawesomegame;
         JUMP_TOKEN_PRODUCT = config.JUMP_TOKEN_PRODUCT;
         JUMP_TOKEN_PRODUCT_QUANTITY = config.JUMP_TOKEN_PRODUCT_QUANTITY;
-        _promoActions = LoadPromoList(config.PROMO_ACTIONS);
-        _shopPacks = LoadPromoList(config.SHOP_PACKS);
-    }
-
-    // Null when the list does not ship with the resources.
-    private static PromoActionsList? LoadPromoList(string path)
-    {
-        var asset = Resources.Load<TextAsset>(path);
-        return asset == null ? null : JsonUtility.FromJson<PromoActionsList>(asset.text);
+        _promoActions = ShopManager.Load<PromoActionsList>(config.PROMO_ACTIONS);
+        _shopPacks = ShopManager.Load<PromoActionsList>(config.SHOP_PACKS);
     }
 
     public void ShowPromocodeWindow() => _windowManager.Show<PromocodeWindow>();

@@ -79,7 +79,8 @@ public class ShopManager : IShopManager
 		store.PurchaseSucceeded += PurchaseCompleted;
 	}
 
-	private static T? Load<T>(string path) where T : struct
+	// Null when the list does not ship with the resources; the promo manager loads its lists with it too.
+	internal static T? Load<T>(string path) where T : struct
 	{
 		var asset = Resources.Load<TextAsset>(path);
 		return asset == null ? null : JsonUtility.FromJson<T>(asset.text);

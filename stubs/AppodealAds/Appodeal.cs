@@ -1,4 +1,4 @@
-// Stand-in for the Appodeal ads SDK (no ad network here): records what it was set up for and asked to show. A shown
+// Stand-in for the Appodeal ads SDK (no ad network here): records what it was set up for and logs what it is asked to show. A shown
 // rewarded video is an object on screen (AppodealAd) that plays for half a second of the frame loop and then reports finished and closed; AppodealAd.Close ends it early (closed, not finished). Offline, no ad loads.
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
@@ -26,7 +26,6 @@ namespace AppodealAds.Unity.Api
 
         private static int _initialized;
         private static IRewardedVideoAdListener _rewardedListener;
-        public static readonly List<int> Shown = new List<int>();
 
         public static void initialize(string appKey, int adTypes, bool hasConsent = true)
         {
@@ -49,7 +48,6 @@ namespace AppodealAds.Unity.Api
                 if (rewarded) _rewardedListener?.onRewardedVideoShowFailed();
                 return false;
             }
-            Shown.Add(adType);
             UnityEngine.Debug.Log("Appodeal: shown ad type " + adType);
             if (rewarded && _rewardedListener != null)
             {
@@ -59,9 +57,7 @@ namespace AppodealAds.Unity.Api
             return true;
         }
 
-        public static readonly List<int> Hidden = new List<int>();
-
-        public static void hide(int adType) => Hidden.Add(adType);
+        public static void hide(int adType) { }
     }
 
     // The rewarded video on screen: it reports on the frame loop, finished after Length seconds or cancelled by Close.

@@ -38,11 +38,9 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Shader shader { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get; set; }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; name = source.name; mainTexture = source.mainTexture; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
+        public Material(Shader shader) { }
+        public Material(Material source) { name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Color GetColor(string n) => props.TryGetValue(n, out var v) ? (Color)v : Color.white;
         public void SetColor(string n, Color c) => props[n] = c;
     }

@@ -83,14 +83,11 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool isPaused { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
         public bool isPlaying
-            => started >= 0 && !isPaused && (loop || clip == null || clip.length <= 0 || Time.unscaledTime - started < clip.length / Math.Max(Math.Abs(pitch), 0.01f));
-        public void Play() { started = Time.unscaledTime; isPaused = false; }
-        public void Stop() { started = -1; isPaused = false; }
-        public void PlayOneShot(AudioClip c, float volumeScale = 1f) => lastOneShot = c;
+            => started >= 0 && (clip == null || clip.length <= 0 || Time.unscaledTime - started < clip.length / Math.Max(Math.Abs(pitch), 0.01f));
+        public void Play() { started = Time.unscaledTime; }
+        public void Stop() { started = -1; }
+        public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
     }
 
     public class Collider : Component

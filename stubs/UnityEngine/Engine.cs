@@ -81,7 +81,7 @@ namespace UnityEngine
             Time.unscaledTime += deltaTime;
             Time.scaledDelta = deltaTime * Time.timeScale;
             Time.time += Time.scaledDelta;
-            Networking.UnityWebRequest.WaitRunning(deltaTime);
+            WWW.WaitRunning(deltaTime);
             RunStarts();
             Time.inFixed = true;
             try

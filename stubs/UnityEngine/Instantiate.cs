@@ -39,7 +39,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name, src.transform is RectTransform) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name, src.transform is RectTransform) { tag = src.tag };
             g.selfActive = src.selfActive;
             g.transform.CopyFrom(src.transform);
             map[src] = g; map[src.transform] = g.transform;

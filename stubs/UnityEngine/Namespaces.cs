@@ -11,10 +11,9 @@ namespace UnityEngine.SceneManagement
     }
     public static class SceneManager
     {
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static Scene GetActiveScene() => new Scene();
-        // The stand-in holds a single scene built by the host, so a load only logs and reports it loaded.
-        public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { Debug.Log("LoadScene " + name); sceneLoaded?.Invoke(new Scene(), mode); }
+        // The stand-in holds a single scene built by the host, so a load only logs it.
+        public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { Debug.Log("LoadScene " + name); }
     }
 }
 

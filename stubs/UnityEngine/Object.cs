@@ -97,7 +97,6 @@ namespace UnityEngine
         internal bool selfActive = true, asset;
         public Transform transform { get; internal set; }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => !destroyed && selfActive && (transform.parentT == null ? !asset : transform.parentT.go.activeInHierarchy);
         internal bool InScene => transform.root.go.asset == false;

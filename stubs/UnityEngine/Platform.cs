@@ -18,7 +18,6 @@ namespace UnityEngine
         {
             var text = message?.ToString() ?? "Null";
             Console.Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.Raise(text, type == LogType.Exception ? Environment.StackTrace : "", type);
         }
         public static void Log(object message) => Write(LogType.Log, message);
         public static void LogWarning(object message) => Write(LogType.Warning, message);
@@ -31,9 +30,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void Raise(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
         public static string persistentDataPath
         {
             get { var p = Path.GetFullPath(Environment.GetEnvironmentVariable("TRUCKERS_DATA") ?? ".truckers_data"); Directory.CreateDirectory(p); return p; }

@@ -48,13 +48,11 @@ namespace Zenject
             return false;
         }
 
-        // End of install: inject the FromInstance objects not yet injected, then create the NonLazy bindings.
+        // End of install: inject the FromInstance objects not yet injected.
         public void ResolveRoots()
         {
             foreach (var b in _all.ToList())
                 if (b.HasInstance && b.Instance != null) Inject(b.Instance);
-            foreach (var b in _all.ToList())
-                if (b.IsNonLazy) b.Get(this);
         }
 
         // Singles are stored before injection so field/method cycles between them resolve.
@@ -151,15 +149,13 @@ namespace Zenject
 
     public enum BindScope { Transient, Single }
 
-    // Fluent binding: To/From* choose how the object is made, As* how often, NonLazy when.
+    // Fluent binding: To/From* choose how the object is made, As* how often.
     public class Binding
     {
         public Type Concrete { get; private set; }
         public BindScope Scope { get; private set; } = BindScope.Transient;
-        public bool IsNonLazy { get; private set; }
         internal bool HasInstance;
         internal object Instance;
-        Func<DiContainer, object> _method;
         bool _fromHierarchy, _made;
         object _cached;
 
@@ -176,11 +172,10 @@ namespace Zenject
             if (HasInstance) { c.Inject(Instance); return Instance; }
             if (Scope != BindScope.Transient && _made) return _cached;
             object o;
-            if (_method != null) o = _method(c);
-            else if (_fromHierarchy) o = Object.FindObjectsOfType(Concrete, true).FirstOrDefault() ?? throw new ZenjectException($"No '{Concrete.FullName}' in the scene.");
+            if (_fromHierarchy) o = Object.FindObjectsOfType(Concrete, true).FirstOrDefault() ?? throw new ZenjectException($"No '{Concrete.FullName}' in the scene.");
             else if (Scope == BindScope.Single) o = c.GetSingle(Concrete);
             else o = c.Instantiate(Concrete);
-            if (_method != null || _fromHierarchy) c.Inject(o);
+            if (_fromHierarchy) c.Inject(o);
             if (Scope != BindScope.Transient) { _cached = o; _made = true; }
             return o;
         }
