@@ -19,8 +19,9 @@ public sealed partial class TruckersScene
         Field<Button>(reward.GetComponent<NotificationRewardWindow>(), "getButton").onClick.AddListener(() => WindowManager.Instance.Close(reward.name));
         SetField(notifications, "notificationRewardWindow", reward);
         // The windows that the code loads from Resources by their paths, kept inactive until the window manager has set them up.
+        var filling = WindowPrefab<WarehouseFillingWindow>();
         foreach (var window in new[] { WindowPrefab<BaseInfoWindow>(), WindowPrefab<RewardWindow>(), WindowPrefab<PromocodeWindow>(), WindowPrefab<PromocodeRewardWindow>(),
-            WindowPrefab<SubsNoInternetAttentionWindow>(), WindowPrefab<SellCargoInstantlyWindow>(), WindowPrefab<WarehouseFillingWindow>() })
+            WindowPrefab<SubsNoInternetAttentionWindow>(), WindowPrefab<SellCargoInstantlyWindow>(), filling })
         {
             window.SetActive(false);
             Resources.AddPrefab("Windows/" + window.name, window);
@@ -29,7 +30,8 @@ public sealed partial class TruckersScene
         var promoButton = WindowPrefab<FlyingButton>();
         promoButton.name = "PromoButton";
         Resources.AddPrefab(LocalFactory.PROMO_BUTTON, promoButton);
-        var icon = Field<GameObject>(Resources.Load<GameObject>("Windows/WarehouseFillingWindow").GetComponent<WarehouseFillingWindow>(), "_cargoIconPrefab");
+        // The filling window's cargo icon: an image with its label.
+        var icon = Field<GameObject>(filling.GetComponent<WarehouseFillingWindow>(), "_cargoIconPrefab");
         icon.AddComponent<Image>();
         Child(icon.transform, "label").gameObject.AddComponent<Text>();
         Place(roots, "Canvas/DailyBonus", typeof(DailyBonus));

@@ -75,7 +75,8 @@ public sealed partial class TruckersScene
                 if (cell.GetType().GetField(part, BindingFlags.Instance | BindingFlags.NonPublic) is FieldInfo field)
                     field.SetValue(cell, cell.gameObject.AddComponent(field.FieldType));
         }
-        SetField(Field<Component>(console, "_inputFieldPrefab"), "_placeHolderLabel", Child(Field<Component>(console, "_inputFieldPrefab"), "placeHolder").gameObject.AddComponent<Text>());
+        var input = Field<Component>(console, "_inputFieldPrefab");
+        SetField(input, "_placeHolderLabel", Child(input, "placeHolder").gameObject.AddComponent<Text>());
 
         // The settings' sliders (0-200, full as the audio starts) and toggles call their handlers, as the Inspector
         // sets them; a toggle turned on turns its pair off.

@@ -121,14 +121,13 @@ public class PackWindow : WindowBase, IWindow {
         /// Pack offer: one line per product, each with the delegate that buys the pack.
         /// </summary>
         public void Init(Sprite icon, int playerCoins, (string, Action<PackWindow>)[] products) {
-            if (products.Length > 0) _header.text = products[0].Item1;
+            _header.text = products[0].Item1;
         }
 
         /// <summary>
         /// Promo offer: the product id, then reward lines "Type Count".
         /// </summary>
         public void Init(Sprite icon, int playerCoins, string[] rewards) {
-            Init(icon, playerCoins, new (string, Action<PackWindow>)[0]);
             rewardsController = new RewardsController();
             for (var i = 1; i < rewards.Length; i++) {
                 var parts = rewards[i].Split(' ');

@@ -17,7 +17,7 @@ namespace com.telrovex.debug
 
         public event Action<ConsoleToggle, bool> OnSwitched;
 
-        public bool IsOn => _toggle != null && _toggle.isOn;
+        public bool IsOn => _toggle.isOn;
 
         /// <summary>
         /// The starting state is set before listening, so it sends nothing.
