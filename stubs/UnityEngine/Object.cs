@@ -222,6 +222,8 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;
+            for (var a = p; a != null; a = a.parentT)
+                if (a == this) { Debug.LogError($"Cannot put {name} under itself or one of its children"); return; }
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             bool was = go.activeInHierarchy;
             parentT?.children.Remove(this);
