@@ -63,7 +63,7 @@ public sealed partial class TruckersScene
         (crane.moveSpeed, crane.rotateSpeed) = (2f, 30f);
         crane.gameObject.SetActive(false);
 
-        // The auto crane: parts on rigidbodies whose rest pose the Inspector keeps.
+        // The auto crane: parts on rigidbodies; the rest pose lists are empty, as the Inspector keeps them.
         var auto = Place(roots, "Canvas/CraneUI/autoCraneUI", typeof(AutoCraneControl)).GetComponent<AutoCraneControl>();
         var autoRoot = control.autoCrane = Place(roots, "AutoCrane");
         autoRoot.transform.position = new Vector3(150, 0);
@@ -73,8 +73,8 @@ public sealed partial class TruckersScene
         auto.sliderJoint2 = auto.slider2.gameObject.AddComponent<SliderJoint2D>();
         auto.hingeJoint1 = auto.rotate1.gameObject.AddComponent<HingeJoint2D>();
         auto.clamp = auto.slider3.gameObject.AddComponent<BoxCollider2D>();
-        auto.craneVector2 = auto.crane.Select(t => (Vector2)t.localPosition).ToList();
-        auto.craneQuaternion = auto.crane.Select(t => t.localRotation).ToList();
+        auto.craneVector2 = new List<Vector2>();
+        auto.craneQuaternion = new List<Quaternion>();
         auto.gameObject.SetActive(false);
 
         // The import and export factories of each kind, apart from each other in the world, hidden until used.

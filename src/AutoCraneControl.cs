@@ -22,8 +22,8 @@ public class AutoCraneControl : MonoBehaviour
 
     private Collider2D[] temp;
 
-    // Start is called before the first frame update
-    private void Start()
+    // Awake runs before the first OnEnable, which reads the rest pose.
+    private void Awake()
     {
         // Captures the rest pose of each part once, before any movement.
         for (var i = 0; i < crane.Length; i++)

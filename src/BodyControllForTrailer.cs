@@ -37,9 +37,6 @@ public class BodyControllForTrailer : MonoBehaviour
             Rigidbody2D rig = cargo.transform.GetComponent<Rigidbody2D>();
             rig.constraints = rigidbodyConstraints2D;
             rig.isKinematic = false;
-            // Overrides the constraints set two lines above, so the cargo always ends up
-            // unconstrained.
-            rig.constraints = RigidbodyConstraints2D.None;
             foreach (var odo in cargo.gameObject.GetComponentsInChildren<OdometerControl>()) {
                 odo.enabled = true;
             }

@@ -161,12 +161,12 @@ public partial class CarControl : MonoBehaviour
             while (enumerator.MoveNext())
             {
                 string text2 = enumerator.Current;
-                // Keys are matched by substring, so the first cargo whose name is contained in the
-                // key supplies the description tiers.
+                // Keys are the cargo names, so the first cargo of that name supplies the description
+                // tiers.
                 CargoControl[] componentsInChildren = base.GetComponentsInChildren<CargoControl>();
                 foreach (CargoControl cargoControl in componentsInChildren)
                 {
-                    if (text2.Contains(cargoControl.name))
+                    if (text2 == cargoControl.name)
                     {
                         int num = 0;
                         // Picks the first tier whose count is at or above the amount. infoCounts
@@ -552,8 +552,8 @@ public partial class CarControl : MonoBehaviour
                     this.breakDrive = this.ABS;
                 }
             }
-            // The engineSound field is dereferenced here without the null check used elsewhere.
-            if (!this.engineSound.isPlaying)
+            // A car without an engine sound drives on silently, as elsewhere.
+            if (this.engineSound && !this.engineSound.isPlaying)
             {
                 this.engineSound.Play();
             }
@@ -578,14 +578,14 @@ public partial class CarControl : MonoBehaviour
             }
             this.SmokeOverPower(0);
             this.breakDrive = this.ABS;
-            // Coasting above 50 in direction 1 applies a braking minPower of -10000; otherwise
-            // everything resets to neutral.
+            // Coasting above 50 (curSpeed is never negative) applies a braking minPower of -10000 in
+            // direction 1 and 10000 in direction -1; otherwise everything resets to neutral.
             if (this.curSpeed > 50f && this.curDrive == 1)
             {
                 this.wheelControl.speedRot = 900f;
                 this.wheelControl.minPower = -10000f;
             }
-            else if (this.curSpeed < -50f && this.curDrive == -1)
+            else if (this.curSpeed > 50f && this.curDrive == -1)
             {
                 this.wheelControl.speedRot = 900f;
                 this.wheelControl.minPower = 10000f;

@@ -1573,34 +1573,36 @@ public partial class UI : MonoBehaviour
         }
         else
         {
+            // Back to the trailer that the forward cycle comes from; TrailerZerno, which comes from
+            // TrailerColor, goes back to the one before it.
             switch (curCarControl.params1.prefabType) //Выбираем, какой станет почти текущий прицеп
             {
                 case "TrailerOpen":
                     ActivateTrailer(_game.trailerPallets, _worldModel.IsPurchased(_game.trailerPallets.name));
                     break;
                 case "TrailerRef":
-                    ActivateTrailer(_game.trailerOpen, _worldModel.IsPurchased(_game.trailerOpen.name));
+                    ActivateTrailer(_game.trailerVoice, true);
                     break;
                 case "TrailerColor":
                     ActivateTrailer(_game.trailerRef, _worldModel.IsPurchased(_game.trailerRef.name));
                     break;
                 case "TrailerVoice":
-                    ActivateTrailer(_game.trailerZerno, _worldModel.IsPurchased(_game.trailerZerno.name));
+                    ActivateTrailer(_game.trailerOpen, _worldModel.IsPurchased(_game.trailerOpen.name));
                     break;
                 case "TrailerZerno":
-                    ActivateTrailer(_game.trailerPipes, _worldModel.IsPurchased(_game.trailerPipes.name));
+                    ActivateTrailer(_game.trailerRef, _worldModel.IsPurchased(_game.trailerRef.name));
                     break;
                 case "TrailerPipes":
-                    ActivateTrailer(_game.trailerTube, _worldModel.IsPurchased(_game.trailerTube.name));
+                    ActivateTrailer(_game.trailerZerno, _worldModel.IsPurchased(_game.trailerZerno.name));
                     break;
                 case "TrailerTube":
-                    ActivateTrailer(_game.trailerHorse, _worldModel.IsPurchased(_game.trailerHorse.name));
+                    ActivateTrailer(_game.trailerPipes, _worldModel.IsPurchased(_game.trailerPipes.name));
                     break;
                 case "TrailerHorse":
-                    ActivateTrailer(_game.trailerPallets, _worldModel.IsPurchased(_game.trailerPallets.name));
+                    ActivateTrailer(_game.trailerTube, _worldModel.IsPurchased(_game.trailerTube.name));
                     break;
                 case "TrailerPallets":
-                    ActivateTrailer(_game.trailerOpen, _worldModel.IsPurchased(_game.trailerOpen.name));
+                    ActivateTrailer(_game.trailerHorse, _worldModel.IsPurchased(_game.trailerHorse.name));
                     break;
                 default:
                     break;

@@ -124,6 +124,7 @@ public class CargoTests : SceneTest
         crane.ReturnDot = "Crane";
         Play("CraneUIController.EnableAutoCraneControlButton", "AutoCraneControl.SlideLeftRight 1", "CraneUIController.DisableAutoCraneControlButton");
         Assert.Equal(3f, scene.Get<AutoCraneControl>().sliderJoint1.motor.motorSpeed);
+        Assert.Equal(RigidbodyConstraints2D.FreezeAll, scene.Get<AutoCraneControl>().slider1.GetComponent<Rigidbody2D>().constraints);
         Assert.False(crane.ContinueTutorial);
         Assert.Equal("Crane", model.CurWorldMapKey);
         Play("CargoControl.EnterGarage");

@@ -41,10 +41,12 @@ public class DrivingTests : SceneTest
     public void AutomaticGearDrivesAtTheAutoSpeed()
     {
         Build();
+        Car.engineSound = null; // a car prefab without an engine sound
         Play("UI.Play", "UI.AutoDriveBreakButton false", "UI.MaxPower true", "wait 0.5");
         Assert.Equal(7, Car.curGear);
         Assert.Equal("A", Label("Canvas/gearText").text);
         Assert.Equal(700f, Joint(0).motor.motorSpeed);
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]

@@ -209,6 +209,8 @@ public class GarageTests : SceneTest
         Assert.Equal("TrailerRef", scene.Get<CarControl>().params1.prefabType);
         Assert.True(scene.Get<Game>().trailerRef.activeSelf);
         Assert.False(scene.Get<Game>().trailerOpen.activeSelf);
+        Play("UI.SwitchTrailer false");
+        Assert.Equal("TrailerVoice", scene.Get<CarControl>().params1.prefabType);
         Assert.DoesNotContain("Exception", Log);
     }
 }
