@@ -141,12 +141,13 @@ public class NotificationsManager : MonoBehaviour
     private void SendPushReward(int timeInterval, int fireTime)
     {
         var notification = BuildRewardPushAndroid(timeInterval, fireTime);
+        CreateNotificationChannel();
         SendPushAndroid(notification);
     }
 
     private void GetLastPush()
     {
-        GetLastPushesAfterOnFocus();
+        StartCoroutine(GetLastPushesAfterOnFocus());
     }
 
     private void ClearPushes()
@@ -202,7 +203,7 @@ public class NotificationsManager : MonoBehaviour
 
         var fireDate = currentTime;
         fireDate = fireDate.AddSeconds(Math.Min(
-            testAndroidTimeIntervalForPushReward, fireTime));
+            normalIOSTimeIntervalForPushReward, fireTime));
 
         if (fireDate < currentTime)
         {
@@ -369,7 +370,8 @@ public class NotificationsManager : MonoBehaviour
             if (data != null)
             {
         Debug.LogError("[NMErr] coro isnot null");
-                var lastPush = File.ReadAllText(Path.Combine(Application.persistentDataPath, _keyPushRewardText));
+                var lastPushPath = Path.Combine(Application.persistentDataPath, _keyPushRewardText);
+                var lastPush = File.Exists(lastPushPath) ? File.ReadAllText(lastPushPath) : string.Empty;
                 Debug.LogError("[NMErr] coro new alert onresume");
                 if (lastPush.NotIn(DateTime.Now.ToShortTimeString()))
                 {

@@ -310,9 +310,7 @@ public class PromoManager : IPromoManager
             
             var description = _localization.GetLocalization(configDescriptionData).ToCharArray();
             
-            // The localized description is reversed character by character before it is appended
-            // to the upper-cased product id.
-            Array.Reverse(description);
+            // The localized description is appended to the upper-cased product id.
 
             productWrapper[i] = (product.ToUpperInvariant() + " " + new string(description), SuccessDelegate);
         }
@@ -447,7 +445,8 @@ public class PromoManager : IPromoManager
                 _globalMessages.OnShopOpenedOrClosed?.Invoke(false);
 
                 // Fallback chain after a refusal: another promo, then pack "3", then PACK10_ID or
-                // PACK11_ID with a 50/50 chance.
+                // PACK11_ID with a 50/50 chance. The refused promo no longer blocks another.
+                _currentPromo = null;
                 if (TryToShowPromo(_promoPackChangeCause) != false) return;
                 if (TryToShowPromoPackTghroughShop("3")) return;
                 
@@ -494,6 +493,7 @@ public class PromoManager : IPromoManager
                 if (AdTimer.IsAvailable != false)
                 {
                     _openedPackWindow = null!;
+                    _tutorial.OnSegmentCompleted -= TutorialOnOnSegmentCompleted;
                     _tutorial.OnSegmentCompleted += TutorialOnOnSegmentCompleted;
                 }
             });

@@ -45,6 +45,7 @@ public class PurchasesABNTest : ABNTestBase
     private void OnDestroy()
     {
         ShopWindow.Opened -= OnShopOpened;
+        if (_console != null) _console.OnCommand -= OnConsoleCommand;
     }
 
     // The purchase buttons are the open shop's: each time the shop opens they get the group's products.

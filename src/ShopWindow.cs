@@ -163,9 +163,13 @@ public class ShopWindow : WindowBase
     {
         Opened(true);
         _globalMessages.OnShopOpenedOrClosed?.Invoke(true);
+        ShopManager.Changed -= DelayedUpdateContent;
         ShopManager.Changed += DelayedUpdateContent;
+        SubscriptionManager.SubActivated -= OnSubsActivated;
         SubscriptionManager.SubActivated += OnSubsActivated;
+        BootstrapManager.PurchaseSchemeChanged -= OnSchemeChanged;
         BootstrapManager.PurchaseSchemeChanged += OnSchemeChanged;
+        ShopManager.PurchaseRequest -= OnPurchaseRequest;
         ShopManager.PurchaseRequest += OnPurchaseRequest;
 
         _audioManager.PlaySound(SoundVariant.OpenedShop);

@@ -44,7 +44,9 @@ public class UICarShopSlot : UIShopSlot
 	private void OnEnable()
 	{
 		// Subscribing here and unsubscribing in OnDisable keeps exactly one handler per enabled
-		// slot; a disabled slot gets no purchase updates.
+		// slot; a disabled slot gets no purchase updates. The handler is removed first, as
+		// OnCarPurchased re-runs this while enabled.
+		this._stats.UnsubscribePurchasedCar(this.OnCarPurchased);
 		this._stats.SubscribePurchasedCar(new Action<string>(this.OnCarPurchased));
 		ShopData.CarProductsType carProductsType = this._stats.GetCarProductsType(this._shopData._product);
 		// A bought car returns early and leaves the currency and button-text objects as they were.
@@ -82,8 +84,7 @@ public class UICarShopSlot : UIShopSlot
 	{
 		if (this._shopData._carId == carID)
 		{
-			// Re-running OnEnable refreshes the bought state; it also subscribes a second time,
-			// since the handler is not removed first.
+			// Re-running OnEnable refreshes the bought state.
 			this.OnEnable();
 		}
 	}

@@ -236,6 +236,10 @@ public partial class UIGetForRewarded : MonoBehaviour
 				{
 					this._getForRewadedBtn.interactable = false;
 				}
+				if (this._viewTimerCoroutine != null)
+				{
+					base.StopCoroutine(this._viewTimerCoroutine);
+				}
 				this._viewTimerCoroutine = base.StartCoroutine(this.ViewTimer());
 			}
 			else

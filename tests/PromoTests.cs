@@ -97,7 +97,7 @@ public class PromoTests : SceneTest, IDisposable
         Assert.Null(GameObject.Find("Canvas/BuyGas"));
         Assert.Equal((0, 30, 30), (model.Coins, stats.GetData(TruckerStats.MoneyEarned), stats.GetData(TruckerStats.MoneySpent)));
         Play("wait 3", "press WindowManager/UI/PromoButton(Clone)", "press Canvas/PackWindow(Clone)/Background", "wait 1");
-        Assert.StartsWith("PACK1", Label("Canvas/PackWindow(Clone)/header").text);
+        Assert.Equal("PACK1 PACK1", Label("Canvas/PackWindow(Clone)/header").text);
         StandInStore.GrantForTest("PACK1");
         Play("press Canvas/PackWindow(Clone)/iapButton", "wait 2", "RewardWindow.OnButtonGet");
         Assert.Equal((10000, 20), (model.Coins, model.JumpTokens));

@@ -75,6 +75,8 @@ public class ServicesTests : SceneTest
         Play("DailyBonus.GetReward");
         Assert.Single(AndroidNotificationCenter.Scheduled);
         Assert.Equal("Cargo is waiting!", AndroidNotificationCenter.Scheduled[0].Notification.Title);
+        Assert.Contains(AndroidNotificationCenter.Channels, c => c.Id == AndroidNotificationCenter.Scheduled[0].Channel);
+        Assert.True(AndroidNotificationCenter.Scheduled[0].Notification.FireTime > DateTime.Now.AddHours(30));
         Play("NotificationAskWindow.OnClickYes");
         Assert.Null(UnityEngine.Object.FindObjectOfType<NotificationAskWindow>());
         Assert.Equal(1, PlayerPrefs.GetInt(Application.identifier + "_SavedRegisterNotifications"));
@@ -109,6 +111,16 @@ public class ServicesTests : SceneTest
         AndroidNotificationCenter.SendNotification(new AndroidNotification { Title = "news" }, "channel_id1");
         Play("NotificationShade.Open");
         Assert.Null(UnityEngine.Object.FindObjectOfType<NotificationRewardWindow>());
+    }
+
+    [Fact]
+    public void AResumeFromTheRewardPushOpensItsWindowFromDay69()
+    {
+        PlayerPrefs.SetString("TruckerStats.FirstLaunch", DateTime.Now.AddDays(-69).Ticks.ToString());
+        TruckersScene.Build();
+        AndroidNotificationCenter.LastIntent = new AndroidNotificationIntentData(1, "channel_id1", new AndroidNotification { Title = "Cargo is waiting!" });
+        Play("send * OnApplicationPause false", "wait 3");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<NotificationRewardWindow>());
     }
 
     [Fact]
