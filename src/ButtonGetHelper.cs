@@ -21,8 +21,10 @@ public class ButtonGetHelper : MonoBehaviour
 
     public void OnHelpClick()
     {
-        // Every click starts a new coroutine without stopping the old one, so an earlier timer can
+        // A click stops the running timer before starting a new one, so an earlier timer cannot
         // roll the button back early.
+        if (_buttonGetHelpCoroutine != null)
+            StopCoroutine(_buttonGetHelpCoroutine);
         _buttonGetHelpCoroutine = KeepWindowAndRollingBack();
         StartCoroutine(_buttonGetHelpCoroutine);
     }

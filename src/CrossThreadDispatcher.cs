@@ -43,7 +43,9 @@ public class CrossThreadDispatcher : MonoBehaviour
                 action?.Invoke();
             }
             catch (Exception e)
-            {}
+            {
+                Debug.LogException(e);
+            }
         });
     }
 
@@ -57,7 +59,7 @@ public class CrossThreadDispatcher : MonoBehaviour
         // The list is created lazily on the first call.
         if (_callbacks == null)
         {
-            _callbacks = new List<Action>();
+            System.Threading.Interlocked.CompareExchange(ref _callbacks, new List<Action>(), null);
         }
 
         lock (_callbacks)

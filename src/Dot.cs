@@ -15,6 +15,6 @@ internal class Dot
         var index = globalMap.factoryObj.ToList().FindIndex(factory =>
             globalMap.map.transform.GetChild(0).GetChild(0).Find(factory.name).name == name);
 
-        return (float) (index * 0.55);
+        return index < 0 ? 0 : (float) (index * 0.55);
     }
 }

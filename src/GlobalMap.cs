@@ -94,7 +94,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
         foreach (var item in buttonArrow)
         {
             var animator = item.GetComponent<Animator>();
-            if (item.interactable)
+            if (item.interactable || arrow == null)
             {
                 var animatorCondition = false;
 
@@ -220,7 +220,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
         }
 
         foreach (var item in dot.GetComponentsInChildren<Image>())
-            item.color = new Color(1, 1, 1, newAlpha);
+            item.color = new Color(1, 1, 1, newAlpha / 255f);
     }
 
     /// <summary>
@@ -407,7 +407,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             print("Call Map event ");
             _stats.PostEvent(TruckerStatKeys.MAP_UI_SHOWED, _worldModel.GetWorldProperty().GlobalMap.FullRoadName);
 
-            GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<NavArrow>(true).gameObject
+            GameObject.FindGameObjectWithTag("Player")?.GetComponentInChildren<NavArrow>(true).gameObject
                 .SetActive(false);
 
             if (needSendStats)
@@ -531,7 +531,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
             _tutorial.ContinueToBranch("CLOSE_GLOBAL_MAP");
             TryToStartTutorial();
             {
-                if (GameObject.FindWithTag("Player") == null)
+                if (GameObject.FindWithTag("Player") == null && randomRoad != null)
                     if (!randomRoad.GetComponent<Animator>().enabled)
                         randomRoad.GetComponent<Animator>().enabled = true;
                     else
@@ -544,7 +544,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                 }
                 else
                 {
-                    GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<NavArrow>(true).gameObject
+                    GameObject.FindGameObjectWithTag("Player")?.GetComponentInChildren<NavArrow>(true).gameObject
                         .SetActive(true);
                 }
             }
@@ -725,7 +725,7 @@ public partial class GlobalMap : MonoBehaviour, IFactoryObj
                         var parts = msg.Parameters[1];
                         RoadControll(parts);
                         var paths = parts.Split('-');
-                        foreach (var item in _worldModel.GetWorldProperty().GlobalMap.fullRoadNames)
+                        foreach (var item in _worldModel.GetWorldProperty().GlobalMap.fullRoadNames.ToList())
                             foreach (var variable in item.Value.Split(','))
                                 if (variable == parts) {
                                     _worldModel.GetWorldProperty().GlobalMap.fullRoadNames[paths[0]] =

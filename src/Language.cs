@@ -100,6 +100,7 @@ public class Language : MonoBehaviour
         }
     }
 
+    [System.Serializable]
     public class LanguageFormatParameter
     {
         public int Index;

@@ -26,8 +26,8 @@ public class MapZoom : MonoBehaviour, IMapZoom
 		{
 			Touch touch = Input.GetTouch(0);
 			Touch touch2 = Input.GetTouch(1);
-			// Scaling runs while both fingers move (a still finger has no delta to scale by).
-			if (touch.phase == TouchPhase.Moved && touch2.phase == TouchPhase.Moved)
+			// Scaling runs while either finger moves (a still finger's delta is zero).
+			if (touch.phase == TouchPhase.Moved || touch2.phase == TouchPhase.Moved)
 			{
 				// Scrolling is turned off during the pinch so the ScrollRect does not also drag
 				// the map; it is restored once all fingers lift.
@@ -35,9 +35,9 @@ public class MapZoom : MonoBehaviour, IMapZoom
 				this.map.vertical = false;
 				Vector2 a = touch.position - touch.deltaPosition;
 				Vector2 a2 = touch2.position - touch2.deltaPosition;
-				// Previous finger distance minus current: fingers moving apart gives a negative
-				// value. Example: 100 before and 120 now gives -20.
-				float num = (a - a2).magnitude - (touch.position - touch2.position).magnitude;
+				// Current finger distance minus previous: fingers moving apart gives a positive
+				// value and zooms in. Example: 100 before and 120 now gives 20.
+				float num = (touch.position - touch2.position).magnitude - (a - a2).magnitude;
 				float num2 = this._rectTransform.localScale.x + num * Time.deltaTime * this.zoomSpeed;
 				this._rectTransform.localScale = new Vector2(Mathf.Clamp(num2, 1f, 3.5f), Mathf.Clamp(num2, 1f, 3.5f));
 				Vector2 localPosition = this._rectTransform.localPosition;

@@ -25,8 +25,7 @@ public class ScreenScaler : MonoBehaviour
     private void Awake()
     {
         _baseScaleX = 1;
-        // The Y base is the reference aspect ratio, 1920/1080 ≈ 1.78.
-        _baseScaleY = REFERENCED_WIDTH / REFERENCED_HEIGHT;
+        _baseScaleY = 1;
     }
     
     private void OnEnable() 

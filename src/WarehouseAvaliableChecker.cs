@@ -96,7 +96,8 @@ public class WarehouseAvaliableChecker : MonoBehaviour
             _popUp.SetActive(true);
         }
         
-        // Each call starts a new coroutine, and only the latest handle is kept for stopping.
+        // Each call stops the running fade before starting a new one, so one fade runs at a time.
+        DisableCoroutine();
         ShowAndFadeCoroutine = StartCoroutine(ShowAndFadeOut());
     }
 

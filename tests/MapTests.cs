@@ -110,9 +110,9 @@ public class MapTests : SceneTest
         Assert.Equal(Animator.StringToHash("ArrowDown"), State("Garage-Crane/Crane"));
         Assert.Equal(Animator.StringToHash("ArrowUp"), State("Garage-Home/Home"));
         float Alpha(string dot) => GameObject.Find("Game/Map/Global Map/Roads/" + dot).GetComponent<Image>().color.a;
-        Assert.Equal(255, Alpha("Garage"));
+        Assert.Equal(1, Alpha("Garage"));
         Assert.Equal(0, Alpha("Crane"));
-        Assert.Equal(128, Alpha("NewFactory2"));
+        Assert.Equal(0.5f, Alpha("NewFactory2"), 2);
     }
 
     [Fact]
@@ -120,7 +120,7 @@ public class MapTests : SceneTest
     {
         var scene = TruckersScene.Build();
         var zoom = scene.Get<MapZoom>();
-        Play("UI.Play", "GlobalMap.Openmap true", "touch 100 100 10 0 300 100 -10 0", "wait 0.5");
+        Play("UI.Play", "GlobalMap.Openmap true", "touch 100 100 -20 0 300 100 0 0", "wait 0.5"); // one finger still, one moving out
         var scale = zoom.transform.localScale.x;
         Assert.True(scale > 1.2f);
 
@@ -128,7 +128,7 @@ public class MapTests : SceneTest
         Play("wait 0.5");
         Assert.Equal(scale, zoom.transform.localScale.x);
         zoom.IsZoomLocked = false;
-        Play("touch 100 100 -100 0 300 100 100 0", "wait 1", "touch");
+        Play("touch 100 100 100 0 300 100 -100 0", "wait 1", "touch");
         Assert.Equal(1f, zoom.transform.localScale.x);
     }
 

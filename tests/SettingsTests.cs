@@ -112,6 +112,15 @@ public class SettingsTests : SceneTest
     }
 
     [Fact]
+    public void ACallbackThatFailsOnTheMainThreadIsLogged()
+    {
+        var scene = TruckersScene.Build();
+        scene.Container.Resolve<CrossThreadDispatcher>().CallInMainThread(() => throw new System.InvalidOperationException("queued work failed"));
+        Play("wait 0.1");
+        Assert.Contains("queued work failed", Log);
+    }
+
+    [Fact]
     public void CameraTakesThePlacesBacksFollowsAndFadesAndTheScreenPausesAndLoads()
     {
         Screen.width = 2400;
