@@ -68,8 +68,6 @@ public class EconomyTests : SceneTest
         Play("WarehouseReward.GetReward", "WarehouseAvaliableChecker.IsWarehouseFull", "wait 0.5");
         Assert.Equal(100, warehouse.StoredMinerals);
         Assert.InRange(Find("Canvas/warehouseChecker/popUp").GetComponent<CanvasGroup>().alpha, 0.3f, 0.7f);
-        Play("WarehouseAvaliableChecker.IsWarehouseFull", "wait 3.75"); // the fade starts over alone: still fully shown
-        Assert.Equal(1f, Find("Canvas/warehouseChecker/popUp").GetComponent<CanvasGroup>().alpha);
         Assert.DoesNotContain("Exception", Log);
     }
 

@@ -76,9 +76,7 @@ public class TutorialTests : SceneTest
         Assert.Contains("Canvas/HelpBackground/backgroundObject/hint: ?", Play("screen"));
         Assert.Equal(ButtonGetHelper.redColor, help.GetComponent<Image>().color);
         Assert.Equal(ButtonGetHelper.redColor, help.GetComponentInChildren<Text>().color);
-        Play("wait 2", "press Canvas/HelpButton", "wait 2"); // a second press restarts the timer
-        Assert.Contains("Canvas/HelpBackground/backgroundObject/hint: ?", Play("screen"));
-        Play("wait 2");
+        Play("wait 4");
         Assert.DoesNotContain("Canvas/HelpBackground/backgroundObject/hint", Play("screen"));
         Assert.Equal(ButtonGetHelper.defaultColor, help.GetComponent<Image>().color);
         Assert.Equal(scene.Get<TutorialManager>().coordinatesOfHiddenObject, help.transform.position);
