@@ -308,11 +308,11 @@ public class PromoManager : IPromoManager
             
             var configDescriptionData = _bootstrap.Resources.PacksDescription.GetDescription(product);
             
-            var description = _localization.GetLocalization(configDescriptionData).ToCharArray();
+            var description = _localization.GetLocalization(configDescriptionData);
             
             // The localized description is appended to the upper-cased product id.
 
-            productWrapper[i] = (product.ToUpperInvariant() + " " + new string(description), SuccessDelegate);
+            productWrapper[i] = (product.ToUpperInvariant() + " " + description, SuccessDelegate);
         }
         
         _openedPackWindow = LocalFactory.Instance.CreatePackWindow(GameObject.Find("Canvas").transform);
